@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Excel;
+using excel2fmt.Properties;
+
+namespace excel2fmt
+{
+    partial class ExcelControl
+    {
+    }
+}

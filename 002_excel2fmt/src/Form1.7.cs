@@ -1,0 +1,637 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using BaseV5;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace excel2fmt {
+    /// <summary>
+    /// メインフォーム
+    /// </summary>
+    public partial class Form1 : Form {
+        #region イベント処理
+        /// <summary>
+        /// ewinキック
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void button4_Click(object sender, EventArgs e) {
+
+            ProcessCheck();
+
+            GetExcelProcessList();
+
+            FMTProperty fmt = Form_GetAll();            // fmtファイルの設定値取得
+
+            AllOutputCheck.Checked = false;
+
+            // The sheet combo on the other tab is kept pointing at the same sheet being linked.
+            ReadExcelSheetCombo.Text = comboBox1.Text;
+
+            // ewinキック
+            if (ExecEwinCheck() == false) {             // 処理の成否を返す
+                // The wait cursor is cleared because the check can fail before this handler ever
+                // turned it on.
+                this.UseWaitCursor = false;
+                return;
+            }
+
+            // Form_GetAll returns null when a setting is not numeric. This check comes after the
+            // ewin check, so a non-numeric setting is only reported once ewin is available.
+            if (fmt == null) {
+                MessageBox.Show(this, "設定値に数字以外が入力されています。\n" + "確認してください。", MsgCaption);
+                return;
+            }
+
+            string fmtpath = Path.Combine(FormatFolderText.Text, MakeFmtName(comboBox1.Text));
+
+            // すでにファイルがある場合
+            if (File.Exists(fmtpath)) {
+                // The existing fmt file will be overwritten and then deleted after linking, so the
+                // user must confirm. Answering No leaves the form unchanged.
+                DialogResult res = MessageBox.Show(this, "イメージ関連付けに使用する一時ファイルを作成します。" + "\n" + fmtpath + "を削除してもよろしいでしょうか？", "確認", MessageBoxButtons.YesNo);
+                if (DialogResult.No == res) return;
+            }
+
+            this.UseWaitCursor = true;
+
+            fmt.FmtName = comboBox1.Text;
+            fmt.readExcelPath = textBoxExcelFilePathForImage.Text;
+            fmt.writeExcelPath = textBoxExcelFilePathForImage.Text;
+
+            // Controls stay disabled until RunWorkerCompleted turns them back on, so the user
+            // cannot start a second run against the same workbook.
+            Form_EnableAll(false);
+
+            // The temporary cfg file is written before the worker starts, because ewin is passed
+            // that cfg path through -c.
+            SetTmpCfgFile();
+
+            backgroundWorker_ExecEwin.RunWorkerAsync(fmt);
+
+        }
+
+        private void button1_Click(object sender, EventArgs e) {
+            openfileDialog_xlsm(textBoxExcelPathForSp1);
+        }
+
+        private void textchangeAndFileTest(object sender, EventArgs e, Button b) {
+
+            if(((TextBox)sender).Text.Length > 0 && System.IO.File.Exists(((TextBox)sender).Text)) {
+                b.Enabled = true;
+            }else {
+                b.Enabled = false;
+            }
+        }
+
+        private void ReadExcelPathText_TextChanged(object sender, EventArgs e) {
+
+            textchangeAndFileTest(sender, e, xls_Read_button);
+        }
+
+        private void tabPageSp1Util_Enter(object sender, EventArgs e) {
+
+            if(textBoxExcelPathForSp1.Text.Length > 0 && 
+                textBoxSp1PathForSp1Tab.Text.Length > 0) {
+                Sp1Makebutton.Enabled = true;
+            }
+        }
+
+        private void tabPageSp1Util_Click(object sender, EventArgs e) {
+
+        }
+
+        #endregion
+
+        private void button2_Click(object sender, EventArgs e) {
+
+            ProcessCheck();
+
+            string fname = textBoxExcelFilePathForImage.Text;
+            xls_Read_fmtsheet(fname, comboBox1, false);
+        }
+
+        private void UpdateFmtSheet(Object sender, DoWorkEventArgs e, string fmtpath) {
+
+            ExcelControl ec = new ExcelControl();
+
+            FMTProperty fmt = (FMTProperty)e.Argument;
+            ec.args = fmt;
+            ec.worker = (BackgroundWorker)sender;
+
+            string fname = fmt.readExcelPath;
+            Excel.Application excelApp = GetExcelApplication();
+            Excel._Workbook workbook = excelApp.Workbooks.Open(fname, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+              Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            excelApp.DisplayAlerts = false;
+
+            try {
+                fmt.FmtFileList = new List<string>();
+
+                fmt.FmtFileList.Add(fmtpath);
+
+                // fmtファイルを読む。
+                FormatV4Obj fmtObj = new FormatV4Obj();
+                LibraryStream stream = new LibraryStream(
+                                        new FileStream(fmtpath, FileMode.Open, FileAccess.Read));
+                fmtObj.Read(stream);
+                stream.Close();
+
+                // The table sheet is named from the fmt file name plus TABLESHEET. The header
+                // markers "31" in row 1 and "1" in column 4 locate the image column and the first
+                // item row, and nothing is written unless both are found.
+                Excel._Worksheet shForFmt = ExcelUtil.FindSheet(workbook, Path.GetFileNameWithoutExtension(fmtpath) + TABLESHEET);
+                int colnamecol = ExcelUtil.FindCellCOLUMN(shForFmt, 1, 1, "31");
+                int rowitemori = ExcelUtil.FindCellROW(shForFmt, 1, 4, "1");
+                if (colnamecol > 0 && rowitemori > 0) {
+                    int i = 0;
+                    // Field i (counting from 1) maps to sheet row rowitemori + i - 1, so the field
+                    // order in the fmt file must match the row order on the sheet. Fields of dkind
+                    // 1 or 2 are skipped but still advance i, so their rows are left untouched.
+                    foreach (FieldV4 fld in fmtObj.Fields) {
+                        ++i;
+                        if (fld.dkind != 1 &&
+                            fld.dkind != 2) {
+
+                            ((Excel.Range)shForFmt.Cells[rowitemori + (i - 1), colnamecol]).Value2 = ec.GetImageString(
+                                 fld.img_x,
+                                 fld.img_y,
+                                 fld.img_angle,
+                                 fld.rel_img_rate,
+                                 fld.img_width,
+                                 fld.img_height,
+                                 fld.img_point_x2,
+                                 fld.img_point_y2);
+                        }
+                    }
+                }
+
+                // 設定ファイルから読む
+                string cfgfile = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), CFGFILENAME);
+                Oedf oedf = new Oedf();
+                oedf.Init(cfgfile, "(");
+
+                // シートにコピー
+                Excel._Worksheet shr = ExcelUtil.FindSheet(workbook, SP1PROPSHEET);
+
+                ((Excel.Range)shr.Cells[5, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20).ToString();
+                ((Excel.Range)shr.Cells[6, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80).ToString();
+                ((Excel.Range)shr.Cells[2, 2]).Value2 = oedf.Get("EWIN_FONT_SZ", 20).ToString();                // フォントサイズ(上下)
+                ((Excel.Range)shr.Cells[21, 2]).Value2 = oedf.Get("PATH_IMAGE", @"C:\SuperEntry\Image").ToString();           // 作業フォルダ
+                ((Excel.Range)shr.Cells[3, 2]).Value2 = oedf.Get("IMAGE_POSTYP", 2).ToString();                               // 配置モード(1から)
+                // The mark colour is stored as one integer and written to the property sheet as
+                // separate red, green and blue cells.
+                int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
+
+                string hexcolor = System.Convert.ToString(rgb, 16);
+                int red = 0;
+                int green = 0;
+                int blue = 0;
+                // A parse or slice failure is swallowed on purpose, so the sheet always gets
+                // numeric colour cells. The channels are filled in order, so a failure part way
+                // keeps the channels already parsed and leaves the rest at 0.
+                try {
+                    // Convert.ToString(rgb, 16) drops leading zeros, so the three two-digit slices
+                    // only line up when the value has all six hex digits. For the default 0x0000ff
+                    // the string is "ff", Substring(2, 2) throws, and the catch leaves all three
+                    // channels at 0 after red has already been read.
+                    red = Int32.Parse(hexcolor.Substring(0, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                    green = Int32.Parse(hexcolor.Substring(2, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                    blue = Int32.Parse(hexcolor.Substring(4, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                } catch (System.Exception) {
+                }
+                ((Excel.Range)shr.Cells[10, 2]).Value2 = red.ToString();
+                ((Excel.Range)shr.Cells[11, 2]).Value2 = green.ToString();
+                ((Excel.Range)shr.Cells[12, 2]).Value2 = blue.ToString();
+                ((Excel.Range)shr.Cells[13, 2]).Value2 = oedf.Get("IMAGE_MARK_SIZE", 2).ToString();            // 印太さ
+                ((Excel.Range)shr.Cells[23, 2]).Value2 = (object)oedf.Get("IMAGE_MARK_ALPHA", 55);              // 印透明度
+                ((Excel.Range)shr.Cells[14, 2]).Value2 = (object)oedf.Get("IMAGE_MARK_SHP", 1);                  // 印種類(1から)
+
+                // fmt設定シートに書き込み
+                Excel._Worksheet shf = ExcelUtil.FindSheet(workbook, Path.GetFileNameWithoutExtension(fmtpath) + FMTPROPSHEET);
+
+                ((Excel.Range)shf.Cells[8, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20);                   // 表示行(1から)
+                ((Excel.Range)shf.Cells[7, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80);              // 表示列
+
+                // The save must happen before the finally block closes Excel, because
+                // DisplayAlerts is off and unsaved changes would be dropped without a prompt.
+                workbook.Save();
+            } finally {
+                CloseExcelApplication();
+                // The fmt file is only a temporary product of the ewin run. It is deleted even
+                // when reading or writing fails, so a stale copy never feeds the next run.
+                if (File.Exists(fmtpath)) {
+                    File.Delete(fmtpath);
+                }
+            }
+        }
+
+        private bool getSuperEntryProgramPath(StringBuilder sb) {
+            bool ret_sts = false;
+            EnvV4 env = new EnvV4();
+            env.init();
+            CfgFile cfg = new CfgFile();
+            cfg.LoadFile(env.CfgFileName);
+            string s1 = cfg.DefaultGetString("PATH_EXE", "");
+            if (s1.Length > 0) {
+                ret_sts = true;
+                sb.Append(s1);
+            }
+            return ret_sts;
+        }
+
+        private void backgroundWorker_ExecEwin_DoWork(object sender, DoWorkEventArgs e) {
+
+            FMTProperty fmt = (FMTProperty)e.Argument;
+
+            StringBuilder sb = new StringBuilder();
+
+            backgroundWorker_DoWork(sender, e);
+
+            // When the config file has no PATH_EXE value, ewin.exe cannot be located, so the run
+            // stops with "NG" before any fmt file is touched.
+            if (!getSuperEntryProgramPath(sb)) {
+                e.Result = "NG";
+                return;
+            }
+
+            string infpath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), CFGFILENAME);
+            string ewinpath = Path.Combine(sb.ToString(), "ewin.exe");
+
+            foreach (string s in fmt.FmtFileList) {
+
+                StringBuilder cmdarg = new StringBuilder();
+                string fmts = s;
+                // Entries that end in the table-sheet suffix are turned back into the base format
+                // path before ".fmt" is appended, so ewin and UpdateFmtSheet both work on the same
+                // file.
+                if (s.EndsWith(TABLESHEET)) {
+                    fmts = Path.Combine(Path.GetDirectoryName(s), Path.GetFileNameWithoutExtension(s));
+                }
+                fmts = fmts + ".fmt";
+                
+                cmdarg.Append("-t -f:").Append(fmts);
+
+                cmdarg.Append(" -c ").Append(infpath);
+
+                // ewin must finish writing the image positions into the fmt file before
+                // UpdateFmtSheet reads it back, which is why this waits for the process to exit.
+                waitForExitProcess(ewinpath, cmdarg.ToString());
+
+                UpdateFmtSheet(sender, e, fmts);
+
+                // The result is set only after every file has been processed. An exception on any
+                // file leaves it unset and goes to the worker's completion handler.
+                e.Result = "OK";
+            }
+        }
+
+        private void backgroundWorker_ExecEwin_ProgressChanged(object sender, ProgressChangedEventArgs e) {
+            try {
+                // UserState carries either the new bar maximum (an int) or a status message (a
+                // string). A null UserState throws and is ignored, so only the bar value updates.
+                if (e.UserState.GetType().Equals(typeof(int))) {
+                    Progress_Bar.Maximum = (int)e.UserState;
+                } else if (e.UserState.GetType().Equals(typeof(string))) {
+                    lastMessage = string.Format("処理中：{0}：", (string)e.UserState);
+                }
+            } catch {
+            }
+
+            // Setting a value above the current Maximum throws, so the maximum must be reported
+            // before any step count that exceeds it.
+            Progress_Bar.Value = e.ProgressPercentage;
+            Progress_Lbl.Text = "イメージ関連付けフォーマット作成中";
+        }
+
+        private void backgroundWorker_ExecEwin_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+
+            Progress_Lbl.Text = "待機中：";
+            Form_EnableAll(true);
+            this.UseWaitCursor = false;
+
+            CompExcelProcessList();
+        }
+
+        private string GetEntryWinPath() {
+
+            string fname;
+            // レジストリから情報を取得
+            Microsoft.Win32.RegistryKey regkey =
+            Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\QuasaBex\SuperEntry", false);
+
+            if (regkey == null) {
+                MessageBox.Show(this, "レジストリの取得に失敗しました。SuperEntryがインストールされているか確認をしてください。");
+                return null;
+            }
+
+            // 格納されている値（ディレクトリ名）を取得
+            string result_sysdir = (string)regkey.GetValue("SYSDIR");
+            // Both registry values are cast straight to string. A missing value gives null, which
+            // makes Path.Combine throw.
+            string result_spcfg = (string)regkey.GetValue("SPCFG");
+
+            fname = Path.Combine(result_sysdir, result_spcfg);
+
+            return fname;
+        }
+
+        private void ConfigReadButton_Click(object sender, EventArgs e) {
+
+            if (MessageBox.Show(this, "環境設定ファイルからデータを読み込みますか？", "", MessageBoxButtons.YesNo) == DialogResult.No) return;
+
+            string fname = GetEntryWinPath();
+            if (fname == null) return;
+
+            Oedf oedf = new Oedf();
+            oedf.Init(fname, "(");
+
+            // Here the column defaults to 20 and the row to 80, the reverse of the defaults
+            // UpdateFmtSheet uses when it writes the same keys to the workbook.
+            FmtSizeColText.Text = oedf.Get("IMAGE_EWIN_COLUMN", 20).ToString();
+            FmtSizeLineText.Text = oedf.Get("IMAGE_EWIN_ROW", 80).ToString();
+            FontSizeText.Text = oedf.Get("EWIN_FONT_SZ", 20).ToString();
+            ImageFolderText.Text = oedf.Get("PATH_IMAGE", @"C:\SuperEntry\Image");
+            int s = oedf.Get("IMAGE_POSTYP", 2);
+            SetImagePostYP(s);
+            int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
+            
+            string hexcolor = System.Convert.ToString(rgb, 16);
+            int red = 0;
+            int green = 0;
+            int blue = 0;
+            try {
+                // The hex string has no leading zeros, so any colour with a zero red byte gives
+                // fewer than six digits. Slicing then throws, and the catch leaves the later
+                // channels at 0, which can give black instead of the stored colour.
+                red   = Int32.Parse(hexcolor.Substring(0, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                green = Int32.Parse(hexcolor.Substring(2, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+                blue  = Int32.Parse(hexcolor.Substring(4, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
+            } catch (System.Exception) {
+            }
+            ColorText.BackColor = Color.FromArgb(red, green, blue);
+            ClarityText.Text = oedf.Get("IMAGE_MARK_ALPHA", 55).ToString();
+            ThickText.Text = oedf.Get("IMAGE_MARK_SIZE", 2).ToString();
+
+            // 印種類
+            s = oedf.Get("IMAGE_MARK_SHP", 1);
+            // The stored mark shape counts from 1 while the combo index counts from 0. A value of
+            // 0 or one above the item count makes SelectedIndex throw.
+            ShapeCombo.SelectedIndex = s - 1;
+        }
+
+        private void comboBox1_SelectionChangeCommitted(object sender, EventArgs e) {
+
+            GetExcelProcessList();
+
+            Excel._Workbook workbook = null;
+            try {
+                // ブックを開く
+                Excel.Application excelApp = GetExcelApplication();
+                workbook = excelApp.Workbooks.Open(textBoxExcelFilePathForImage.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                  Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+
+                SetControlValue(comboBox1.Text, workbook);
+            } catch (Exception ex) {
+                Console.WriteLine(ex);
+            } finally {
+                // Excel is closed even when opening fails, so no hidden Excel instance stays
+                // running. CompExcelProcessList then compares the process list against the
+                // snapshot taken earlier.
+                CloseExcelApplication();
+                CompExcelProcessList();
+            }
+        }
+
+        private void ColorReferencebutton_Click(object sender, EventArgs e) {
+            ColorDialog cdl = new ColorDialog();
+            cdl.Color = ColorText.BackColor;
+            cdl.AllowFullOpen = true;
+            cdl.SolidColorOnly = false;
+            cdl.CustomColors = new int[]{
+          0x33 ,0x66 ,0x99 ,0xCC,
+     0x3300 ,0x3333 ,0x3366 ,0x3399,
+     0x33CC ,0x6600 ,0x6633 ,0x6666,
+     0x6699 ,0x66CC ,0x9900 ,0x9933,};
+
+            if (DialogResult.OK == cdl.ShowDialog()) {
+                ColorText.BackColor = cdl.Color;
+            }
+        }
+
+        private void ImageFolderReferencebutton_Click(object sender, EventArgs e) {
+            OpenFolderDialog(ImageFolderText);
+        }
+
+        private void SetButton_Invalid() {
+
+            this.UseWaitCursor = true;
+            buttonReadExcel.Enabled = false;
+            buttonEditSheet.Enabled = false;
+            buttonUpdOrgSheet.Enabled = false;
+            buttonLayoutToFrec.Enabled = false;
+            buttonGenSp1OutSheet.Enabled = false;
+            buttonMacEdit.Enabled = false;
+            buttonMacroReflection.Enabled = false;
+            buttonNotepadForOutMac.Enabled = false;
+        }
+
+        private void SetButton_Effective() {
+
+            // Pending UI messages are pumped first, so clicks queued during the macro run are
+            // handled while the buttons are still disabled.
+            System.Windows.Forms.Application.DoEvents();
+            buttonReadExcel.Enabled = true;
+            buttonEditSheet.Enabled = true;
+            buttonUpdOrgSheet.Enabled = true;
+            buttonLayoutToFrec.Enabled = true;
+            buttonGenSp1OutSheet.Enabled = true;
+            buttonMacEdit.Enabled = true;
+
+            // The macro buttons need a macro path, so they are enabled from the text length rather
+            // than unconditionally.
+            buttonMacroReflection.Enabled = textBoxMacPathForSp1Mac.TextLength > 0;
+            buttonNotepadForOutMac.Enabled = textBoxMacPathForSp1Mac.TextLength > 0;
+
+            this.UseWaitCursor = false;
+        }
+
+        private Boolean CheckExcelFile() {
+            FileStream fs = null;
+            try {
+                // The file is opened exclusively only to test for a lock. True means another
+                // process, usually Excel, holds the file or it cannot be opened at all.
+                fs = new FileStream(textBoxExcelFile.Text, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            } catch {
+                return true;
+            } finally {
+                if (fs != null) {
+                    fs.Close();
+                }
+            }
+            return false;
+        }
+
+        private void buttonRefExcel_Click(object sender, EventArgs e) {
+
+            OpenFileDialog ofd = new OpenFileDialog();                  // OpenFileDialog クラスのインスタンスを作成
+
+            ofd.Filter = "EXCELファイル(*.xlsm)|*.xlsm";                // [ファイルの種類] ボックスに表示される選択肢を指定する
+            ofd.FilterIndex = 1;                                        // [ファイルの種類] ボックスで最初に表示される文字列を指定する
+            ofd.Title = "開くファイルを選択してください";                // タイトルを設定する
+            ofd.RestoreDirectory = true;                                // ダイアログボックスを閉じる前に現在のディレクトリを復元するようにする
+            ofd.CheckFileExists = false;                                 // 存在しないファイルの名前が指定されても警告を表示しない
+            ofd.CheckPathExists = true;                                 // 存在しないパスが指定されたとき警告を表示する
+
+            ofd.Multiselect = false;                                    // 複数ファイル不可
+
+            if (ofd.ShowDialog() == DialogResult.OK) {
+
+                textBoxExcelFile.Text = ofd.FileName;
+            }
+        }
+
+        private void buttonEditSheet_Click(object sender, EventArgs e) {
+
+            if (comboBoxSelFormat.Text.Length == 0) {
+                MessageBox.Show(this, "編集するシートを選択してください。");
+                return;
+            }
+            ActiveSheetChange();
+        }
+
+        private void buttonUpdOrgSheet_Click(object sender, EventArgs e) {
+            SetButton_Invalid();
+            ExecVBAMacro("描画", comboBoxSelFormat.Text);
+            SetButton_Effective();
+        }
+
+        private void buttonLayoutToFrec_Click(object sender, EventArgs e) {
+
+            if (MessageBox.Show(this, "表形式を更新しますか？", "", MessageBoxButtons.YesNo) == DialogResult.No) return;
+
+            SetButton_Invalid();
+            ExecVBAMacro("更新", comboBoxSelFormat.Text);
+            ExecVBAMacro("TestCellStyleChangeForMacEditorSheet", "");
+            SetButton_Effective();
+        }
+
+        private void buttonMacroReflection_Click(object sender, EventArgs e) {
+            SetButton_Invalid();
+            ExecVBAMacro("入力マクロの反映", textBoxMacPathForSp1Mac.Text);
+            SetButton_Effective();
+       }
+
+        private void buttonGenSp1OutSheet_Click(object sender, EventArgs e) {
+            SetButton_Invalid();
+            ExecVBAMacro("UpdateOutputEditorSheetAll", "");
+            SetButton_Effective();
+        }
+
+        private void textBox3_TextChanged(object sender, EventArgs e) {
+
+            if (sender is Control) {
+                Sp1Makebutton.Enabled = (((Control)sender).Text.Length > 0 && textBoxExcelPathForSp1.Text.Length > 0);
+                button9.Enabled = (((Control)sender).Text.Length > 0);
+                button10.Enabled = (((Control)sender).Text.Length > 0);
+            }
+
+        }
+
+        private void textBox2_TextChanged(object sender, EventArgs e) {
+
+            if (sender is Control) {
+                Sp1Makebutton.Enabled = (((Control)sender).Text.Length > 0 && textBoxSp1PathForSp1Tab.Text.Length > 0);
+            }
+        }
+
+        private void backgroundWorker_Sp1Make_DoWork(object sender, DoWorkEventArgs e) {
+            Excel._Workbook workbook = null;
+
+            try {
+                BackgroundWorker bgw = (BackgroundWorker)sender;
+
+                // Form_SetAll is called from the worker thread, so it touches form controls from
+                // outside the UI thread.
+                Form_SetAll((FMTProperty)e.Argument);
+
+                ReadRelation rr = new ReadRelation("");
+                ExcelControl excc = new ExcelControl();
+                excc.args = (FMTProperty)e.Argument;
+                Excel.Application excelApp = GetExcelApplication();
+                workbook = excelApp.Workbooks.Open(textBoxExcelPathForSp1.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                  Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                ExcelSheetOpe eso = new ExcelSheetOpe(null);
+
+                rr.WriteSp1(excc, textBoxExcelPathForSp1.Text, textBoxSp1PathForSp1Tab.Text, workbook, eso, bgw);
+            } catch (Exception ex) {
+                Console.WriteLine(ex);
+            } finally {
+                // Excel is closed in every case, and errors are only written to the console. The
+                // completion handler then decides success only by whether the sp1 file exists.
+                CloseExcelApplication();
+            }
+        }
+
+        private void backgroundWorker_Sp1Make_ProgressChanged(object sender, ProgressChangedEventArgs e) {
+
+            try {
+                if (e.UserState.GetType().Equals(typeof(int))) {
+                    Progress_Bar.Maximum = (int)e.UserState;
+                } else if (e.UserState.GetType().Equals(typeof(string))) {
+                    lastMessage = (string)e.UserState;
+                }
+            } catch {
+            }
+
+            Progress_Bar.Value = e.ProgressPercentage;
+            Progress_Lbl.Text = lastMessage;
+        }
+
+        private void backgroundWorker_Sp1Make_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+
+            Progress_Lbl.Text = "待機中：";
+            Form_EnableAll(true);
+            this.UseWaitCursor = false;
+
+            if (File.Exists(textBoxSp1PathForSp1Tab.Text)) {
+                string macTestPath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "macparser.exe");
+                // An exit code of 0 from macparser means the syntax is valid. Any other code means
+                // the generated sp1 is discarded.
+                if (waitForExitProcess(macTestPath, textBoxSp1PathForSp1Tab.Text) == 0) {
+                    // 未定義関数のファイルがあったら表示
+                    string errfile = textBoxSp1PathForSp1Tab.Text;
+                    // The parser writes undefined function names to a .txt file with the same base
+                    // name. Its presence, not the exit code, signals that undefined functions are
+                    // present.
+                    errfile = errfile.Substring(0, errfile.ToLower().LastIndexOf(@"."));
+                    errfile += ".txt";
+                    if (File.Exists(errfile)) {
+                        if (MessageBox.Show("定義されていない関数名を含むSp1ファイルを作成しました。\n削除しますか?", "sp1ファイル", MessageBoxButtons.YesNo) == DialogResult.Yes) {
+                            File.Delete(textBoxSp1PathForSp1Tab.Text);
+                            MessageBox.Show(this, "作成したSP1ファイルを削除しました。");
+                        }
+                    } else {
+                        MessageBox.Show(this, "SP1ファイルを作成しました。");
+                    }
+                } else {
+                    // The delete may fail, for example if the file is locked. That failure is
+                    // ignored so the invalid-macro message still appears.
+                    try {
+                        File.Delete(textBoxSp1PathForSp1Tab.Text);
+                    } catch (Exception) {
+                    }
+                    MessageBox.Show(this, "Sp1ファイルのマクロが正しくありません。");
+                }
+            } else {
+                MessageBox.Show(this, "Sp1ファイルの作成に失敗しました。");
+            }
+        }
+    }
+}
