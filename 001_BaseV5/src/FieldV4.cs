@@ -136,9 +136,7 @@ namespace BaseV5
 			this.img_point_x2 = (ushort)reader.GetShort();
 			//ダミーエリアを３行分読み込む
 			for(int i = 0 ; i < 12/4; i++){
-				// These reads overwrite the same indexes 0 to 2, so the first reserved block is
-				// not kept in memory.
-				this.dummy4[i] = reader.GetInteger();
+				this.dummy4[3 + i] = reader.GetInteger();
 			}
 			return false;
 		}
@@ -195,10 +193,8 @@ namespace BaseV5
 			}
 			writer.SetShort((short)this.img_point_y2);
 			writer.SetShort((short)this.img_point_x2);
-			// Writes dummy4[0..2] a second time, so both reserved blocks on disk carry the values
-			// of the second block read.
 			for(int i = 0 ; i < 12/4; i++){
-				writer.SetInteger(this.dummy4[i]);
+				writer.SetInteger(this.dummy4[3 + i]);
 			}
 			writer.FlushBytes();
 			return false;

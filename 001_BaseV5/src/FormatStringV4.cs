@@ -61,9 +61,9 @@ namespace BaseV5
 		/// </summary>
 		/// <param name="args"></param>
 		public void setString(string args){
-			this.str = Encoding.GetEncoding("Shift_JIS").GetBytes(args);
-			// sz does not include a terminator byte here.
-			this.sz = this.str.Length;
+			// 終端の1バイトを含めて保持し、szは文字列部分のみ
+			this.str = Encoding.GetEncoding("Shift_JIS").GetBytes(args + "\0");
+			this.sz = this.str.Length - 1;
 		}
 	}
 }

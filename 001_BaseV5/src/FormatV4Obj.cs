@@ -75,8 +75,7 @@ namespace BaseV5
 			//フォーマットのヘッダを作成する
 			this.hdr.rec_cnt = (short)this.Fields.Count;
 			this.hdr.str_cnt = (short)this.Fstrs.Count;
-			// rec_len and pg_cnt are not reset first, so calling this twice adds the lengths
-			// again.
+			this.hdr.rec_len = 0;
 			for(int i = 0 ; i < this.hdr.rec_cnt ; i++){
 				FieldV4 tmpFieldV4 = this.Fields[i];
 				//１レコード構成要素バイト数　＝　各フィールドの長さの全体の合計
