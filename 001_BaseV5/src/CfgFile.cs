@@ -105,10 +105,7 @@ namespace BaseV5
 			try{ _Dic.Add(key, System.Convert.ToString(val));	}
 			catch
 			{				// キー値が存在したらエラーになるので、その時は上書きする
-				// Remove and Insert on a string return new strings, and here the results are
-				// discarded.
-				_Dic[key].Remove(0, -1);
-				_Dic[key].Insert(0, System.Convert.ToString(val));
+				_Dic[key] = System.Convert.ToString(val);
 			}
 		}
 		/// <summary>
@@ -123,8 +120,7 @@ namespace BaseV5
 			try{ _Dic.Add(key, str);}
 			catch
 			{				// キー値が存在したらエラーになるので、その時は上書きする
-				_Dic[key].Remove(0, -1);
-				_Dic[key].Insert(0, str);
+				_Dic[key] = str;
 			}
 		}
 		/// <summary>

@@ -47,11 +47,12 @@ namespace BaseV5
 		//フォーマットのストリング1行分を書出す
 		public virtual bool Write(LibraryStream writer){
 			//ストリームに直接書出す
-			writer.AllocBytes(header_size + this.str.Length);
+			// Readと同じく文字列と終端の1バイト(sz+1)を書き出す
+			writer.AllocBytes(header_size + this.sz + 1);
 			writer.SetShort(this.id);
 			writer.SetShort(this.kind);
 			writer.SetInteger(this.sz);
-			writer.SetBytes(this.str);
+			writer.SetBytes(this.str, this.sz + 1);
 			writer.FlushBytes();
 			return false;
 		}
@@ -61,9 +62,9 @@ namespace BaseV5
 		/// </summary>
 		/// <param name="args"></param>
 		public void setString(string args){
-			// 終端の1バイトを含めて保持し、szは文字列部分のみ
-			this.str = Encoding.GetEncoding("Shift_JIS").GetBytes(args + "\0");
-			this.sz = this.str.Length - 1;
+			this.str = Encoding.GetEncoding("Shift_JIS").GetBytes(args);
+			// sz does not include a terminator byte here.
+			this.sz = this.str.Length;
 		}
 	}
 }

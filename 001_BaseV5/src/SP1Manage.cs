@@ -262,6 +262,9 @@ namespace BaseV5
                     sp1hdr.Veri_point = 0;
                     sp1hdr.Veri_item_dp = 0;
                     sp1hdr.Veri_item_no = 0;
+                    Recs.Clear();
+                    VRecs.Clear();
+                    RecIndexs.Clear();
                 }
                 cnt = ReadRecord(GroupFlag);
                 sp1hdr.Dcount += cnt;
@@ -319,7 +322,7 @@ namespace BaseV5
                 {
                     if ((VRecs.Count == Recs.Count) || ((Recs.Count - VRecs.Count) <= i))
                     {
-                        RecIndexs[i - (Recs.Count - VRecs.Count)].veri_seq = (int)(w.Position - base_seq);
+                        RecIndexs[i].veri_seq = (int)(w.Position - base_seq);
                         VRecs[i - (Recs.Count - VRecs.Count)].Write(w);
                     }
                 }

@@ -121,35 +121,33 @@ namespace BaseV5
 		{
 			// 各メンバ値を書き込む
 			w.AllocBytes(this.SagyoData_Size);
-			// Every short field here goes through SetInteger, not a short setter. The width each
-			// one takes in the buffer depends on SetInteger, not on the field's type.
-			w.SetInteger((int)this.DataNumber);
+			w.SetShort(this.DataNumber);
+			w.SetShort(this.DataKind);
 			w.SetBytes(this.FileName);
-			w.SetInteger((int)this.DataKind);
 			w.SetInteger(this.KanryoRecord);
 			w.SetInteger(this.InputRecord);
 			w.SetInteger(this.ImgKanryou);
 			w.SetInteger(this.ImgSitei);
-			w.SetInteger((int)this.Progress);
+			w.SetShort(this.Progress);
 			w.SetBytes(this.Tantousya);
-			w.SetInteger((int)this.Nouki_M);
-			w.SetInteger((int)this.Nouki_D);
+			w.SetShort(this.Nouki_M);
+			w.SetShort(this.Nouki_D);
 			w.SetInteger(this.AccessTime);
 			w.SetBytes(this.Comment);
-			w.SetInteger((int)this.VeriDataKind);
+			w.SetShort(this.VeriDataKind);
 			w.SetBytes(this.VeriFileName);
 			w.SetInteger(this.VeriKanryoRecord);
 			w.SetInteger(this.VeriInputRecord);
 			w.SetInteger(this.VeriImgKanryou);
 			w.SetInteger(this.VeriImgSitei);
-			w.SetInteger((int)this.VeriProgress);
+			w.SetShort(this.VeriProgress);
 			w.SetBytes(this.VeriTantousya);
-			w.SetInteger((int)this.VeriNouki_M);
-			w.SetInteger((int)this.VeriNouki_D);
+			w.SetShort(this.VeriNouki_M);
+			w.SetShort(this.VeriNouki_D);
 			w.SetInteger(this.VeriAccessTime);
 			w.SetBytes(this.VeriComment);
 			w.SetBytes(this.BatchFileName);
-			w.SetInteger((int)this.Time);
+			w.SetShort(this.Time);
 			w.SetByte(this.State);
 			w.SetByte(this.VeriFlag);
 			// Yobi is written back as it is, so bytes read into it survive a read-then-write.

@@ -8,11 +8,12 @@ namespace Core.Util
 	public class PropertyDictionary : DictionaryBase
 	{
 		/// <summary>
-		/// キーに対応する値(無ければnull)
+		/// キーに対応する値(無ければnull)、設定は上書き
 		/// </summary>
 		public string this[string key]
 		{
 			get { return (string)Dictionary[key]; }
+			set { Dictionary[key] = value; }
 		}
 		/// <summary>
 		/// 追加する(キーが既にあれば例外)

@@ -200,7 +200,7 @@ namespace BaseV5.PCodeSys
 				TempData2 = 0;
 				// The divisor is rebuilt from the number mod 62 plus the group offsets, as in the
 				// encoder; example: 10 + 3 + 4 + 5 gives 22.
-				TempData3 = TempData1 + code_order[i][0][1] + code_order[i][0][2] + code_order[i][0][3];
+				TempData3 = surplus + code_order[i][0][1] + code_order[i][0][2] + code_order[i][0][3];
 
 				for( int j = 1; j < code_order[i].GetLength( 0 ); j++ )
 				{
@@ -225,28 +225,16 @@ namespace BaseV5.PCodeSys
 		// 生成コードのチェックサムと原案番号の一致判定
 		private static bool check_product_code( byte[] product_code_62, byte[] origin_code_bit_4, int origin_quotient_surplus )
 		{
-			int		sum	= 0,
-					tmp	= 0;
+			int		sum	= 0;
 
 			for( int i = 0; i < origin_code_bit_4.Length; i++ )
 			{
 				// 各4bit毎の総和
 				sum += origin_code_bit_4[i];
-				// 4bit連結
-				tmp = ( tmp << 4 ) + origin_code_bit_4[i];
-				// After the fourth nibble the packed value of the first four nibbles is added to
-				// the sum and restarted, so the last four are added at the compare.
-				if( i == 3 )
-				{
-					// 先頭4桁分の連結値を合算
-					sum += tmp;
-					tmp = 0;
-				}
 			}
 
-			// The first character must equal this sum mod 62, which ties the layout choice to the
-			// recovered digits.
-			if( product_code_62[0] == ( ( sum + tmp ) % 62 ) )
+			// The first character is the nibble sum plus the quotient mod 62, as the encoder makes it.
+			if( product_code_62[0] == ( ( sum + origin_quotient_surplus ) % 62 ) )
 			{
 				return true;
 			}
