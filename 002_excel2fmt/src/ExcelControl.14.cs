@@ -7,7 +7,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using ListStream = System.Collections.Generic.List<System.IO.StreamWriter>;
 using ListString = System.Collections.Generic.List<string>;
 using Microsoft.Office.Interop.Excel;
-using BaseKit;
 using System.ComponentModel;
 
 namespace excel2fmt

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
-using excel2fmt.Properties;
 
 namespace excel2fmt
 {

@@ -675,23 +675,23 @@ namespace excel2fmt
             // go into the top-left cell of each merge.
             Microsoft.Office.Interop.Excel.Range range;
 
-            range = sheet["A1", "A2"];
+            range = sheet.Range["A1", "A2"];
             range.MergeCells = true;
             range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 1]).Value2 = "項番";
 
-            range = sheet["B1", "B2"];
+            range = sheet.Range["B1", "B2"];
             range.MergeCells = true;
             range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 2]).Value2 = "長さ（バイト）";
 
-            range = sheet["C1", "C2"];
+            range = sheet.Range["C1", "C2"];
             range.MergeCells = true;
             range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 3]).Value2 = "項目名";
 
             Microsoft.Office.Interop.Excel.Range ss;
-            ss = sheet["D1", "G1"];
+            ss = sheet.Range["D1", "G1"];
             ss.MergeCells = true;
             ss.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 4]).Value2 = "文字属性";
@@ -701,7 +701,7 @@ namespace excel2fmt
             ((Range)sheet.Cells[2, 7]).Value2 = "数字";
 
             Microsoft.Office.Interop.Excel.Range ssa;
-            ssa = sheet["H1", "K1"];
+            ssa = sheet.Range["H1", "K1"];
             ssa.MergeCells = true;
             ssa.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 8]).Value2 = "数字関連";
@@ -711,79 +711,79 @@ namespace excel2fmt
             ((Range)sheet.Cells[2, 11]).Value2 = "モジュラスチェック";
 
             Microsoft.Office.Interop.Excel.Range ssb;
-            ssb = sheet["L1", "L2"];
+            ssb = sheet.Range["L1", "L2"];
             ssb.MergeCells = true;
             ssb.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 12]).Value2 = "計算";
 
             Microsoft.Office.Interop.Excel.Range ssc;
-            ssc = sheet["M1", "M2"];
+            ssc = sheet.Range["M1", "M2"];
             ssc.MergeCells = true;
             ssc.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 13]).Value2 = "ベリファイ";
 
             Microsoft.Office.Interop.Excel.Range ssd;
-            ssd = sheet["N1", "N2"];
+            ssd = sheet.Range["N1", "N2"];
             ssd.MergeCells = true;
             ssd.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 14]).Value2 = "種類";
 
             Microsoft.Office.Interop.Excel.Range sse;
-            sse = sheet["O1", "O2"];
+            sse = sheet.Range["O1", "O2"];
             sse.MergeCells = true;
             sse.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 15]).Value2 = "引き渡し順";
 
             Microsoft.Office.Interop.Excel.Range ssf;
-            ssf = sheet["P1", "P2"];
+            ssf = sheet.Range["P1", "P2"];
             ssf.MergeCells = true;
             ssf.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 16]).Value2 = "詰め";
 
             Microsoft.Office.Interop.Excel.Range ssg;
-            ssg = sheet["Q1", "Q2"];
+            ssg = sheet.Range["Q1", "Q2"];
             ssg.MergeCells = true;
             ssg.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 17]).Value2 = "タブストップ";
 
             Microsoft.Office.Interop.Excel.Range ssh;
-            ssh = sheet["R1", "R2"];
+            ssh = sheet.Range["R1", "R2"];
             ssh.MergeCells = true;
             ssh.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 18]).Value2 = "オートリリース";
 
             Microsoft.Office.Interop.Excel.Range ssi;
-            ssi = sheet["S1", "S2"];
+            ssi = sheet.Range["S1", "S2"];
             ssi.MergeCells = true;
             ssi.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 19]).Value2 = "デュープ";
 
             Microsoft.Office.Interop.Excel.Range ssj;
-            ssj = sheet["T1", "T2"];
+            ssj = sheet.Range["T1", "T2"];
             ssj.MergeCells = true;
             ssj.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 20]).Value2 = "必須入力";
 
             Microsoft.Office.Interop.Excel.Range ssk;
-            ssk = sheet["U1", "U2"];
+            ssk = sheet.Range["U1", "U2"];
             ssk.MergeCells = true;
             ssk.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 21]).Value2 = "初期値";
 
             Microsoft.Office.Interop.Excel.Range ssl;
-            ssl = sheet["V1", "V2"];
+            ssl = sheet.Range["V1", "V2"];
             ssl.MergeCells = true;
             ssl.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 22]).Value2 = "備考①（入力チェック）";
 
             Microsoft.Office.Interop.Excel.Range ssm;
-            ssm = sheet["W1", "W2"];
+            ssm = sheet.Range["W1", "W2"];
             ssm.MergeCells = true;
             ssm.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 23]).Value2 = "備考②（その他）";
 
             //以上、２行
-            ss = sheet["A1", "W2"];
+            ss = sheet.Range["A1", "W2"];
             ss.Borders.LineStyle = 1;
         }
     }

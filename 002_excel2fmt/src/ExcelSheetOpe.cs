@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using System.IO;
-using excel2fmt.Properties;
 
 namespace excel2fmt
 {
@@ -76,7 +75,7 @@ namespace excel2fmt
                     // Closing and releasing the template book keeps it from staying open in the
                     // Excel process.
                     tempBook.Close();
-                    Marshal.ReleaseComObject(tempBook);
+                    if (Marshal.IsComObject(tempBook)) Marshal.ReleaseComObject(tempBook);
                     tempBook = null;
                 }
         }

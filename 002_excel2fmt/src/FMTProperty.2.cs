@@ -9,7 +9,7 @@ namespace excel2fmt
 	/// <summary>
 	/// User settings kept in FMTProperty.ini through BaseV5's Oedf.
 	/// </summary>
-	class FMTProperty
+	partial class FMTProperty
 	{
 		public bool readIniFile;
 

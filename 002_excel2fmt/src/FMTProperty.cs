@@ -3,16 +3,13 @@ using System.Windows.Forms;
 namespace excel2fmt
 {
     //xls2fmt.exe のバックグラウンドワーカー引数用
-    internal class FMTProperty
+    internal partial class FMTProperty
     {
         /// <summary>
         /// Holds the worker's settings; flags such as CommentCheck and ImageCheck act only when
         /// equal to 1 or non-zero, as the counting code reads them.
         /// </summary>
         public int MessageOption;       //メッセージ出力
-        public int CommentCheck;        //コメント欄挿入
-        public int ImageCheck;          //画像欄挿入
-        public int ImageSize;           //画像サイズ
         public int MessageColumn;       //メッセージの列指定
         public int MessageRow;          //メッセージの行指定
         public int Column;              //列位置

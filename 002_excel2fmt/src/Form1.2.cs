@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using BaseV5;
-using BaseV5.Excel;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 

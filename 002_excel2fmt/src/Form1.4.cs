@@ -420,8 +420,7 @@ namespace excel2fmt
 		{
 			GetExcelProcessList();
 			//オブジェクトを作成する
-			Type t = Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
-			Microsoft.Office.Interop.Excel.Application xlBook = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(t);
+			Microsoft.Office.Interop.Excel.Application xlBook = new Microsoft.Office.Interop.Excel.Application();
 			//必ずfinallyでリリースすること
 			try
 			{
@@ -437,7 +436,7 @@ namespace excel2fmt
 			{
 				// Only the application object is released here; the worker body is expected to
 				// close its own workbooks.
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(xlBook);
+				if (System.Runtime.InteropServices.Marshal.IsComObject(xlBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlBook);
 				if (TemplateComboText.Equals(Form1.FMTEDITSHEET))
 				{
 					CompExcelProcessList();

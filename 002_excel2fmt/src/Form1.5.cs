@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
+using BaseV5;
 using System.IO;
 using System.Drawing;
 using System.Security.Cryptography;
@@ -41,7 +42,7 @@ namespace excel2fmt
 			xlsbook = xlsSheetOpe.GetExcelbook(appPath, WorkerArg.writeExcelPath, xlsbooks);
 			if (xlsbook == null) {
 				e.Result = "入力されたファイル名は既に存在しています。新規ファイル名を入力してください。";
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbooks);
+				if (System.Runtime.InteropServices.Marshal.IsComObject(xlsbooks)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbooks);
 				return;
 			}
 			// Marks the new workbook as unchanged so that closing it does not prompt to save.
@@ -78,10 +79,10 @@ namespace excel2fmt
 		}
 		// COM objects are released child first, workbook collection and application last, so that
 		// the Excel process can exit once nothing else holds it.
-		System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsSheets);
-		System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbook);
-		System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbooks);
-		System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsApplication);
+		if (System.Runtime.InteropServices.Marshal.IsComObject(xlsSheets)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsSheets);
+		if (System.Runtime.InteropServices.Marshal.IsComObject(xlsbook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbook);
+		if (System.Runtime.InteropServices.Marshal.IsComObject(xlsbooks)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsbooks);
+		if (System.Runtime.InteropServices.Marshal.IsComObject(xlsApplication)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsApplication);
 
 		if(abortFlag)
 		{

@@ -633,5 +633,47 @@ namespace excel2fmt {
                 MessageBox.Show(this, "Sp1ファイルの作成に失敗しました。");
             }
         }
+
+        // Excelタブ: ブックのVBAマクロを実行して保存する
+        private void ExecVBAMacro(string macro, string arg) {
+            if (CheckExcelFile()) {
+                MessageBox.Show(this, "Excelファイルを開けません。使用中でないか確認してください。");
+                return;
+            }
+            try {
+                Excel.Application excelApp = GetExcelApplication();
+                Excel._Workbook workbook = excelApp.Workbooks.Open(textBoxExcelFile.Text);
+                excelApp.Run(macro, arg);
+                workbook.Save();
+            } catch (Exception ex) {
+                Console.WriteLine(ex);
+                MessageBox.Show(this, "マクロの実行に失敗しました。\n" + macro);
+            } finally {
+                CloseExcelApplication();
+            }
+        }
+
+        // Excelタブ: 選んだフォーマットの表形式シートをアクティブにする
+        private void ActiveSheetChange() {
+            if (CheckExcelFile()) {
+                MessageBox.Show(this, "Excelファイルを開けません。使用中でないか確認してください。");
+                return;
+            }
+            try {
+                Excel.Application excelApp = GetExcelApplication();
+                Excel._Workbook workbook = excelApp.Workbooks.Open(textBoxExcelFile.Text);
+                Excel._Worksheet sheet = ExcelUtil.FindSheet(workbook, comboBoxSelFormat.Text + TABLESHEET);
+                if (sheet == null) {
+                    MessageBox.Show(this, "シートがありません。\n" + comboBoxSelFormat.Text + TABLESHEET);
+                    return;
+                }
+                sheet.Activate();
+                workbook.Save();
+            } catch (Exception ex) {
+                Console.WriteLine(ex);
+            } finally {
+                CloseExcelApplication();
+            }
+        }
     }
 }

@@ -350,5 +350,98 @@ namespace excel2fmt
             public ushort alloc_size;
             public ushort save_data_size;
         }
+
+        // SP1ヘッダ(Get_Sp1Hd_DLL が埋める、Sp1HdrV4 と同じ項目順とサイズ)
+        public struct SP1HDRD
+        {
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 11)] public string sp_id;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)] public string sp_ver;
+            public byte type;
+            public byte itype;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)] public int[] date;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 21)] public string name_enter;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 21)] public string name_veri;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 31)] public string comment;
+            public int veri_count;
+            public int veri_point;
+            public short veri_item_no;
+            public int veri_item_dp;
+            public int dcount;
+            public int fcount;
+            public int index_size;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)] public int[] access_term;
+            public int fmt_kubun_sitei;
+            public byte xflag;
+            public int rec_seq;
+            public short pgm_id;
+            public byte pgm_cnt;
+            public byte cur_pgm_seq;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)] public short[] macro;
+            public short str_cnt;
+            public int str_sz;
+            public int str_seq;
+            public short str_id;
+            public short elast_img_no;
+            public short image_st;
+            public short image_ed;
+            public short image_path_id;
+            public byte font_sz;
+            public byte img_postyp;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public uint[] tictime;
+            public int ent_rec_max;
+            public byte disp_line;
+            public byte disp_col;
+            public short vlast_img_no;
+            public byte img_hand_chg;
+            public short image_chg_cnt;
+            public byte use_evsiz_flg;
+            public short memo_id;
+            public byte conv_check;
+            public byte e_toukei_idx;
+            public byte v_toukei_idx;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)] public short[] e_toukei_id;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)] public short[] v_toukei_id;
+            public byte reVerify;
+            public short skipmemo_id;
+            public short ocr_find_char_id;
+            public int RequiredNumberOfImage;
+            public short sagyo_fname_id;
+            public byte line_color_r;
+            public byte line_color_g;
+            public byte line_color_b;
+            public byte line_color_a;
+            public byte line_size;
+            public byte line_type;
+            public short compare_info_id;
+            public byte number_of_compare;
+            public byte jisx_type;
+            public byte compare_status;
+            public byte dummy_b;
+            public short not_use_dummy_1;
+            public short not_use_dummy_2;
+            public short hdr_attr_str_id;
+            public short hdr_attr_value_id;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 70)] public short[] dummy;
+        }
+
+        // sp1.プロパティ / sp1.マクロ シートから読んだSP1ヘッダの設定値
+        public struct SP1_HD_WT
+        {
+            public byte cFont_Sz;
+            public byte img_postyp;
+            public int ent_rec_max;
+            public int MaxRow;
+            public int MaxColum;
+            public int img_hand_chg;
+            public short image_chg_cnt;
+            public int fmt_kubun_sitei;
+            public int line_color_r, line_color_g, line_color_b, line_color_a;
+            public int line_size, line_type, jisx_type;
+            public string ocr_find_chars, sagyo_fname, attr_str, attr_value, comment, sImg_Fol, pgm;
+            public string macro_0, macro_1, macro_2, macro_3, macro_4, macro_5, macro_6, macro_7;
+            public string macro_8, macro_9, macro_10, macro_11, macro_12, macro_13, macro_14, macro_15;
+            public string macro_16, macro_17, macro_18, macro_19, macro_20, macro_21, macro_22, macro_23;
+            public string macro_24, macro_25, macro_26, macro_27, macro_28, macro_29, macro_30, macro_31;
+        }
     }
 }

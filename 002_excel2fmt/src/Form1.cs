@@ -266,7 +266,7 @@ namespace excel2fmt {
 		private void releaseComObject(Object objInput) {
 			//doublereleaseする可能性があるので念のため二重にループ
 			do {
-				} while (System.Runtime.InteropServices.Marshal.ReleaseComObject (objInput) > 0) ;
+				} while (System.Runtime.InteropServices.Marshal.IsComObject (objInput) && System.Runtime.InteropServices.Marshal.ReleaseComObject (objInput) > 0) ;
 			// This only clears the local parameter; the caller's field still holds the reference,
 			// which is why CloseExcelApplication sets xlsAppORG to null itself.
 			objInput = null;

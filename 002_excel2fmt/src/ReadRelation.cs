@@ -266,6 +266,26 @@ namespace excel2fmt
             return rc;
         }
 
+        // マージしたマクロHTMLを開き、マクロシートとしてチェックシートの後ろへ取り込む
+        void CreateFmtMacroSheet(string excelPath, string macroSheetName, string htmlFile, string checkSheetName)
+        {
+            Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.Application();
+            app.DisplayAlerts = false;
+            Microsoft.Office.Interop.Excel._Workbook book = app.Workbooks.Open(excelPath);
+            Microsoft.Office.Interop.Excel._Workbook html = app.Workbooks.Open(htmlFile);
+            Microsoft.Office.Interop.Excel._Worksheet htmlSheet = (Microsoft.Office.Interop.Excel._Worksheet)html.Worksheets[1];
+            string htmlSheetName = htmlSheet.Name;
+
+            Microsoft.Office.Interop.Excel._Worksheet old = ExcelUtil.FindSheet(book, macroSheetName);
+            if (old != null)
+            {
+                old.Delete();
+            }
+            htmlSheet.Copy(Type.Missing, ExcelUtil.FindSheet(book, checkSheetName));
+            ExcelUtil.FindSheet(book, htmlSheetName).Name = macroSheetName;
+            html.Close(false, Type.Missing, Type.Missing);
+        }
+
         void MakeHtmlFile(StringBuilder macros, String HtmlFilePath)
         {
 

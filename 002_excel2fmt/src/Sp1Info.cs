@@ -52,7 +52,7 @@ namespace excel2fmt
                 // reference to it outlives the application.
                 if (book != null)
                 {
-                    Marshal.ReleaseComObject(book);
+                    if (Marshal.IsComObject(book)) Marshal.ReleaseComObject(book);
                     book = null;
                 }
                 // Dispose managed resources.
@@ -60,7 +60,7 @@ namespace excel2fmt
                 {
                     // The application reference is released but not cleared, so a second Dispose
                     // call would release it again.
-                    Marshal.ReleaseComObject(xlsApplication);
+                    if (Marshal.IsComObject(xlsApplication)) Marshal.ReleaseComObject(xlsApplication);
                 }
             }
 

@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 
-namespace FMTCOMB
+namespace BaseV5
 {
     /**
      * 構造:
@@ -33,6 +32,14 @@ namespace FMTCOMB
         /// </summary>
         /// <param name="inifile">ファイルパス</param>
         public bool Init(string inifile){
+            return Init(inifile, "[");
+        }
+        /// <summary>
+        /// 初期化処理
+        /// </summary>
+        /// <param name="inifile">ファイルパス</param>
+        /// <param name="open">値の開き括弧("[" : key\t[val]、"(" : KEY(VAL))</param>
+        public bool Init(string inifile, string open){
             // Stays false on an empty path, a missing file or any exception; a null path throws
             // inside the try and also returns false.
             bool ret = false;
@@ -53,7 +60,7 @@ namespace FMTCOMB
                 {
                     // Each line is expected as "key\t[value]", the format Save writes. The first
                     // '[' splits the line, so a value may itself contain '['.
-                    n = line.IndexOf("[");
+                    n = line.IndexOf(open);
                     // Lines with no '[' are skipped, as are lines where fewer than two characters
                     // come before it (a one-character key plus the tab).
                     if(n < 2) continue;
@@ -87,6 +94,15 @@ namespace FMTCOMB
         /// 現在初期化されているファイルパスへデータを保存する
         /// </summary>
         public bool Save(){
+            return SaveAs("{0}\t[{1}]");
+        }
+        /// <summary>
+        /// Initしたファイルパスへ KEY(VAL) 形式で保存する(EntryWin.Cfg)
+        /// </summary>
+        public bool SaveEntryWin(){
+            return SaveAs("{0}({1})");
+        }
+        private bool SaveAs(string form){
             bool ret = false;
             try
             {
@@ -98,7 +114,7 @@ namespace FMTCOMB
                 StreamWriter sw = new StreamWriter(inifile, false, Encoding.GetEncoding("Shift_JIS"));
                 foreach (KeyValuePair<string, string> kvp in tmp)
                 {
-                    line = string.Format("{0}\t[{1}]", kvp.Key, kvp.Value);
+                    line = string.Format(form, kvp.Key, kvp.Value);
                     sw.WriteLine(line);
                 }
 

@@ -1,0 +1,635 @@
+// Stand-in for Microsoft.Office.Interop.Excel (Excel is a host program and its interop is not
+// served here). Only the types and members that excel2fmt calls; the workbook work is handed to
+// NPOI (.xls through HSSF, .xlsx/.xlsm through XSSF). There is no VBA engine: Run does nothing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using NPOI.HSSF.UserModel;
+using NPOI.HSSF.Util;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
+using NPOI.XSSF.UserModel;
+
+namespace Microsoft.Office.Interop.Excel
+{
+	using Excel = Microsoft.Office.Interop.Excel;
+
+	public enum XlSheetVisibility { xlSheetVisible = -1, xlSheetHidden = 0, xlSheetVeryHidden = 2 }
+	public enum XlInsertShiftDirection { xlShiftToRight = -4161, xlShiftDown = -4121 }
+	public enum Constants { xlCenter = -4108, xlLeft = -4131, xlRight = -4152 }
+
+	public class Application
+	{
+		public Application() { Workbooks = new Workbooks(this); }
+		public Workbooks Workbooks { get; private set; }
+		public bool DisplayAlerts { get; set; }
+		public bool Visible { get; set; }
+		public void Quit() { }
+		/// <summary>VBA マクロの実行(VBA エンジンが無いので何もしない)</summary>
+		public dynamic Run(object Macro, object Arg1 = null, object Arg2 = null, object Arg3 = null) { return null; }
+	}
+
+	public class Workbooks : IEnumerable
+	{
+		// 開いているブックはプロセスで1つ(同じファイルを開くと開いているブックを返す)
+		static readonly List<Workbook> open = new List<Workbook>();
+		readonly List<Workbook> books = new List<Workbook>();
+		public Application Application { get; private set; }
+		internal Workbooks(Application app) { Application = app; }
+		public int Count { get { return books.Count; } }
+		public IEnumerator GetEnumerator() { return books.GetEnumerator(); }
+		internal void Remove(Workbook b) { books.Remove(b); lock (open) open.Remove(b); }
+
+		public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null,
+			object Password = null, object WriteResPassword = null, object IgnoreReadOnlyRecommended = null,
+			object Origin = null, object Delimiter = null, object Editable = null, object Notify = null,
+			object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
+		{
+			string path = Path.GetFullPath(Filename);
+			lock (open)
+			{
+				Workbook b = open.Find(w => w.FullName == path);
+				if (b == null) { b = new Workbook(this, path); open.Add(b); }
+				if (!books.Contains(b)) books.Add(b);
+				return b;
+			}
+		}
+	}
+
+	public interface _Workbook
+	{
+		Sheets Worksheets { get; }
+		Sheets Sheets { get; }
+		bool Saved { get; set; }
+		string Name { get; }
+		string FullName { get; }
+		void Save();
+		void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null);
+	}
+
+	public class Workbook : _Workbook
+	{
+		internal readonly IWorkbook wb;
+		readonly Workbooks owner;
+		public string FullName { get; private set; }
+		public string Name { get { return Path.GetFileName(FullName); } }
+		public bool Saved { get; set; }
+		public Sheets Worksheets { get { return new Sheets(this); } }
+		public Sheets Sheets { get { return Worksheets; } }
+
+		internal Workbook(Workbooks owner, string path)
+		{
+			this.owner = owner;
+			FullName = path;
+			string ext = Path.GetExtension(path).ToLowerInvariant();
+			if (ext == ".html" || ext == ".htm") { wb = HtmlTable.Read(path); }
+			else
+			{
+				byte[] data = File.ReadAllBytes(path);
+				wb = ext == ".xls" ? (IWorkbook)new HSSFWorkbook(new MemoryStream(data)) : new XSSFWorkbook(new MemoryStream(data));
+			}
+			Saved = true;
+		}
+
+		public void Save()
+		{
+			using (FileStream fs = new FileStream(FullName, FileMode.Create, FileAccess.Write)) wb.Write(fs, false);
+			Saved = true;
+		}
+
+		public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
+		{
+			if (SaveChanges is bool && (bool)SaveChanges) Save();
+			owner.Remove(this);
+		}
+
+		internal Worksheet Sheet(int index) { return new Worksheet(this, wb.GetSheetAt(index)); }
+	}
+
+	public class Sheets : IEnumerable
+	{
+		readonly Workbook book;
+		internal Sheets(Workbook book) { this.book = book; }
+		public int Count { get { return book.wb.NumberOfSheets; } }
+
+		[System.Runtime.CompilerServices.IndexerName("_Default")]
+		public dynamic this[object Index] { get { return get_Item(Index); } }
+
+		public dynamic get_Item(object Index)
+		{
+			if (Index is string)
+			{
+				int i = book.wb.GetSheetIndex((string)Index);
+				if (i < 0) throw new ArgumentException("シートがありません: " + Index);
+				return book.Sheet(i);
+			}
+			int n = Convert.ToInt32(Index);
+			if (n < 1 || n > Count) throw new ArgumentOutOfRangeException("Index");
+			return book.Sheet(n - 1);
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			for (int i = 0; i < Count; i++) yield return book.Sheet(i);
+		}
+
+		/// <summary>新しいシートを Before の前か After の後(どちらも無ければ先頭)に追加する</summary>
+		public dynamic Add(object Before = null, object After = null, object Count = null, object Type = null)
+		{
+			int n = 1;
+			while (book.wb.GetSheetIndex("Sheet" + n) >= 0) n++;
+			ISheet s = book.wb.CreateSheet("Sheet" + n);
+			book.wb.SetSheetOrder(s.SheetName, Worksheet.Position(Before, After, 0));
+			book.Saved = false;
+			return new Worksheet(book, s);
+		}
+	}
+
+	public interface _Worksheet
+	{
+		string Name { get; set; }
+		XlSheetVisibility Visible { get; set; }
+		Range Cells { get; }
+		Range Rows { get; }
+		Range Columns { get; }
+		RangeIndexer Range { get; }
+		void Delete();
+		void Activate();
+		void Copy(object Before = null, object After = null);
+	}
+
+	public class Worksheet : _Worksheet
+	{
+		internal readonly Workbook book;
+		internal readonly ISheet sheet;
+		internal Worksheet(Workbook book, ISheet sheet) { this.book = book; this.sheet = sheet; }
+		internal int Index { get { return book.wb.GetSheetIndex(sheet); } }
+
+		public string Name
+		{
+			get { return sheet.SheetName; }
+			set { book.wb.SetSheetName(Index, value); book.Saved = false; }
+		}
+
+		public XlSheetVisibility Visible
+		{
+			get { return book.wb.IsSheetHidden(Index) ? XlSheetVisibility.xlSheetHidden : XlSheetVisibility.xlSheetVisible; }
+			set { book.wb.SetSheetHidden(Index, value == XlSheetVisibility.xlSheetVisible ? SheetState.Visible : SheetState.Hidden); }
+		}
+
+		const int MaxRow = 1048576, MaxCol = 16384;
+		public Excel.Range Cells { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol); } }
+		public Excel.Range Rows { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol, Excel.Range.Kind.Rows); } }
+		public Excel.Range Columns { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol, Excel.Range.Kind.Columns); } }
+		public RangeIndexer Range { get { return new RangeIndexer(this); } }
+
+		public void Activate()
+		{
+			book.wb.SetActiveSheet(Index);
+			book.wb.SetSelectedTab(Index);
+		}
+
+		public void Delete()
+		{
+			book.wb.RemoveSheetAt(Index);
+			book.Saved = false;
+		}
+
+		/// <summary>Before の前か After の後へ写す(別のブックへも)</summary>
+		public void Copy(object Before = null, object After = null)
+		{
+			Worksheet at = (Worksheet)(Before ?? After);
+			Workbook target = at.book;
+			string name = sheet.SheetName;
+			for (int n = 2; target.wb.GetSheetIndex(name) >= 0; n++) name = sheet.SheetName + " (" + n + ")";
+			ISheet copy;
+			if (target == book)
+			{
+				copy = book.wb.CloneSheet(Index);
+				book.wb.SetSheetName(book.wb.GetSheetIndex(copy), name);
+			}
+			else
+			{
+				copy = target.wb.CreateSheet(name);
+				CopyCells(sheet, copy);
+			}
+			target.wb.SetSheetOrder(name, Position(Before, After, 0));
+			target.Saved = false;
+		}
+
+		internal static int Position(object Before, object After, int whenNone)
+		{
+			Worksheet b = Before as Worksheet, a = After as Worksheet;
+			if (b != null) return b.Index;
+			if (a != null) return Math.Min(a.Index + 1, a.book.wb.NumberOfSheets - 1);
+			return whenNone;
+		}
+
+		static void CopyCells(ISheet from, ISheet to)
+		{
+			for (int r = from.FirstRowNum; r <= from.LastRowNum; r++)
+			{
+				IRow src = from.GetRow(r);
+				if (src == null) continue;
+				IRow dst = to.CreateRow(r);
+				if (src.Height > 0) dst.Height = src.Height;
+				foreach (ICell c in src.Cells)
+				{
+					Excel.Range.SetValue(dst.CreateCell(c.ColumnIndex), Excel.Range.GetValue(c));
+					if (c.CellStyle != null && c.CellStyle.WrapText)
+					{
+						ICellStyle st = to.Workbook.CreateCellStyle();
+						st.WrapText = true;
+						dst.GetCell(c.ColumnIndex).CellStyle = st;
+					}
+				}
+			}
+			for (int c = 0; c < 256; c++) to.SetColumnWidth(c, from.GetColumnWidth(c));
+			foreach (CellRangeAddress m in from.MergedRegions) to.AddMergedRegion(m);
+		}
+	}
+
+	/// <summary>sheet.Range[c1, c2] の形を与える</summary>
+	public class RangeIndexer
+	{
+		readonly Worksheet ws;
+		internal RangeIndexer(Worksheet ws) { this.ws = ws; }
+		public Range this[object Cell1, object Cell2 = null]
+		{
+			get
+			{
+				Range a = ToRange(Cell1), b = Cell2 == null ? a : ToRange(Cell2);
+				return new Range(ws, Math.Min(a.r1, b.r1), Math.Min(a.c1, b.c1), Math.Max(a.r2, b.r2), Math.Max(a.c2, b.c2));
+			}
+		}
+
+		Range ToRange(object o)
+		{
+			Range r = o as Range;
+			if (r != null) return r;
+			string s = o.ToString();
+			string[] parts = s.Split(':');
+			CellReference p = new CellReference(parts[0]), q = new CellReference(parts[parts.Length - 1]);
+			return new Range(ws, p.Row + 1, p.Col + 1, q.Row + 1, q.Col + 1);
+		}
+	}
+
+	public class Range : IEnumerable
+	{
+		internal enum Kind { Cells, Rows, Columns }
+		internal readonly Worksheet ws;
+		internal readonly int r1, c1, r2, c2;
+		readonly Kind kind;
+
+		internal Range(Worksheet ws, int r1, int c1, int r2, int c2, Kind kind = Kind.Cells)
+		{
+			this.ws = ws; this.r1 = r1; this.c1 = c1; this.r2 = r2; this.c2 = c2; this.kind = kind;
+		}
+
+		ISheet Sheet { get { return ws.sheet; } }
+		public int Row { get { return r1; } }
+		public int Column { get { return c1; } }
+
+		/// <summary>[row, col] は範囲の左上から数える(1 始まり)。Rows/Columns では [n] が行/列</summary>
+		public dynamic this[object RowIndex, object ColumnIndex = null]
+		{
+			get
+			{
+				int i = Convert.ToInt32(RowIndex);
+				if (ColumnIndex == null)
+				{
+					if (kind == Kind.Rows) return new Range(ws, r1 + i - 1, c1, r1 + i - 1, c2, Kind.Rows);
+					if (kind == Kind.Columns) return new Range(ws, r1, c1 + i - 1, r2, c1 + i - 1, Kind.Columns);
+					return new Range(ws, r1 + i - 1, c1, r1 + i - 1, c1);
+				}
+				int j = Convert.ToInt32(ColumnIndex);
+				return new Range(ws, r1 + i - 1, c1 + j - 1, r1 + i - 1, c1 + j - 1);
+			}
+		}
+
+		public Range Cells { get { return new Range(ws, r1, c1, r2, c2); } }
+		public Range Rows { get { return new Range(ws, r1, c1, r2, c2, Kind.Rows); } }
+		public Range Columns { get { return new Range(ws, r1, c1, r2, c2, Kind.Columns); } }
+		public int Count { get { return (r2 - r1 + 1) * (c2 - c1 + 1); } }
+
+		public IEnumerator GetEnumerator()
+		{
+			for (int r = r1; r <= Math.Min(r2, Sheet.LastRowNum + 1); r++)
+				for (int c = c1; c <= c2 && c <= 16384; c++)
+				{
+					IRow row = Sheet.GetRow(r - 1);
+					if (row == null) break;
+					if (c > row.LastCellNum) break;
+					yield return new Range(ws, r, c, r, c);
+				}
+		}
+
+		ICell Cell(int r, int c, bool create)
+		{
+			IRow row = Sheet.GetRow(r - 1);
+			if (row == null) { if (!create) return null; row = Sheet.CreateRow(r - 1); }
+			ICell cell = row.GetCell(c - 1);
+			if (cell == null && create) cell = row.CreateCell(c - 1);
+			return cell;
+		}
+
+		// 値のある範囲に限った右下
+		int LastRow { get { return Math.Min(r2, Sheet.LastRowNum + 1); } }
+		int LastCol { get { return Math.Min(c2, 256); } }
+
+		IEnumerable<ICell> Each(bool create)
+		{
+			for (int r = r1; r <= (create ? r2 : LastRow); r++)
+				for (int c = c1; c <= (create ? c2 : LastCol); c++)
+				{
+					ICell cell = Cell(r, c, create);
+					if (cell != null) yield return cell;
+				}
+		}
+
+		internal static object GetValue(ICell cell)
+		{
+			if (cell == null) return null;
+			CellType t = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+			switch (t)
+			{
+				case CellType.Numeric: return cell.NumericCellValue;
+				case CellType.String: return cell.StringCellValue;
+				case CellType.Boolean: return cell.BooleanCellValue;
+				default: return null;
+			}
+		}
+
+		internal static void SetValue(ICell cell, object v)
+		{
+			if (v == null) { cell.SetBlank(); return; }
+			if (v is string) { cell.SetCellValue((string)v); return; }
+			if (v is bool) { cell.SetCellValue((bool)v); return; }
+			if (v is DateTime) { cell.SetCellValue(((DateTime)v).ToOADate()); return; }
+			cell.SetCellValue(Convert.ToDouble(v));
+		}
+
+		public dynamic Value2
+		{
+			get { return GetValue(Cell(r1, c1, false)); }
+			set { foreach (ICell cell in Each(true)) SetValue(cell, value); ws.book.Saved = false; }
+		}
+
+		public dynamic Value { get { return Value2; } set { Value2 = value; } }
+
+		/// <summary>表示されている文字列(空なら "")</summary>
+		public dynamic Text
+		{
+			get
+			{
+				ICell cell = Cell(r1, c1, false);
+				return cell == null ? "" : new DataFormatter().FormatCellValue(cell, ws.book.wb.GetCreationHelper().CreateFormulaEvaluator());
+			}
+		}
+
+		// セル書式を写してから変える
+		void Style(Action<ICellStyle, IWorkbook> change)
+		{
+			IWorkbook wb = ws.book.wb;
+			foreach (ICell cell in Each(true))
+			{
+				ICellStyle st = wb.CreateCellStyle();
+				st.CloneStyleFrom(cell.CellStyle);
+				change(st, wb);
+				cell.CellStyle = st;
+			}
+			ws.book.Saved = false;
+		}
+
+		public dynamic MergeCells
+		{
+			get
+			{
+				foreach (CellRangeAddress m in Sheet.MergedRegions)
+					if (m.IsInRange(r1 - 1, c1 - 1)) return true;
+				return false;
+			}
+			set
+			{
+				if ((bool)value && (r1 != r2 || c1 != c2)) Sheet.AddMergedRegion(new CellRangeAddress(r1 - 1, r2 - 1, c1 - 1, c2 - 1));
+			}
+		}
+
+		public dynamic HorizontalAlignment
+		{
+			get { ICell c = Cell(r1, c1, false); return c != null && c.CellStyle.Alignment == NPOI.SS.UserModel.HorizontalAlignment.Center ? (int)Constants.xlCenter : 1; }
+			set
+			{
+				int v = Convert.ToInt32(value);
+				NPOI.SS.UserModel.HorizontalAlignment a = v == (int)Constants.xlCenter ? NPOI.SS.UserModel.HorizontalAlignment.Center
+					: v == (int)Constants.xlRight ? NPOI.SS.UserModel.HorizontalAlignment.Right : NPOI.SS.UserModel.HorizontalAlignment.Left;
+				Style((st, wb) => st.Alignment = a);
+			}
+		}
+
+		public dynamic WrapText
+		{
+			get { ICell c = Cell(r1, c1, false); return c != null && c.CellStyle.WrapText; }
+			set { bool w = (bool)value; Style((st, wb) => st.WrapText = w); }
+		}
+
+		public dynamic ColumnWidth
+		{
+			get { return Sheet.GetColumnWidth(c1 - 1) / 256.0; }
+			set { for (int c = c1; c <= Math.Min(c2, 256); c++) Sheet.SetColumnWidth(c - 1, (int)(Convert.ToDouble(value) * 256)); }
+		}
+
+		public void AutoFit()
+		{
+			if (kind == Kind.Columns) for (int c = c1; c <= Math.Min(c2, 256); c++) Sheet.AutoSizeColumn(c - 1);
+		}
+
+		/// <summary>行を挿入して下の行を下げる</summary>
+		public dynamic Insert(object Shift = null, object CopyOrigin = null)
+		{
+			int n = r2 - r1 + 1;
+			if (Sheet.LastRowNum >= r1 - 1) Sheet.ShiftRows(r1 - 1, Sheet.LastRowNum, n);
+			ws.book.Saved = false;
+			return true;
+		}
+
+		public Interior Interior { get { return new Interior(this); } }
+		public Borders Borders { get { return new Borders(this); } }
+
+		public Comment Comment
+		{
+			get { ICell c = Cell(r1, c1, false); return c != null && c.CellComment != null ? new Comment(c) : null; }
+		}
+
+		public Comment AddComment(object Text = null)
+		{
+			ICell cell = Cell(r1, c1, true);
+			IDrawing draw = Sheet.DrawingPatriarch ?? Sheet.CreateDrawingPatriarch();
+			IClientAnchor anchor = ws.book.wb.GetCreationHelper().CreateClientAnchor();
+			anchor.Col1 = c1; anchor.Row1 = r1 - 1; anchor.Col2 = c1 + 3; anchor.Row2 = r1 + 3;
+			IComment com = draw.CreateCellComment(anchor);
+			com.String = ws.book.wb.GetCreationHelper().CreateRichTextString(Text == null ? "" : Text.ToString());
+			cell.CellComment = com;
+			ws.book.Saved = false;
+			return new Comment(cell);
+		}
+
+		public string NoteText(object Text = null, object Start = null, object Length = null)
+		{
+			Comment c = Comment;
+			if (Text == null) return c == null ? "" : c.Text();
+			if (c == null) AddComment(Text); else c.Text(Text);
+			return Text.ToString();
+		}
+
+		public void ClearComments()
+		{
+			foreach (ICell cell in Each(false)) if (cell.CellComment != null) cell.RemoveCellComment();
+			ws.book.Saved = false;
+		}
+
+		internal void SetFill(short index, byte[] rgb)
+		{
+			Style((st, wb) =>
+			{
+				if (index < 0) { st.FillPattern = FillPattern.NoFill; return; }
+				st.FillPattern = FillPattern.SolidForeground;
+				XSSFCellStyle x = st as XSSFCellStyle;
+				if (x != null && rgb != null) x.SetFillForegroundColor(new XSSFColor(rgb));
+				else st.FillForegroundColor = index;
+			});
+		}
+
+		internal void StyleBorders(BorderStyle b)
+		{
+			Style((st, wb) => { st.BorderTop = b; st.BorderBottom = b; st.BorderLeft = b; st.BorderRight = b; });
+		}
+
+		internal ICellStyle FirstStyle { get { ICell c = Cell(r1, c1, false); return c == null ? null : c.CellStyle; } }
+	}
+
+	public class Interior
+	{
+		readonly Range range;
+		internal Interior(Range range) { this.range = range; }
+
+		/// <summary>色(Excel の BGR 整数)</summary>
+		public dynamic Color
+		{
+			get
+			{
+				ICellStyle st = range.FirstStyle;
+				if (st == null || st.FillPattern == FillPattern.NoFill) return 16777215.0;
+				byte[] rgb = null;
+				XSSFCellStyle x = st as XSSFCellStyle;
+				if (x != null && x.FillForegroundXSSFColor != null) rgb = x.FillForegroundXSSFColor.RGB;
+				else
+				{
+					HSSFColor c = ((HSSFWorkbook)range.ws.book.wb).GetCustomPalette().GetColor(st.FillForegroundColor);
+					if (c != null) rgb = c.RGB;
+				}
+				if (rgb == null) return 16777215.0;
+				return (double)(rgb[0] + rgb[1] * 256 + rgb[2] * 65536);
+			}
+			set
+			{
+				int v = Convert.ToInt32(value);
+				byte[] rgb = { (byte)(v & 0xff), (byte)((v >> 8) & 0xff), (byte)((v >> 16) & 0xff) };
+				short index = 0;
+				HSSFWorkbook h = range.ws.book.wb as HSSFWorkbook;
+				if (h != null)
+				{
+					HSSFPalette pal = h.GetCustomPalette();
+					HSSFColor c = pal.FindColor(rgb[0], rgb[1], rgb[2]) ?? pal.FindSimilarColor(rgb[0], rgb[1], rgb[2]);
+					index = c.Indexed;
+				}
+				range.SetFill(index, rgb);
+			}
+		}
+
+		/// <summary>色番号(1-56、なし -4142)</summary>
+		public dynamic ColorIndex
+		{
+			get
+			{
+				ICellStyle st = range.FirstStyle;
+				if (st == null || st.FillPattern == FillPattern.NoFill) return -4142;
+				return st.FillForegroundColor - 7;
+			}
+			set
+			{
+				int v = Convert.ToInt32(value);
+				range.SetFill(v < 1 ? (short)-1 : (short)(v + 7), null);
+			}
+		}
+	}
+
+	public class Borders
+	{
+		readonly Range range;
+		internal Borders(Range range) { this.range = range; }
+
+		/// <summary>罫線(1 実線、-4142 なし)</summary>
+		public dynamic LineStyle
+		{
+			get { ICellStyle st = range.FirstStyle; return st != null && st.BorderTop == BorderStyle.Thin ? 1 : -4142; }
+			set
+			{
+				BorderStyle b = Convert.ToInt32(value) == -4142 ? BorderStyle.None : BorderStyle.Thin;
+				range.StyleBorders(b);
+			}
+		}
+	}
+
+	public class Comment
+	{
+		readonly ICell cell;
+		internal Comment(ICell cell) { this.cell = cell; }
+		public string Text(object Text = null, object Start = null, object Overwrite = null)
+		{
+			if (Text != null)
+				cell.CellComment.String = cell.Sheet.Workbook.GetCreationHelper().CreateRichTextString(Text.ToString());
+			return cell.CellComment.String.String;
+		}
+		public void Delete() { cell.RemoveCellComment(); }
+	}
+
+	// HTML の表を1枚のシートとして読む(Excel が .html を開くときと同じく)
+	static class HtmlTable
+	{
+		internal static IWorkbook Read(string path)
+		{
+			string html = File.ReadAllText(path, DetectEncoding(path));
+			HSSFWorkbook wb = new HSSFWorkbook();
+			string name = Path.GetFileNameWithoutExtension(path);
+			ISheet sheet = wb.CreateSheet(name.Length > 31 ? name.Substring(0, 31) : name);
+			int r = 0;
+			foreach (Match tr in Regex.Matches(html, @"<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+			{
+				IRow row = sheet.CreateRow(r++);
+				int c = 0;
+				foreach (Match td in Regex.Matches(tr.Groups[1].Value, @"<t[dh][^>]*>(.*?)</t[dh]>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+				{
+					string text = Regex.Replace(td.Groups[1].Value, @"\s*<br\s*/?>\s*", "\n", RegexOptions.IgnoreCase);
+					text = Regex.Replace(text, @"<[^>]+>", "");
+					text = System.Net.WebUtility.HtmlDecode(text.Trim('\r', '\n'));
+					ICell cell = row.CreateCell(c++);
+					if (text.Length > 0) cell.SetCellValue(text);
+				}
+			}
+			return wb;
+		}
+
+		static Encoding DetectEncoding(string path)
+		{
+			string head = Encoding.ASCII.GetString(File.ReadAllBytes(path).Take(1024).ToArray());
+			Match m = Regex.Match(head, @"charset=[""']?([A-Za-z0-9_\-]+)", RegexOptions.IgnoreCase);
+			try { return m.Success ? Encoding.GetEncoding(m.Groups[1].Value) : Encoding.UTF8; }
+			catch { return Encoding.UTF8; }
+		}
+	}
+}
