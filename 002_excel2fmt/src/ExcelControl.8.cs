@@ -39,7 +39,7 @@ namespace excel2fmt {
 			if (columns[9] != 0)sheet.Cells[row, columns[9]].Value2 = GetPointString(frec.point);
 			if (columns[10] != 0)sheet.Cells[row, columns[10]].Value2 = GetPadString(frec.pad);
 			if (columns[11] != 0)sheet.Cells[row, columns[11]].Value2 = GetModulusStringT4(frec.modulo, moduloValue);
-			if (columns[12] != 0)sheet.Cells[row, columns[12]].Value2 = GetKeisanStringT4(frec.keisan_id, keisanValue);
+			if (columns[12] != 0)sheet.Cells[row, columns[12]].Value2 = GetKeisanStringT4(frec.keisan_mode, keisanValue);
 			if (columns[13] != 0)sheet.Cells[row, columns[13]].Value2 = GetVerifyString(frec.veri);
 			if (columns[14] != 0)sheet.Cells[row, columns[14]].Value2 = GetItemTypeString(frec.dkind);			//2005/04/02
 			if (columns[15] != 0)sheet.Cells[row, columns[15]].Value2 = frec.seq;				//2005/04/02

@@ -202,9 +202,10 @@ namespace excel2fmt
                     u2.ReadFormatRecrod(excelcontrol,fmthd.rec_cnt, lngFmt, commnet_flag, fieldsheet, macrosheet,worker, checkSheet);
                     
 
-                    // The property sheet is looked up by the format name plus ".プロパティ" and must
-                    // already exist in the book at this point.
-                    FmtMacroSheet = (Microsoft.Office.Interop.Excel._Worksheet)sheets[fmthd.name + ".プロパティ"];
+                    // プロパティシートを最後に追加する(FMTファイルの時と同じ)
+                    sheets.Add(Type.Missing, sheets[sheets.Count], 1);
+                    FmtMacroSheet = (Microsoft.Office.Interop.Excel._Worksheet)sheets[sheets.Count];
+                    FmtMacroSheet.Name = fmthd.name + ".プロパティ";
                     excelcontrol.FmtPropWrite(FmtMacroSheet, lngFmt, fmthd);
 
                     {
