@@ -27,7 +27,17 @@ namespace Microsoft.Office.Interop.Excel
 		public Application() { Workbooks = new Workbooks(this); }
 		public Workbooks Workbooks { get; private set; }
 		public bool DisplayAlerts { get; set; }
-		public bool Visible { get; set; }
+		bool visible;
+		/// <summary>表示すると利用者に渡したことになり、変更のあるブックは保存される(画面が無いので)</summary>
+		public bool Visible
+		{
+			get { return visible; }
+			set
+			{
+				visible = value;
+				if (value) foreach (Workbook b in Workbooks) if (!b.Saved) b.Save();
+			}
+		}
 		public void Quit() { }
 		/// <summary>VBA マクロの実行(VBA エンジンが無いので何もしない)</summary>
 		public dynamic Run(object Macro, object Arg1 = null, object Arg2 = null, object Arg3 = null) { return null; }
@@ -202,7 +212,7 @@ namespace Microsoft.Office.Interop.Excel
 		/// <summary>Before の前か After の後へ写す(別のブックへも)</summary>
 		public void Copy(object Before = null, object After = null)
 		{
-			Worksheet at = (Worksheet)(Before ?? After);
+			Worksheet at = (Before as Worksheet) ?? (Worksheet)After;
 			Workbook target = at.book;
 			string name = sheet.SheetName;
 			for (int n = 2; target.wb.GetSheetIndex(name) >= 0; n++) name = sheet.SheetName + " (" + n + ")";
@@ -300,7 +310,7 @@ namespace Microsoft.Office.Interop.Excel
 			get
 			{
 				int i = Convert.ToInt32(RowIndex);
-				if (ColumnIndex == null)
+				if (ColumnIndex == null || ColumnIndex is System.Reflection.Missing)
 				{
 					if (kind == Kind.Rows) return new Range(ws, r1 + i - 1, c1, r1 + i - 1, c2, Kind.Rows);
 					if (kind == Kind.Columns) return new Range(ws, r1, c1 + i - 1, r2, c1 + i - 1, Kind.Columns);
@@ -337,14 +347,28 @@ namespace Microsoft.Office.Interop.Excel
 			return cell;
 		}
 
-		// 値のある範囲に限った右下
-		int LastRow { get { return Math.Min(r2, Sheet.LastRowNum + 1); } }
-		int LastCol { get { return Math.Min(c2, 256); } }
+		// 行全体・列全体の範囲は使っている行・列までに限る
+		int LastRow { get { return r2 >= 1048576 ? Math.Max(r1, Sheet.LastRowNum + 1) : r2; } }
+		int LastCol
+		{
+			get
+			{
+				if (c2 < 16384) return Math.Min(c2, ws.book.wb is HSSFWorkbook ? 256 : 16384);
+				int last = c1;
+				for (int r = r1; r <= Math.Min(LastRow, Sheet.LastRowNum + 1); r++)
+				{
+					IRow row = Sheet.GetRow(r - 1);
+					if (row != null) last = Math.Max(last, (int)row.LastCellNum);
+				}
+				return last;
+			}
+		}
 
 		IEnumerable<ICell> Each(bool create)
 		{
-			for (int r = r1; r <= (create ? r2 : LastRow); r++)
-				for (int c = c1; c <= (create ? c2 : LastCol); c++)
+			int lastRow = LastRow, lastCol = LastCol;
+			for (int r = r1; r <= lastRow; r++)
+				for (int c = c1; c <= lastCol; c++)
 				{
 					ICell cell = Cell(r, c, create);
 					if (cell != null) yield return cell;
@@ -440,12 +464,12 @@ namespace Microsoft.Office.Interop.Excel
 		public dynamic ColumnWidth
 		{
 			get { return Sheet.GetColumnWidth(c1 - 1) / 256.0; }
-			set { for (int c = c1; c <= Math.Min(c2, 256); c++) Sheet.SetColumnWidth(c - 1, (int)(Convert.ToDouble(value) * 256)); }
+			set { for (int c = c1; c <= LastCol; c++) Sheet.SetColumnWidth(c - 1, (int)(Convert.ToDouble(value) * 256)); }
 		}
 
 		public void AutoFit()
 		{
-			if (kind == Kind.Columns) for (int c = c1; c <= Math.Min(c2, 256); c++) Sheet.AutoSizeColumn(c - 1);
+			if (kind == Kind.Columns) for (int c = c1; c <= LastCol; c++) Sheet.AutoSizeColumn(c - 1);
 		}
 
 		/// <summary>行を挿入して下の行を下げる</summary>
