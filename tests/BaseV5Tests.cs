@@ -146,18 +146,31 @@ public class BaseV5Tests
 	[Fact]
 	public void EnvV4ReadsTheEntrySystemRegistry()
 	{
+		string[] names = { "SYSDIR", "SPCFG", "TERM", "SETEXE", "SETSYS", "TextFileExt" };
+		object[] saved = new object[names.Length];
 		using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\QuasaBex\SuperEntry"))
 		{
+			for (int i = 0; i < names.Length; i++) saved[i] = k.GetValue(names[i]);
 			k.SetValue("SYSDIR", "/opt/entry"); k.SetValue("SPCFG", "EntryWin.Cfg"); k.SetValue("TERM", "3");
 			k.SetValue("SETEXE", "/opt/entry/bin"); k.SetValue("SETSYS", "/opt/entry/sys"); k.SetValue("TextFileExt", "txt");
 		}
-		EnvV4 env = new EnvV4();
-		env.init();
-		Assert.Equal(Path.Combine("/opt/entry", "EntryWin.Cfg"), env.CfgFileName);
-		Assert.Equal(3, env.TerminalNo);
-		Assert.Equal("/opt/entry/bin", env.InstallProgramPath);
-		Assert.Equal("/opt/entry/sys", env.InstallSystemPath);
-		Assert.Equal("txt", env.ConvertDefaultExt);
+		try
+		{
+			EnvV4 env = new EnvV4();
+			env.init();
+			Assert.Equal(Path.Combine("/opt/entry", "EntryWin.Cfg"), env.CfgFileName);
+			Assert.Equal(3, env.TerminalNo);
+			Assert.Equal("/opt/entry/bin", env.InstallProgramPath);
+			Assert.Equal("/opt/entry/sys", env.InstallSystemPath);
+			Assert.Equal("txt", env.ConvertDefaultExt);
+		}
+		finally
+		{
+			// the entry system stand-in's own values stay as they were
+			using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\QuasaBex\SuperEntry"))
+				for (int i = 0; i < names.Length; i++)
+					if (saved[i] == null) k.DeleteValue(names[i], false); else k.SetValue(names[i], saved[i]);
+		}
 	}
 
 	[Fact]

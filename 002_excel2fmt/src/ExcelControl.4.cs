@@ -104,7 +104,7 @@ namespace excel2fmt
                 // 0 when no length was read.
                 frec.FLen = 0;
                 // FLEN読み取り
-                if (columns[macro_line] != 0)
+                if (columns[2] != 0)
                 {
                     cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[2]];
                     if (!string.IsNullOrEmpty((cell.Text).ToString()))

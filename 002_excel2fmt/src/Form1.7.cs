@@ -27,9 +27,9 @@ namespace excel2fmt {
 
             GetExcelProcessList();
 
-            FMTProperty fmt = Form_GetAll();            // fmtファイルの設定値取得
-
             AllOutputCheck.Checked = false;
+
+            FMTProperty fmt = Form_GetAll();            // fmtファイルの設定値取得
 
             // The sheet combo on the other tab is kept pointing at the same sheet being linked.
             ReadExcelSheetCombo.Text = comboBox1.Text;
@@ -189,23 +189,10 @@ namespace excel2fmt {
                 // separate red, green and blue cells.
                 int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
 
-                string hexcolor = System.Convert.ToString(rgb, 16);
-                int red = 0;
-                int green = 0;
-                int blue = 0;
-                // A parse or slice failure is swallowed on purpose, so the sheet always gets
-                // numeric colour cells. The channels are filled in order, so a failure part way
-                // keeps the channels already parsed and leaves the rest at 0.
-                try {
-                    // Convert.ToString(rgb, 16) drops leading zeros, so the three two-digit slices
-                    // only line up when the value has all six hex digits. For the default 0x0000ff
-                    // the string is "ff", Substring(2, 2) throws, and the catch leaves all three
-                    // channels at 0 after red has already been read.
-                    red = Int32.Parse(hexcolor.Substring(0, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-                    green = Int32.Parse(hexcolor.Substring(2, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-                    blue = Int32.Parse(hexcolor.Substring(4, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-                } catch (System.Exception) {
-                }
+                // R + G*256 + B*65536 (Form1.5 の保存形式)
+                int red = rgb & 0xff;
+                int green = (rgb >> 8) & 0xff;
+                int blue = (rgb >> 16) & 0xff;
                 ((Excel.Range)shr.Cells[10, 2]).Value2 = red.ToString();
                 ((Excel.Range)shr.Cells[11, 2]).Value2 = green.ToString();
                 ((Excel.Range)shr.Cells[12, 2]).Value2 = blue.ToString();
@@ -352,29 +339,18 @@ namespace excel2fmt {
             Oedf oedf = new Oedf();
             oedf.Init(fname, "(");
 
-            // Here the column defaults to 20 and the row to 80, the reverse of the defaults
-            // UpdateFmtSheet uses when it writes the same keys to the workbook.
-            FmtSizeColText.Text = oedf.Get("IMAGE_EWIN_COLUMN", 20).ToString();
-            FmtSizeLineText.Text = oedf.Get("IMAGE_EWIN_ROW", 80).ToString();
+            FmtSizeColText.Text = oedf.Get("IMAGE_EWIN_COLUMN", 80).ToString();
+            FmtSizeLineText.Text = oedf.Get("IMAGE_EWIN_ROW", 20).ToString();
             FontSizeText.Text = oedf.Get("EWIN_FONT_SZ", 20).ToString();
             ImageFolderText.Text = oedf.Get("PATH_IMAGE", @"C:\SuperEntry\Image");
             int s = oedf.Get("IMAGE_POSTYP", 2);
             SetImagePostYP(s);
             int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
             
-            string hexcolor = System.Convert.ToString(rgb, 16);
-            int red = 0;
-            int green = 0;
-            int blue = 0;
-            try {
-                // The hex string has no leading zeros, so any colour with a zero red byte gives
-                // fewer than six digits. Slicing then throws, and the catch leaves the later
-                // channels at 0, which can give black instead of the stored colour.
-                red   = Int32.Parse(hexcolor.Substring(0, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-                green = Int32.Parse(hexcolor.Substring(2, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-                blue  = Int32.Parse(hexcolor.Substring(4, 2), System.Globalization.NumberStyles.AllowHexSpecifier);
-            } catch (System.Exception) {
-            }
+            // R + G*256 + B*65536 (Form1.5 の保存形式)
+            int red = rgb & 0xff;
+            int green = (rgb >> 8) & 0xff;
+            int blue = (rgb >> 16) & 0xff;
             ColorText.BackColor = Color.FromArgb(red, green, blue);
             ClarityText.Text = oedf.Get("IMAGE_MARK_ALPHA", 55).ToString();
             ThickText.Text = oedf.Get("IMAGE_MARK_SIZE", 2).ToString();

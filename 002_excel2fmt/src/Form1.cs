@@ -567,6 +567,7 @@ namespace excel2fmt {
 				else {
 					CommentFlag = 0;									// 読込時コメント転送しない
 					}
+				work.ComWriteCheck = CommentFlag;
 				}
 				catch {
 				return null;

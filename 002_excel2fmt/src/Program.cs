@@ -149,7 +149,7 @@ namespace excel2fmt
 
                 String str_id = "";
                 //計算式
-                if (get_fmt_fstr_DLL((int*)hReadFMT, inp_rec.modulo_id, sStr) == 0)
+                if (get_fmt_fstr_DLL((int*)hReadFMT, inp_rec.keisan_id, sStr) == 0)
                 {
                     str_id = sStr.ToString();
                 }

@@ -646,9 +646,7 @@ namespace excel2fmt
 
                     Microsoft.Office.Interop.Excel._Worksheet excelsheet = ExcelUtil.FindSheet(book, inputSheet);
                     Microsoft.Office.Interop.Excel._Worksheet macrosheet = ExcelUtil.FindSheet(book, inputFormatMacro);
-                    // Both fieldsheet and macrosheet are looked up from the same ".マクロ" sheet
-                    // name.
-                    Microsoft.Office.Interop.Excel._Worksheet fieldsheet = ExcelUtil.FindSheet(book, inputFormatMacro);
+                    Microsoft.Office.Interop.Excel._Worksheet propsheet = ExcelUtil.FindSheet(book, inputFormatProp);
                     worker.ReportProgress(30);
                     var reccount = excelcontrol.ExcelFile_T4_ReadCount(excelsheet);
                     var xlsColumnIndex = XlsFormats.GetXlsColumnsT4( excelcontrol.ExcelFile_T4_GetHeader(excelsheet));
@@ -663,7 +661,7 @@ namespace excel2fmt
                     }
 
                     worker.ReportProgress(70);
-                    excelcontrol.ExcelFile_T4_Read(excelsheet,fieldsheet,macrosheet,frec_add_ex,xlsColumnIndex);
+                    excelcontrol.ExcelFile_T4_Read(excelsheet,macrosheet,propsheet,frec_add_ex,xlsColumnIndex);
                     // Error notes are written back onto the table sheet for the .fmt file written
                     // into the output folder.
                     excelcontrol.ExcelFile_T4_WriteError(excelsheet, xlsColumnIndex, new FmtErrorLog(Path.Combine( excelcontrol.args.OutputFolder, outputFormatName  ) ));
