@@ -1,4 +1,6 @@
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using System.Text;
 using BaseV5;
 using excel2fmt;
@@ -39,5 +41,19 @@ public class SettingsTests
 		o.Set("PATH_IMAGE", "/新");
 		Assert.True(o.SaveEntryWin());
 		Assert.Equal(new[] { "EWIN_FONT_SZ(20)", "IMAGE_POSTYP(3)", "PATH_EXE(/opt/entry/bin)", "PATH_IMAGE(/新)" }, File.ReadAllLines(path, sjis));
+	}
+
+	[Fact]
+	public void TheCommentOptionIsTakenIntoTheSettings()
+	{
+		using (Form1 f = new Form1())
+		{
+			CheckBox box = (CheckBox)typeof(Form1).GetField("Comment_Flag", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			MethodInfo getAll = typeof(Form1).GetMethod("Form_GetAll", BindingFlags.NonPublic | BindingFlags.Instance);
+			box.Checked = true;
+			Assert.Equal(1, ((FMTProperty)getAll.Invoke(f, null)).ComWriteCheck);
+			box.Checked = false;
+			Assert.Equal(0, ((FMTProperty)getAll.Invoke(f, null)).ComWriteCheck);
+		}
 	}
 }
