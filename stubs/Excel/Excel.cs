@@ -51,7 +51,7 @@ namespace Microsoft.Office.Interop.Excel
 		public Application Application { get; private set; }
 		internal Workbooks(Application app) { Application = app; }
 		public int Count { get { return books.Count; } }
-		public IEnumerator GetEnumerator() { return books.GetEnumerator(); }
+		public IEnumerator GetEnumerator() { return books.ToArray().GetEnumerator(); }
 		internal void Remove(Workbook b) { books.Remove(b); lock (open) open.Remove(b); }
 
 		public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null,
