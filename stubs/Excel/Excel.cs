@@ -73,10 +73,7 @@ namespace Microsoft.Office.Interop.Excel
 	public interface _Workbook
 	{
 		Sheets Worksheets { get; }
-		Sheets Sheets { get; }
 		bool Saved { get; set; }
-		string Name { get; }
-		string FullName { get; }
 		void Save();
 		void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null);
 	}
@@ -86,10 +83,8 @@ namespace Microsoft.Office.Interop.Excel
 		internal readonly IWorkbook wb;
 		readonly Workbooks owner;
 		public string FullName { get; private set; }
-		public string Name { get { return Path.GetFileName(FullName); } }
 		public bool Saved { get; set; }
 		public Sheets Worksheets { get { return new Sheets(this); } }
-		public Sheets Sheets { get { return Worksheets; } }
 
 		internal Workbook(Workbooks owner, string path)
 		{
@@ -288,7 +283,7 @@ namespace Microsoft.Office.Interop.Excel
 		}
 	}
 
-	public class Range : IEnumerable
+	public class Range
 	{
 		internal enum Kind { Cells, Rows, Columns }
 		internal readonly Worksheet ws;
@@ -301,9 +296,6 @@ namespace Microsoft.Office.Interop.Excel
 		}
 
 		ISheet Sheet { get { return ws.sheet; } }
-		public int Row { get { return r1; } }
-		public int Column { get { return c1; } }
-
 		/// <summary>[row, col] は範囲の左上から数える(1 始まり)。Rows/Columns では [n] が行/列</summary>
 		public dynamic this[object RowIndex, object ColumnIndex = null]
 		{
@@ -321,22 +313,8 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		public Range Cells { get { return new Range(ws, r1, c1, r2, c2); } }
 		public Range Rows { get { return new Range(ws, r1, c1, r2, c2, Kind.Rows); } }
 		public Range Columns { get { return new Range(ws, r1, c1, r2, c2, Kind.Columns); } }
-		public int Count { get { return (r2 - r1 + 1) * (c2 - c1 + 1); } }
-
-		public IEnumerator GetEnumerator()
-		{
-			for (int r = r1; r <= Math.Min(r2, Sheet.LastRowNum + 1); r++)
-				for (int c = c1; c <= c2 && c <= 16384; c++)
-				{
-					IRow row = Sheet.GetRow(r - 1);
-					if (row == null) break;
-					if (c > row.LastCellNum) break;
-					yield return new Range(ws, r, c, r, c);
-				}
-		}
 
 		ICell Cell(int r, int c, bool create)
 		{
@@ -402,8 +380,6 @@ namespace Microsoft.Office.Interop.Excel
 			get { return GetValue(Cell(r1, c1, false)); }
 			set { foreach (ICell cell in Each(true)) SetValue(cell, value); ws.book.Saved = false; }
 		}
-
-		public dynamic Value { get { return Value2; } set { Value2 = value; } }
 
 		/// <summary>表示されている文字列(空なら "")</summary>
 		public dynamic Text
