@@ -610,16 +610,21 @@ namespace excel2fmt {
             }
         }
 
-        // Excelタブ: ブックのVBAマクロを実行して保存する
-        private void ExecVBAMacro(string macro, string arg) {
+        // Excelタブのブックを開く(使用中ならメッセージを出して null)
+        private Excel._Workbook OpenExcelTabBook() {
             if (CheckExcelFile()) {
                 MessageBox.Show(this, "Excelファイルを開けません。使用中でないか確認してください。");
-                return;
+                return null;
             }
+            return GetExcelApplication().Workbooks.Open(textBoxExcelFile.Text);
+        }
+
+        // Excelタブ: ブックのVBAマクロを実行して保存する
+        private void ExecVBAMacro(string macro, string arg) {
             try {
-                Excel.Application excelApp = GetExcelApplication();
-                Excel._Workbook workbook = excelApp.Workbooks.Open(textBoxExcelFile.Text);
-                excelApp.Run(macro, arg);
+                Excel._Workbook workbook = OpenExcelTabBook();
+                if (workbook == null) return;
+                GetExcelApplication().Run(macro, arg);
                 workbook.Save();
             } catch (Exception ex) {
                 Console.WriteLine(ex);
@@ -631,13 +636,9 @@ namespace excel2fmt {
 
         // Excelタブ: 選んだフォーマットの表形式シートをアクティブにする
         private void ActiveSheetChange() {
-            if (CheckExcelFile()) {
-                MessageBox.Show(this, "Excelファイルを開けません。使用中でないか確認してください。");
-                return;
-            }
             try {
-                Excel.Application excelApp = GetExcelApplication();
-                Excel._Workbook workbook = excelApp.Workbooks.Open(textBoxExcelFile.Text);
+                Excel._Workbook workbook = OpenExcelTabBook();
+                if (workbook == null) return;
                 Excel._Worksheet sheet = ExcelUtil.FindSheet(workbook, comboBoxSelFormat.Text + TABLESHEET);
                 if (sheet == null) {
                     MessageBox.Show(this, "シートがありません。\n" + comboBoxSelFormat.Text + TABLESHEET);

@@ -148,7 +148,7 @@ namespace Microsoft.Office.Interop.Excel
 			int n = 1;
 			while (book.wb.GetSheetIndex("Sheet" + n) >= 0) n++;
 			ISheet s = book.wb.CreateSheet("Sheet" + n);
-			book.wb.SetSheetOrder(s.SheetName, Worksheet.Position(Before, After, 0));
+			book.wb.SetSheetOrder(s.SheetName, Worksheet.Position(Before, After));
 			book.Saved = false;
 			return new Worksheet(book, s);
 		}
@@ -222,16 +222,16 @@ namespace Microsoft.Office.Interop.Excel
 				copy = target.wb.CreateSheet(name);
 				CopyCells(sheet, copy);
 			}
-			target.wb.SetSheetOrder(name, Position(Before, After, 0));
+			target.wb.SetSheetOrder(name, Position(Before, After));
 			target.Saved = false;
 		}
 
-		internal static int Position(object Before, object After, int whenNone)
+		internal static int Position(object Before, object After)
 		{
 			Worksheet b = Before as Worksheet, a = After as Worksheet;
 			if (b != null) return b.Index;
 			if (a != null) return Math.Min(a.Index + 1, a.book.wb.NumberOfSheets - 1);
-			return whenNone;
+			return 0;
 		}
 
 		static void CopyCells(ISheet from, ISheet to)
