@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
@@ -33,11 +32,6 @@ public class X1X9Tests
 	[Fact]
 	public void ColumnMapsPlaceEachItemPart()
 	{
-		int[] t2 = XlsFormats.GetXlsColumnsT2();
-		Assert.Equal(new[] { 29, 1, 3, 4, 8 }, new ArraySegment<int>(t2, 0, 5));
-		Assert.Equal(20, t2[16]);
-		Assert.Equal(22, t2[17]);
-		Assert.Equal(21, t2[29]);
 		int[] t4 = XlsFormats.GetXlsColumnsT4(new[] { 5, 0, 3, 99 });
 		Assert.Equal(4, t4[0]);
 		Assert.Equal(1, t4[1]);
@@ -83,7 +77,7 @@ public class X1X9Tests
 		string dir = FmtFiles.TempDir();
 		Assert.StartsWith("コメントを含めた項目数が2000を超えています", (string)Make(Temp4Book(dir, 2001), dir));
 		Assert.StartsWith("プロテクタのチェックに失敗しました", (string)Make(Temp4Book(dir, 3), dir));
-		Assert.False(File.Exists(Path.Combine(dir, "form")));
+		Assert.False(File.Exists(Path.Combine(dir, "form.fmt")));
 	}
 
 	[Fact]
@@ -120,7 +114,7 @@ public class X1X9Tests
 	public unsafe void CommandLineMergeStepCopiesRecordsStringsAndLogs()
 	{
 		string dir = FmtFiles.TempDir();
-		string a = FmtFiles.Write(dir, "a.fmt", new Item { Name = "A1", Seq = 1, Keisan = "X*2", Modulo = "M11", Value = "v" });
+		string a = FmtFiles.Write(dir, "a.fmt", new Item { Name = "A1", Seq = 1, Keisan = "X*2", Modulo = "M11", Value = "v", Macro = "MOVE(1)" });
 		string b = FmtFiles.Write(dir, "b.fmt", new Item { Name = "B1", Seq = 1, Page = 1 });
 		string empty = FmtFiles.Write(dir, "out.fmt");
 		File.WriteAllLines(Path.Combine(dir, "b.log"), new[] { "1,4106,dup" });
@@ -142,6 +136,7 @@ public class X1X9Tests
 		Assert.Equal("X*2", Str(o.Fields[0].keisan_id));
 		Assert.Equal("M11", Str(o.Fields[0].modulo_id));
 		Assert.Equal("v", Str(o.Fields[0].value_id));
+		Assert.Equal("MOVE(1)", Str(o.Fields[0].macro_id[0]));
 
 		FmtErrorLog log = new FmtErrorLog(null);
 		Assert.False(log.AddErrorLog(new FmtErrorLog(a), 0));

@@ -5,6 +5,7 @@
  * while Mono passes UTF-8. Only the entry points that the programs call are here.
  * FmtCreate_DLL is the protector (dongle) check: it always answers -2 (no protector).
  */
+#include <errno.h>
 #include <iconv.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -154,7 +155,7 @@ static void conv(const char *to, const char *from, const char *in, size_t inlen,
 		memcpy(out, in, n); out[n] = 0; return;
 	}
 	while (il > 0 && iconv(cd, &ip, &il, &op, &ol) == (size_t)-1) {
-		if (il == 0 || ol == 0) break;
+		if (errno == E2BIG) break;	/* full: stop at the last whole character */
 		ip++; il--;	/* skip a byte that does not convert */
 	}
 	*op = 0;
@@ -173,7 +174,7 @@ static void to_sjis(const char *utf8, char *out, size_t outsz)
 	char buf[4096];
 	memset(out, 0, outsz);
 	if (!utf8) return;
-	conv("CP932", "UTF-8", utf8, strlen(utf8), buf, sizeof buf);
+	conv("CP932", "UTF-8", utf8, strlen(utf8), buf, outsz < sizeof buf ? outsz + 1 : sizeof buf);
 	size_t n = strlen(buf);
 	memcpy(out, buf, n < outsz ? n : outsz);
 }
@@ -307,7 +308,7 @@ int get_fmt_macro_size_DLL(void *h, int id)
 	return f ? str_size(&f->strs, id) : 0;
 }
 
-static int add_rec(void *h, const FREC_ADD_EX *a, int *recno, int test)
+static int add_rec(void *h, const FREC_ADD_EX *a, int *recno)
 {
 	FMT *f = get_obj(h, 'F');
 	if (!f || !a) return -1;
@@ -335,10 +336,8 @@ static int add_rec(void *h, const FREC_ADD_EX *a, int *recno, int test)
 	r.input_seq[0] = (short)a->InputSeq;
 	r.db_ID[0] = a->db_ID; r.db_fld[0] = a->db_fld;
 	r.pallet_no[0] = a->pallet_no; r.sub_seq[0] = a->sub_seq; r.partID[0] = a->partID; r.srcRecID[0] = a->srcRecID;
-	if (test) {
-		for (int i = 0; i < 20; i++) r.macro_id[i] = add_str(&f->strs, a->sEvent[i], 5);
-		r.regular_exp_id[0] = add_str(&f->strs, a->regular_exp_str, 6);
-	}
+	for (int i = 0; i < 20; i++) r.macro_id[i] = add_str(&f->strs, a->sEvent[i], 5);
+	r.regular_exp_id[0] = add_str(&f->strs, a->regular_exp_str, 6);
 	f->recs = realloc(f->recs, sizeof(FREC_FILE) * (f->nrec + 1));
 	f->recs[f->nrec] = r;
 	if (recno) *recno = f->nrec;
@@ -348,12 +347,12 @@ static int add_rec(void *h, const FREC_ADD_EX *a, int *recno, int test)
 
 int FRECD_AddRec_Ex_DLL(void *h, const FREC_ADD_EX *a, int *recno)
 {
-	return add_rec(h, a, recno, 0);
+	return add_rec(h, a, recno);
 }
 
 int FRECD_AddRec_Test_Ex_DLL(void *h, const FREC_ADD_EX *a, int *recno)
 {
-	return add_rec(h, a, recno, 1);
+	return add_rec(h, a, recno);
 }
 
 /* the log, "id,type,message" lines: 0x1001 no items, 0x100A an input order used twice */

@@ -18,25 +18,19 @@ namespace Microsoft.Office.Interop.Excel
 {
 	using Excel = Microsoft.Office.Interop.Excel;
 
-	public enum XlSheetVisibility { xlSheetVisible = -1, xlSheetHidden = 0, xlSheetVeryHidden = 2 }
-	public enum XlInsertShiftDirection { xlShiftToRight = -4161, xlShiftDown = -4121 }
-	public enum Constants { xlCenter = -4108, xlLeft = -4131, xlRight = -4152 }
+	public enum XlSheetVisibility { xlSheetVisible = -1 }
+	public enum XlInsertShiftDirection { xlShiftDown = -4121 }
+	public enum Constants { xlCenter = -4108 }
 
 	public class Application
 	{
-		public Application() { Workbooks = new Workbooks(this); }
+		public Application() { Workbooks = new Workbooks(); }
 		public Workbooks Workbooks { get; private set; }
 		public bool DisplayAlerts { get; set; }
-		bool visible;
 		/// <summary>表示すると利用者に渡したことになり、変更のあるブックは保存される(画面が無いので)</summary>
 		public bool Visible
 		{
-			get { return visible; }
-			set
-			{
-				visible = value;
-				if (value) foreach (Workbook b in Workbooks) if (!b.Saved) b.Save();
-			}
+			set { if (value) foreach (Workbook b in Workbooks) if (!b.Saved) b.Save(); }
 		}
 		public void Quit() { }
 		/// <summary>VBA マクロの実行(VBA エンジンが無いので何もしない)</summary>
@@ -48,9 +42,6 @@ namespace Microsoft.Office.Interop.Excel
 		// 開いているブックはプロセスで1つ(同じファイルを開くと開いているブックを返す)
 		static readonly List<Workbook> open = new List<Workbook>();
 		readonly List<Workbook> books = new List<Workbook>();
-		public Application Application { get; private set; }
-		internal Workbooks(Application app) { Application = app; }
-		public int Count { get { return books.Count; } }
 		public IEnumerator GetEnumerator() { return books.ToArray().GetEnumerator(); }
 		internal void Remove(Workbook b) { books.Remove(b); lock (open) open.Remove(b); }
 
@@ -157,10 +148,9 @@ namespace Microsoft.Office.Interop.Excel
 	public interface _Worksheet
 	{
 		string Name { get; set; }
-		XlSheetVisibility Visible { get; set; }
+		XlSheetVisibility Visible { set; }
 		Range Cells { get; }
 		Range Rows { get; }
-		Range Columns { get; }
 		RangeIndexer Range { get; }
 		void Delete();
 		void Activate();
@@ -182,14 +172,12 @@ namespace Microsoft.Office.Interop.Excel
 
 		public XlSheetVisibility Visible
 		{
-			get { return book.wb.IsSheetHidden(Index) ? XlSheetVisibility.xlSheetHidden : XlSheetVisibility.xlSheetVisible; }
 			set { book.wb.SetSheetHidden(Index, value == XlSheetVisibility.xlSheetVisible ? SheetState.Visible : SheetState.Hidden); }
 		}
 
 		const int MaxRow = 1048576, MaxCol = 16384;
 		public Excel.Range Cells { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol); } }
 		public Excel.Range Rows { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol, Excel.Range.Kind.Rows); } }
-		public Excel.Range Columns { get { return new Excel.Range(this, 1, 1, MaxRow, MaxCol, Excel.Range.Kind.Columns); } }
 		public RangeIndexer Range { get { return new RangeIndexer(this); } }
 
 		public void Activate()
@@ -285,7 +273,7 @@ namespace Microsoft.Office.Interop.Excel
 
 	public class Range
 	{
-		internal enum Kind { Cells, Rows, Columns }
+		internal enum Kind { Cells, Rows }
 		internal readonly Worksheet ws;
 		internal readonly int r1, c1, r2, c2;
 		readonly Kind kind;
@@ -296,7 +284,7 @@ namespace Microsoft.Office.Interop.Excel
 		}
 
 		ISheet Sheet { get { return ws.sheet; } }
-		/// <summary>[row, col] は範囲の左上から数える(1 始まり)。Rows/Columns では [n] が行/列</summary>
+		/// <summary>[row, col] は範囲の左上から数える(1 始まり)。Rows では [n] が行</summary>
 		public dynamic this[object RowIndex, object ColumnIndex = null]
 		{
 			get
@@ -305,7 +293,6 @@ namespace Microsoft.Office.Interop.Excel
 				if (ColumnIndex == null || ColumnIndex is System.Reflection.Missing)
 				{
 					if (kind == Kind.Rows) return new Range(ws, r1 + i - 1, c1, r1 + i - 1, c2, Kind.Rows);
-					if (kind == Kind.Columns) return new Range(ws, r1, c1 + i - 1, r2, c1 + i - 1, Kind.Columns);
 					return new Range(ws, r1 + i - 1, c1, r1 + i - 1, c1);
 				}
 				int j = Convert.ToInt32(ColumnIndex);
@@ -314,7 +301,7 @@ namespace Microsoft.Office.Interop.Excel
 		}
 
 		public Range Rows { get { return new Range(ws, r1, c1, r2, c2, Kind.Rows); } }
-		public Range Columns { get { return new Range(ws, r1, c1, r2, c2, Kind.Columns); } }
+		public Range Columns { get { return new Range(ws, r1, c1, r2, c2); } }
 
 		ICell Cell(int r, int c, bool create)
 		{
@@ -407,12 +394,6 @@ namespace Microsoft.Office.Interop.Excel
 
 		public dynamic MergeCells
 		{
-			get
-			{
-				foreach (CellRangeAddress m in Sheet.MergedRegions)
-					if (m.IsInRange(r1 - 1, c1 - 1)) return true;
-				return false;
-			}
 			set
 			{
 				if ((bool)value && (r1 != r2 || c1 != c2)) Sheet.AddMergedRegion(new CellRangeAddress(r1 - 1, r2 - 1, c1 - 1, c2 - 1));
@@ -421,32 +402,26 @@ namespace Microsoft.Office.Interop.Excel
 
 		public dynamic HorizontalAlignment
 		{
-			get { ICell c = Cell(r1, c1, false); return c != null && c.CellStyle.Alignment == NPOI.SS.UserModel.HorizontalAlignment.Center ? (int)Constants.xlCenter : 1; }
 			set
 			{
-				int v = Convert.ToInt32(value);
-				NPOI.SS.UserModel.HorizontalAlignment a = v == (int)Constants.xlCenter ? NPOI.SS.UserModel.HorizontalAlignment.Center
-					: v == (int)Constants.xlRight ? NPOI.SS.UserModel.HorizontalAlignment.Right : NPOI.SS.UserModel.HorizontalAlignment.Left;
+				NPOI.SS.UserModel.HorizontalAlignment a = Convert.ToInt32(value) == (int)Constants.xlCenter
+					? NPOI.SS.UserModel.HorizontalAlignment.Center : NPOI.SS.UserModel.HorizontalAlignment.Left;
 				Style((st, wb) => st.Alignment = a);
 			}
 		}
 
 		public dynamic WrapText
 		{
-			get { ICell c = Cell(r1, c1, false); return c != null && c.CellStyle.WrapText; }
 			set { bool w = (bool)value; Style((st, wb) => st.WrapText = w); }
 		}
 
 		public dynamic ColumnWidth
 		{
-			get { return Sheet.GetColumnWidth(c1 - 1) / 256.0; }
 			set { for (int c = c1; c <= LastCol; c++) Sheet.SetColumnWidth(c - 1, (int)(Convert.ToDouble(value) * 256)); }
 		}
 
-		public void AutoFit()
-		{
-			if (kind == Kind.Columns) for (int c = c1; c <= LastCol; c++) Sheet.AutoSizeColumn(c - 1);
-		}
+		/// <summary>行の高さの自動調整(NPOI の行は既定で内容に合う)</summary>
+		public void AutoFit() { }
 
 		/// <summary>行を挿入して下の行を下げる</summary>
 		public dynamic Insert(object Shift = null, object CopyOrigin = null)
@@ -478,12 +453,10 @@ namespace Microsoft.Office.Interop.Excel
 			return new Comment(cell);
 		}
 
-		public string NoteText(object Text = null, object Start = null, object Length = null)
+		public string NoteText()
 		{
 			Comment c = Comment;
-			if (Text == null) return c == null ? "" : c.Text();
-			if (c == null) AddComment(Text); else c.Text(Text);
-			return Text.ToString();
+			return c == null ? "" : c.Text();
 		}
 
 		public void ClearComments()
@@ -508,8 +481,6 @@ namespace Microsoft.Office.Interop.Excel
 		{
 			Style((st, wb) => { st.BorderTop = b; st.BorderBottom = b; st.BorderLeft = b; st.BorderRight = b; });
 		}
-
-		internal ICellStyle FirstStyle { get { ICell c = Cell(r1, c1, false); return c == null ? null : c.CellStyle; } }
 	}
 
 	public class Interior
@@ -520,21 +491,6 @@ namespace Microsoft.Office.Interop.Excel
 		/// <summary>色(Excel の BGR 整数)</summary>
 		public dynamic Color
 		{
-			get
-			{
-				ICellStyle st = range.FirstStyle;
-				if (st == null || st.FillPattern == FillPattern.NoFill) return 16777215.0;
-				byte[] rgb = null;
-				XSSFCellStyle x = st as XSSFCellStyle;
-				if (x != null && x.FillForegroundXSSFColor != null) rgb = x.FillForegroundXSSFColor.RGB;
-				else
-				{
-					HSSFColor c = ((HSSFWorkbook)range.ws.book.wb).GetCustomPalette().GetColor(st.FillForegroundColor);
-					if (c != null) rgb = c.RGB;
-				}
-				if (rgb == null) return 16777215.0;
-				return (double)(rgb[0] + rgb[1] * 256 + rgb[2] * 65536);
-			}
 			set
 			{
 				int v = Convert.ToInt32(value);
@@ -554,12 +510,6 @@ namespace Microsoft.Office.Interop.Excel
 		/// <summary>色番号(1-56、なし -4142)</summary>
 		public dynamic ColorIndex
 		{
-			get
-			{
-				ICellStyle st = range.FirstStyle;
-				if (st == null || st.FillPattern == FillPattern.NoFill) return -4142;
-				return st.FillForegroundColor - 7;
-			}
 			set
 			{
 				int v = Convert.ToInt32(value);
@@ -576,7 +526,6 @@ namespace Microsoft.Office.Interop.Excel
 		/// <summary>罫線(1 実線、-4142 なし)</summary>
 		public dynamic LineStyle
 		{
-			get { ICellStyle st = range.FirstStyle; return st != null && st.BorderTop == BorderStyle.Thin ? 1 : -4142; }
 			set
 			{
 				BorderStyle b = Convert.ToInt32(value) == -4142 ? BorderStyle.None : BorderStyle.Thin;
@@ -589,12 +538,7 @@ namespace Microsoft.Office.Interop.Excel
 	{
 		readonly ICell cell;
 		internal Comment(ICell cell) { this.cell = cell; }
-		public string Text(object Text = null, object Start = null, object Overwrite = null)
-		{
-			if (Text != null)
-				cell.CellComment.String = cell.Sheet.Workbook.GetCreationHelper().CreateRichTextString(Text.ToString());
-			return cell.CellComment.String.String;
-		}
+		public string Text() { return cell.CellComment.String.String; }
 		public void Delete() { cell.RemoveCellComment(); }
 	}
 
