@@ -246,10 +246,17 @@ public class BaseV5Tests
 		Sjis.GetBytes("file1").CopyTo(d.FileName, 0);
 		Sjis.GetBytes("担当").CopyTo(d.Tantousya, 0);
 		string path = Path.Combine(dir, "kanri.dat");
-		WriteWith(path, w => { s.header.Write(w); s.Write(w); });
+		WriteWith(path, w =>
+		{
+			s.header.Write(w); s.Write(w);
+			d.DataNumber = 4; Sjis.GetBytes("file2").CopyTo(d.FileName, 0); s.Write(w);
+		});
 		SagyoKanri back = new SagyoKanri();
-		ReadWith(path, r => { back.header.Read(r); back.Read(r); });
-		UseOCRSagyoShousaiData e = back.OCRData;
+		ReadWith(path, r => { back.header.Read(r); back.Read(r); back.Read(r); });
+		Assert.Equal(2, back.UseOCRCol.Count);
+		UseOCRSagyoShousaiData e = back.UseOCRCol[0];
+		Assert.Equal(4, back.UseOCRCol[1].DataNumber);
+		Assert.Equal("file2", Text(back.UseOCRCol[1].FileName));
 		Assert.Equal(7, back.header.FormatCount);
 		Assert.Equal(3, e.DataNumber); Assert.Equal(2, e.DataKind); Assert.Equal(50, e.Progress);
 		Assert.Equal(12, e.Nouki_M); Assert.Equal(24, e.Nouki_D); Assert.Equal(99, e.KanryoRecord);
@@ -258,7 +265,7 @@ public class BaseV5Tests
 		Assert.Equal("担当", Text(e.Tantousya));
 		string xml = Path.Combine(dir, "k.xml");
 		using (StreamWriter sw = new StreamWriter(xml)) back.WriteXML(sw);
-		Assert.Contains("<FileName>file1</FileName>", File.ReadAllText(xml));
+		Assert.Contains("<FileName>file2</FileName>", File.ReadAllText(xml));
 	}
 
 	[Fact]

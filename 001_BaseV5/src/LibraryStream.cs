@@ -450,11 +450,13 @@ namespace BaseV5
 			// chosen.
 			if( header.OCRFlag == 1 ) 
 			{
+				OCRData = new UseOCRSagyoShousaiData();
 				OCRData.Read( r );
 				UseOCRCol.Add(OCRData);
 			}
 			else                      
 			{ 
+				Data = new SagyoShousaiData();
 				Data.Read(    r ); 
 				NotUseOCRCol.Add(Data);
 			}

@@ -405,10 +405,9 @@ namespace excel2fmt
 
             if (CheckXlsmMake.Checked && TxtXlsmDir.Text.ToLower().EndsWith(".xlsm".ToLower()))
             {
-                // LastIndexOf returns -1 when the path has no backslash, and Substring(0, -1) then
-                // throws. The path is expected to be a full path, for example "C:\out\a.xlsm",
-                // which gives maketop "C:\out".
-                var tonarino = TxtXlsmDir.Text.LastIndexOf("\\");
+                // The last '\' or '/' ends the folder; the path is expected to be a full path, for
+                // example "C:\out\a.xlsm", which gives maketop "C:\out".
+                var tonarino = TxtXlsmDir.Text.LastIndexOfAny(new[] { '\\', '/' });
                 var maketop = TxtXlsmDir.Text.Substring(0, tonarino);
                 if (!Directory.Exists(maketop))
                 {

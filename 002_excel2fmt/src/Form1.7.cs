@@ -634,6 +634,25 @@ namespace excel2fmt {
             }
         }
 
+        // Excelタブ: ブックの表形式シートからフォーマット名の一覧を作る
+        private void buttonReadExcel_Click(object sender, EventArgs e) {
+            try {
+                Excel._Workbook workbook = OpenExcelTabBook();
+                if (workbook == null) return;
+                List<string> names = new List<string>();
+                ExcelUtil.FindSheetEndsWith(workbook, TABLESHEET, names);
+                comboBoxSelFormat.Items.Clear();
+                foreach (string name in names) {
+                    comboBoxSelFormat.Items.Add(name.Substring(0, name.Length - TABLESHEET.Length));
+                }
+                if (comboBoxSelFormat.Items.Count > 0) comboBoxSelFormat.SelectedIndex = 0;
+            } catch (Exception ex) {
+                Console.WriteLine(ex);
+            } finally {
+                CloseExcelApplication();
+            }
+        }
+
         // Excelタブ: 選んだフォーマットの表形式シートをアクティブにする
         private void ActiveSheetChange() {
             try {

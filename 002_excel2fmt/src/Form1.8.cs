@@ -45,9 +45,8 @@ namespace excel2fmt
 			if (this.textBoxSp1PathForSp1Tab.Text.ToLower().EndsWith(".sp1".ToLower()))
 			{
 				
-				// Only a backslash is looked for; a path with none gives -1 here and Substring
-				// then throws.
-				int lastPos = this.textBoxSp1PathForSp1Tab.Text.LastIndexOf("\\");
+				// A path with no '\' or '/' gives -1 here and Substring then throws.
+				int lastPos = this.textBoxSp1PathForSp1Tab.Text.LastIndexOfAny(new[] { '\\', '/' });
 				string dirpath = this.textBoxSp1PathForSp1Tab.Text.Substring(0, lastPos);
 				if (!Directory.Exists(dirpath))
 				{

@@ -468,7 +468,7 @@ namespace excel2fmt
 			this.Comment_Flag.Location = new System.Drawing.Point(355, 232);
 			this.Comment_Flag.Name = "Comment_Flag";
 			this.Comment_Flag.Size = new System.Drawing.Size(200, 22);
-			this.Comment_Flag.Text = "コメントを転送";
+			this.Comment_Flag.Visible = false;
 			// 
 			// Space_Text
 			// 
@@ -946,6 +946,7 @@ namespace excel2fmt
 			this.buttonReadExcel.Size = new System.Drawing.Size(55, 24);
 			this.buttonReadExcel.Text = "読込";
 			this.buttonReadExcel.UseVisualStyleBackColor = true;
+			this.buttonReadExcel.Click += new System.EventHandler(this.buttonReadExcel_Click);
 			// 
 			// backgroundWorker_Sp1Make
 			// 
