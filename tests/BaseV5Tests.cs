@@ -3,10 +3,10 @@ using System.IO;
 using System.Text;
 using BaseV5;
 using BaseV5.PCodeSys;
-using Microsoft.Win32;
 using Xunit;
 using Item = FmtFiles.Item;
 
+[Collection("EntryRegistry")]
 public class BaseV5Tests
 {
 	static readonly Encoding Sjis = Encoding.GetEncoding("Shift_JIS");
@@ -141,20 +141,20 @@ public class BaseV5Tests
 		back.LoadFile(path);
 		Assert.Equal(5, back.DefaultGetValue("TERM", 0));
 		Assert.Equal("新", back.GetString("NAME"));
+		// a line without a key is not taken; a missing key gives the default
+		File.AppendAllText(path, "(nokey)\r\n", Sjis);
+		back = new CfgFile();
+		back.LoadFile(path);
+		Assert.Null(back.GetString("nokey"));
+		Assert.Equal(7, back.DefaultGetValue("MISSING", 7));
+		Assert.Equal("def", back.DefaultGetString("MISSING", "def"));
 	}
 
 	[Fact]
 	public void EnvV4ReadsTheEntrySystemRegistry()
 	{
-		string[] names = { "SYSDIR", "SPCFG", "TERM", "SETEXE", "SETSYS", "TextFileExt" };
-		object[] saved = new object[names.Length];
-		using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\QuasaBex\SuperEntry"))
-		{
-			for (int i = 0; i < names.Length; i++) saved[i] = k.GetValue(names[i]);
-			k.SetValue("SYSDIR", "/opt/entry"); k.SetValue("SPCFG", "EntryWin.Cfg"); k.SetValue("TERM", "3");
-			k.SetValue("SETEXE", "/opt/entry/bin"); k.SetValue("SETSYS", "/opt/entry/sys"); k.SetValue("TextFileExt", "txt");
-		}
-		try
+		using (new FmtFiles.EntryKey("SYSDIR", "/opt/entry", "SPCFG", "EntryWin.Cfg", "TERM", "3",
+			"SETEXE", "/opt/entry/bin", "SETSYS", "/opt/entry/sys", "TextFileExt", "txt"))
 		{
 			EnvV4 env = new EnvV4();
 			env.init();
@@ -163,13 +163,6 @@ public class BaseV5Tests
 			Assert.Equal("/opt/entry/bin", env.InstallProgramPath);
 			Assert.Equal("/opt/entry/sys", env.InstallSystemPath);
 			Assert.Equal("txt", env.ConvertDefaultExt);
-		}
-		finally
-		{
-			// the entry system stand-in's own values stay as they were
-			using (RegistryKey k = Registry.CurrentUser.CreateSubKey(@"Software\QuasaBex\SuperEntry"))
-				for (int i = 0; i < names.Length; i++)
-					if (saved[i] == null) k.DeleteValue(names[i], false); else k.SetValue(names[i], saved[i]);
 		}
 	}
 

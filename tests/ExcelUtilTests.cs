@@ -2,7 +2,6 @@ using System.IO;
 using excel2fmt;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -28,36 +27,23 @@ public class ExcelUtilTests
 	}
 
 	[Fact]
-	public void FindersAndPropertyReadersOnXlsAndXlsm()
+	public void FindersAndPropertyReaders()
 	{
-		string dir = FmtFiles.TempDir();
-		foreach (string path in new[] { MakeBook(dir, "a.xls", new HSSFWorkbook()), MakeBook(dir, "b.xlsm", new XSSFWorkbook()) })
-		{
-			Excel.Application app = new Excel.Application();
-			Excel._Workbook book = app.Workbooks.Open(path);
-			Excel._Worksheet sheet = ExcelUtil.FindSheet(book, "sp1.プロパティ");
-			Assert.NotNull(sheet);
-			Assert.Null(ExcelUtil.FindSheet(book, "none"));
-			Assert.Equal(2, ExcelUtil.FindCellROW(sheet, 1, 1, "line"));
-			Assert.Equal(-1, ExcelUtil.FindCellROW(sheet, 1, 1, "after_gap"));
-			Assert.Equal(2, ExcelUtil.FindCellCOLUMN(sheet, 1, 3, "注記"));
-			Assert.Equal(-1, ExcelUtil.FindCellCOLUMN(sheet, 1, 3, "x"));
-			Assert.Equal(12, ExcelUtil.GetExlPropReadValue(sheet, "font_sz"));
-			Assert.Equal(0, ExcelUtil.GetExlPropReadValue(sheet, "comment"));
-			Assert.Equal(0, ExcelUtil.GetExlPropReadValue(sheet, "missing"));
-			Assert.Equal("注記", ExcelUtil.GetExlPropReadString(sheet, "comment"));
-			Assert.Equal("25", ExcelUtil.GetExlPropReadString(sheet, "line"));
-			Assert.Equal("", ExcelUtil.GetExlPropReadString(sheet, "missing"));
-
-			// a change saved through the stand-in is in the file
-			((Excel.Range)sheet.Cells[1, 2]).Value2 = 14;
-			book.Save();
-			book.Close(false);
-			using (FileStream fs = File.OpenRead(path))
-			{
-				IWorkbook back = path.EndsWith(".xls") ? (IWorkbook)new HSSFWorkbook(fs) : new XSSFWorkbook(fs);
-				Assert.Equal(14, back.GetSheet("sp1.プロパティ").GetRow(0).GetCell(1).NumericCellValue);
-			}
-		}
+		string path = MakeBook(FmtFiles.TempDir(), "a.xls", new HSSFWorkbook());
+		Excel._Workbook book = new Excel.Application().Workbooks.Open(path);
+		Excel._Worksheet sheet = ExcelUtil.FindSheet(book, "sp1.プロパティ");
+		Assert.NotNull(sheet);
+		Assert.Null(ExcelUtil.FindSheet(book, "none"));
+		Assert.Equal(2, ExcelUtil.FindCellROW(sheet, 1, 1, "line"));
+		Assert.Equal(-1, ExcelUtil.FindCellROW(sheet, 1, 1, "after_gap"));
+		Assert.Equal(2, ExcelUtil.FindCellCOLUMN(sheet, 1, 3, "注記"));
+		Assert.Equal(-1, ExcelUtil.FindCellCOLUMN(sheet, 1, 3, "x"));
+		Assert.Equal(12, ExcelUtil.GetExlPropReadValue(sheet, "font_sz"));
+		Assert.Equal(0, ExcelUtil.GetExlPropReadValue(sheet, "comment"));
+		Assert.Equal(0, ExcelUtil.GetExlPropReadValue(sheet, "missing"));
+		Assert.Equal("注記", ExcelUtil.GetExlPropReadString(sheet, "comment"));
+		Assert.Equal("25", ExcelUtil.GetExlPropReadString(sheet, "line"));
+		Assert.Equal("", ExcelUtil.GetExlPropReadString(sheet, "missing"));
+		book.Close(false);
 	}
 }

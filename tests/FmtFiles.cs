@@ -1,5 +1,8 @@
+using System;
 using System.IO;
+using System.Reflection;
 using BaseV5;
+using Microsoft.Win32;
 
 // Writes FMT V4 files through BaseV5 for the tests.
 public static class FmtFiles
@@ -65,5 +68,44 @@ public static class FmtFiles
 		string dir = Path.Combine(Path.GetTempPath(), "e2f-" + Path.GetRandomFileName());
 		Directory.CreateDirectory(dir);
 		return dir;
+	}
+
+	// a private member of a form, as the form itself reaches it
+	public static object Call(object o, string name, params object[] args)
+	{
+		return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+	}
+
+	public static T Field<T>(object o, string name)
+	{
+		return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+	}
+
+	// Sets values under the entry system's registry key; Dispose puts the old ones back.
+	public sealed class EntryKey : IDisposable
+	{
+		const string Key = @"Software\QuasaBex\SuperEntry";
+		readonly string[] names;
+		readonly object[] saved;
+
+		public EntryKey(params string[] nameValue)
+		{
+			names = new string[nameValue.Length / 2];
+			saved = new object[names.Length];
+			using (RegistryKey k = Registry.CurrentUser.CreateSubKey(Key))
+				for (int i = 0; i < names.Length; i++)
+				{
+					names[i] = nameValue[i * 2];
+					saved[i] = k.GetValue(names[i]);
+					k.SetValue(names[i], nameValue[i * 2 + 1]);
+				}
+		}
+
+		public void Dispose()
+		{
+			using (RegistryKey k = Registry.CurrentUser.CreateSubKey(Key))
+				for (int i = 0; i < names.Length; i++)
+					if (saved[i] == null) k.DeleteValue(names[i], false); else k.SetValue(names[i], saved[i]);
+		}
 	}
 }

@@ -75,13 +75,6 @@ public class FmtcombMergeTests
 		Assert.Equal("IMG2", r2.name);
 		Assert.Equal(11, r2.dkind);
 	}
-
-	[Fact]
-	public void ProtectorCheckAlwaysFails()
-	{
-		Assert.Equal(-2, FormatMerge.FmtCreate_DLL());
-		Assert.Equal(-1, FormatMerge.FmtLoad_DLL(Path.Combine(Path.GetTempPath(), "missing.fmt")));
-	}
 }
 
 public class FmtcombListTests

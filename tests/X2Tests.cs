@@ -90,8 +90,7 @@ public class X2Tests
 		Assert.Equal("2", Cell(s, 4, 23));   // page, key 23
 		Assert.Equal("2", Cell(s, 4, 24));   // line, key 24
 		Assert.Equal("2", Cell(s, 4, 15));   // input order
-		Assert.Equal(ec.GetKeisanStringT4(1, "A+B"), Cell(s, 4, 12));
-		Assert.NotEqual("", Cell(s, 4, 12));
+		Assert.Equal("表:A+B", Cell(s, 4, 12));
 	}
 
 	[Fact]

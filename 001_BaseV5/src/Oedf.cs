@@ -58,14 +58,14 @@ namespace BaseV5
                 StreamReader sr = new StreamReader(inifile, Encoding.GetEncoding("Shift_JIS"));
                 while ((line = sr.ReadLine()) != null)
                 {
-                    // Each line is expected as "key\t[value]", the format Save writes. The first
-                    // '[' splits the line, so a value may itself contain '['.
+                    // Each line is expected as "key\t[value]" (or "KEY(VALUE)" with "(" as open).
+                    // The first open bracket splits the line, so a value may itself contain one.
                     n = line.IndexOf(open);
-                    // Lines with no '[' are skipped, as are lines where fewer than two characters
-                    // come before it (a one-character key plus the tab).
+                    // Lines with no open bracket are skipped, as are lines where fewer than two
+                    // characters come before it.
                     if(n < 2) continue;
                     key = line.Substring(0,n);
-                    // Drops the character after '[' onward's final one, assumed to be ']'. For
+                    // Drops the last character, assumed to be the closing bracket. For
                     // "abc\t[12]": n = 4, Substring(5, 2) gives "12".
                     val = line.Substring(n + 1,line.Length - n - 2);
                     key = key.Trim();

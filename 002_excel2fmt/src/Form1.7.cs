@@ -332,7 +332,11 @@ namespace excel2fmt {
         private void ConfigReadButton_Click(object sender, EventArgs e) {
 
             if (MessageBox.Show(this, "環境設定ファイルからデータを読み込みますか？", "", MessageBoxButtons.YesNo) == DialogResult.No) return;
+            ReadEntryWinConfig();
+        }
 
+        // 環境設定ファイルの値を画面に読み込む
+        private void ReadEntryWinConfig() {
             string fname = GetEntryWinPath();
             if (fname == null) return;
 
