@@ -79,22 +79,19 @@ public class FmtcombMergeTests
 
 public class FmtcombListTests
 {
-	static object Field(FormatMerge f, string name) { return typeof(FormatMerge).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f); }
-
 	[Fact]
 	public void DroppedFmtFilesAreListedAndTheOutputPathFollowsTheFirst()
 	{
 		string dir = FmtFiles.TempDir();
 		using (FormatMerge f = new FormatMerge())
 		{
-			((System.Windows.Forms.TextBox)Field(f, "textBoxMergedFmtPath")).Text = dir;
+			FmtFiles.Field<System.Windows.Forms.TextBox>(f, "textBoxMergedFmtPath").Text = dir;
 			System.Windows.Forms.DataObject data = new System.Windows.Forms.DataObject(System.Windows.Forms.DataFormats.FileDrop,
 				new[] { Path.Combine(dir, "form_1.fmt"), Path.Combine(dir, "note.txt"), Path.Combine(dir, "form_2.FMT") });
-			typeof(FormatMerge).GetMethod("FmtLoadList_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(f, new object[] { null, new System.Windows.Forms.DragEventArgs(data, 0, 0, 0, System.Windows.Forms.DragDropEffects.Copy, System.Windows.Forms.DragDropEffects.Copy) });
-			System.Windows.Forms.ListBox list = (System.Windows.Forms.ListBox)Field(f, "FmtLoadList");
+			FmtFiles.Call(f, "FmtLoadList_DragDrop", null, new System.Windows.Forms.DragEventArgs(data, 0, 0, 0, System.Windows.Forms.DragDropEffects.Copy, System.Windows.Forms.DragDropEffects.Copy));
+			System.Windows.Forms.ListBox list = FmtFiles.Field<System.Windows.Forms.ListBox>(f, "FmtLoadList");
 			Assert.Equal(2, list.Items.Count);
-			Assert.Equal(Path.Combine(dir, "form.fmt"), ((System.Windows.Forms.TextBox)Field(f, "textBoxMergedFmtPath")).Text);
+			Assert.Equal(Path.Combine(dir, "form.fmt"), FmtFiles.Field<System.Windows.Forms.TextBox>(f, "textBoxMergedFmtPath").Text);
 		}
 	}
 }

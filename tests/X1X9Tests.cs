@@ -66,8 +66,7 @@ public class X1X9Tests
 		p.FmtFileList = new System.Collections.Generic.List<string>();
 		DoWorkEventArgs e = new DoWorkEventArgs(p);
 		using (Form1 f = new Form1())
-			typeof(Form1).GetMethod("backgroundWorker_DoWork", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(f, new object[] { new BackgroundWorker { WorkerReportsProgress = true }, e });
+			FmtFiles.Call(f, "backgroundWorker_DoWork", new BackgroundWorker { WorkerReportsProgress = true }, e);
 		return e.Result;
 	}
 

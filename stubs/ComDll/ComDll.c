@@ -175,8 +175,7 @@ static void to_sjis(const char *utf8, char *out, size_t outsz)
 	memset(out, 0, outsz);
 	if (!utf8) return;
 	conv("CP932", "UTF-8", utf8, strlen(utf8), buf, outsz < sizeof buf ? outsz + 1 : sizeof buf);
-	size_t n = strlen(buf);
-	memcpy(out, buf, n < outsz ? n : outsz);
+	memcpy(out, buf, strlen(buf));
 }
 
 static short add_str(FSTRS *s, const char *utf8, short kind)
@@ -308,7 +307,7 @@ int get_fmt_macro_size_DLL(void *h, int id)
 	return f ? str_size(&f->strs, id) : 0;
 }
 
-static int add_rec(void *h, const FREC_ADD_EX *a, int *recno)
+int FRECD_AddRec_Ex_DLL(void *h, const FREC_ADD_EX *a, int *recno)
 {
 	FMT *f = get_obj(h, 'F');
 	if (!f || !a) return -1;
@@ -345,14 +344,9 @@ static int add_rec(void *h, const FREC_ADD_EX *a, int *recno)
 	return 0;
 }
 
-int FRECD_AddRec_Ex_DLL(void *h, const FREC_ADD_EX *a, int *recno)
-{
-	return add_rec(h, a, recno);
-}
-
 int FRECD_AddRec_Test_Ex_DLL(void *h, const FREC_ADD_EX *a, int *recno)
 {
-	return add_rec(h, a, recno);
+	return FRECD_AddRec_Ex_DLL(h, a, recno);
 }
 
 /* the log, "id,type,message" lines: 0x1001 no items, 0x100A an input order used twice */
