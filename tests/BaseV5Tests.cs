@@ -45,6 +45,38 @@ public class BaseV5Tests
 		FormatV4Obj g = FmtFiles.Read(copy);
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, new ArraySegment<int>(g.Fields[1].dummy4, 0, 6));
 		Assert.Equal(File.ReadAllBytes(copy), WriteAgain(g, dir));
+
+		// a shorter name clears the rest of the old one
+		g.Fields[0].setName("A");
+		Assert.Equal("A", Text(g.Fields[0].name));
+		// a cut file is not read as zeros
+		string cut = Path.Combine(dir, "cut.fmt");
+		byte[] all = File.ReadAllBytes(copy);
+		Array.Resize(ref all, all.Length - 3);
+		File.WriteAllBytes(cut, all);
+		Assert.Throws<ArgumentException>(() => FmtFiles.Read(cut));
+	}
+
+	[Fact]
+	public void LibraryStreamReadsBigEndianIntegersAndUtf8Strings()
+	{
+		string path = Path.Combine(FmtFiles.TempDir(), "be.bin");
+		File.WriteAllBytes(path, new byte[] { 0, 0, 1, 2, 0xFF, 0xFF, 0xFF, 0xFE });
+		using (FileStream fs = new FileStream(path, FileMode.Open))
+		{
+			LibraryStream r = new LibraryStream(fs, false);
+			r.LoadBytes(8);
+			Assert.Equal(0x0102, r.GetInteger());
+			Assert.Equal(0xFFFFFFFEu, r.GetUint());
+		}
+		byte[] text = Encoding.UTF8.GetBytes("日本");
+		using (MemoryStream m = new MemoryStream())
+		{
+			m.Write(BitConverter.GetBytes((short)text.Length), 0, 2);
+			m.Write(text, 0, text.Length);
+			File.WriteAllBytes(path, m.ToArray());
+		}
+		ReadWith(path, r => { r.LoadBytes(2 + text.Length); Assert.Equal("日本", r.GetString()); });
 	}
 
 	static byte[] WriteAgain(FormatV4Obj f, string dir)
@@ -138,14 +170,16 @@ public class BaseV5Tests
 		cfg.SaveFile(path);
 		Assert.Equal(new[] { "NAME(新)", "TERM(5)" }, File.ReadAllLines(path, Sjis));
 		CfgFile back = new CfgFile();
-		back.LoadFile(path);
+		Assert.True(back.LoadFile(path));
 		Assert.Equal(5, back.DefaultGetValue("TERM", 0));
 		Assert.Equal("新", back.GetString("NAME"));
-		// a line without a key is not taken; a missing key gives the default
-		File.AppendAllText(path, "(nokey)\r\n", Sjis);
+		// a line without a key is not taken, nor one whose ")" comes first; a missing key gives the default
+		File.WriteAllText(path, "(nokey)\r\nA)B(C\r\nPATH_EXE(/opt/bin)\r\n", Sjis);
 		back = new CfgFile();
 		back.LoadFile(path);
 		Assert.Null(back.GetString("nokey"));
+		Assert.Equal("/opt/bin", back.GetString("PATH_EXE"));
+		Assert.False(new CfgFile().LoadFile(path + ".none"));
 		Assert.Equal(7, back.DefaultGetValue("MISSING", 7));
 		Assert.Equal("def", back.DefaultGetString("MISSING", "def"));
 	}
@@ -164,6 +198,10 @@ public class BaseV5Tests
 			Assert.Equal("/opt/entry/sys", env.InstallSystemPath);
 			Assert.Equal("txt", env.ConvertDefaultExt);
 		}
+		// a TERM that is not a number is reported (no shared key to copy from)
+		using (new FmtFiles.EntryKey("SYSDIR", "/opt/entry", "SPCFG", "EntryWin.Cfg", "TERM", "x",
+			"SETEXE", "/opt/entry/bin", "SETSYS", "/opt/entry/sys"))
+			Assert.True(new EnvV4().init());
 	}
 
 	[Fact]
@@ -177,7 +215,9 @@ public class BaseV5Tests
 		File.WriteAllText(d, "# two\nx\ny\n");
 		FileCompare fc = new FileCompare();
 		File.Copy(a, d + ".copy");
-		Assert.True(fc.Compare(a, d + ".copy"));
+		// a file another reader holds open is still compared
+		using (new FileStream(a, FileMode.Open, FileAccess.Read, FileShare.Read))
+			Assert.True(fc.Compare(a, d + ".copy"));
 		Assert.False(fc.Compare(a, b));
 		Assert.False(fc.Compare(a, Path.Combine(dir, "none")));
 		Assert.True(fc.CompareText(a, b));

@@ -39,10 +39,11 @@ namespace BaseV5
 				//１行づつファイルを読み出して連想配列に武長する
 				while ( (str=r.ReadLine()) != null ){
 					// Both indexes come from the start of the line, so the value runs from the
-					// first "(" to the first ")"; any text after that ")" is dropped.
+					// first "(" to the first ")"; any text after that ")" is dropped. A line whose
+					// first ")" comes before its "(" is skipped.
 					int offset = str.IndexOf("(",0); int last_offset = str.IndexOf(")",0);
 					//キーワードと値に分けて連想配列の納める
-					if (offset > 0 && last_offset > 0){
+					if (offset > 0 && last_offset > offset){
 						// Offset must be above zero, so a line that starts with "(" has no key and
 						// is skipped.
 						string k = str.Substring(0,offset); //init name
@@ -50,11 +51,11 @@ namespace BaseV5
 						_Dic.Add(k,v); //連想配列に読み込んだ文字を納める
 					}
 				}
+				return true;
 			}
 			catch{}
 			finally{ if ( r != null) r.Close();	}
-			// The result is always false, whether or not the file was read; any read error is
-			// swallowed by the empty catch.
+			// False when the file could not be read.
 			return false;
 		}
 		/// <summary>

@@ -102,9 +102,9 @@ namespace BaseV5
 		////////////////////////////////////////////////////////////////////
 		private	void RegUSCopyToCU()
 		{
-			// Both keys are used without a null check, so a missing shared key throws out of this
-			// method.
+			// Without a shared key there is nothing to copy.
 			RegistryKey regkey=Registry.Users.OpenSubKey(app_users_reg);
+			if(regkey == null) return;
 			RegistryKey CUregkey=Registry.CurrentUser.CreateSubKey(app_current_reg);
 			CUregkey.SetValue("SPCFG",regkey.GetValue("SPCFG"));
 			CUregkey.SetValue("SYSDIR",regkey.GetValue("SYSDIR"));
@@ -127,7 +127,7 @@ namespace BaseV5
 					//グローバル構成ファイル名を取得
 					this._entryCfgName = regkey.GetValue("SPCFG").ToString();
 					// TERM has to parse as an integer; otherwise the catch skips every value after
-					// it.
+					// it and reports the key as not read.
 					this._TerminalNo = Convert.ToInt32(regkey.GetValue("TERM").ToString());
 					this._SETEXE = regkey.GetValue("SETEXE").ToString();
 					this._SETSYS = regkey.GetValue("SETSYS").ToString();
@@ -139,11 +139,11 @@ namespace BaseV5
 					if(obj != null)this._textFileExt = obj.ToString();
 					obj = regkey.GetValue("CodeTable");
 					if(obj != null)this._codeTable = obj.ToString();
-					regkey.Close();
 				}
 			}
-			catch{}
-			// Returns true only when the key is missing, and false when it was found and read.
+			catch{ return true; }
+			finally{ if(regkey != null) regkey.Close(); }
+			// Returns true when the key is missing or unreadable, and false when it was found and read.
 			if(regkey == null) return true;
 			return false;
 		}

@@ -205,10 +205,10 @@ namespace BaseV5
 		/// <param name="Name"></param>
 		public void setName(string Name){
 			// Anything past 20 bytes is cut off, possibly in the middle of a double-byte
-			// character; bytes left over from a longer earlier name are not cleared.
+			// character; the rest of the area is cleared.
 			byte[] r = Encoding.GetEncoding("Shift_JIS").GetBytes(Name);		//識別子名をバイト配列に変換
 			for(int i = 0 ; i < this.name.Length ; i++){				//識別子名の領域分だけコピーする
-				if(r.Length <= i){break;}
+				if(r.Length <= i){this.name[i] = 0; continue;}
 				this.name[i] = r[i];
 			}
 		}

@@ -101,9 +101,8 @@ namespace BaseV5
 			// Open first file.
 			FileStream firstFileStream;		//ファイル１ストリーム
 			try{
-				// FileMode.Open with no FileAccess argument asks for read/write access, so a
-				// read-only file fails to open and counts as a mismatch.
-				firstFileStream = new FileStream(firstFileName, FileMode.Open);
+				// Opened for reading only, so a read-only file or one another reader holds opens too.
+				firstFileStream = new FileStream(firstFileName, FileMode.Open, FileAccess.Read);
 			}catch{
 				return false;
 			}
@@ -111,7 +110,7 @@ namespace BaseV5
 			// Open second file.
 			FileStream secondFileStream;	// ﾌｧｲﾙ２のストリーム
 			try{
-				secondFileStream = new FileStream(secondFileName, FileMode.Open);
+				secondFileStream = new FileStream(secondFileName, FileMode.Open, FileAccess.Read);
 			}catch
 			{
 				// The first stream is already open at this point and is closed before returning.

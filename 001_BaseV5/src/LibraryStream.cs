@@ -27,14 +27,15 @@ namespace BaseV5
 		public bool LoadBytes( int bytes )
 		{
 			// The buffer always holds exactly one record. Reads afterwards index into it from
-			// offset 0, and reading past bytes throws from the array access.
+			// offset 0, and reading past bytes throws from the array access. A short read
+			// (end of file) throws.
 			_recSize = bytes;
 			_record  = new byte[_recSize];
-			_reader.Read( _record, 0, _recSize );
+			int read = _reader.Read( _record, 0, _recSize );
 			_recIndex = 0;
 			_recType  = -1;
 			if (_record == null)		{ throw new System.ArgumentException( "バイト読み込みエラー", "読み込み" ); }
-			if (_record.Length != _recSize)	{ throw new System.ArgumentException( "バイト読み込みエラー", "読み込み" ); }
+			if (read != _recSize)	{ throw new System.ArgumentException( "バイト読み込みエラー", "読み込み" ); }
 			return true;
 		}
 
@@ -57,15 +58,22 @@ namespace BaseV5
 		}
 		public int GetInteger()
 		{
-			int r = BitConverter.ToInt32( _record, _recIndex );
+			int r;
+			if( _isLittleEndian != BitConverter.IsLittleEndian )
+			{
+				r = BitConverter.ToInt32( new byte[]{ _record[_recIndex+3], _record[_recIndex+2], _record[_recIndex+1], _record[_recIndex] }, 0 );
+			}
+			else
+			{
+				r = BitConverter.ToInt32( _record, _recIndex );
+			}
 			_recIndex+=4;
 			return r;
 		}
 
   		public uint GetUint()
   		{
-			uint r = BitConverter.ToUInt32( _record, _recIndex );
-			_recIndex+=4;
+			uint r = (uint)GetInteger();
 			return r;
   		}
 
@@ -86,14 +94,14 @@ namespace BaseV5
 		public string GetString()
 		{
 			// Length prefix is a byte count, not a char count. The decoded UTF-8 text can be
-			// shorter than size, and since w is sized to the byte count it always has room.
+			// shorter than size, so only the decoded chars are taken.
 			short size = GetShort();
 			// A zero prefix consumes only the two length bytes.
 			if( size==0 ) { return ""; }
 			char[] w = new char[size];
-			System.Text.Encoding.UTF8.GetDecoder().GetChars( _record, _recIndex, size, w, 0 );
+			int n = System.Text.Encoding.UTF8.GetDecoder().GetChars( _record, _recIndex, size, w, 0 );
 			System.Text.StringBuilder buf = new System.Text.StringBuilder(size);
-			buf.Append( w );
+			buf.Append( w, 0, n );
 			_recIndex += size;
 			return buf.ToString();
 		}
@@ -610,6 +618,7 @@ namespace BaseV5
 			w.WriteLine( "<DefaultInputCount>{0}</DefaultInputCount>"       , DefaultInputCount 	);	//	デフォルト入力回数
 			w.WriteLine( "<SiteiInputCount>{0}</SiteiInputCount>"           , SiteiInputCount 		);	//	入力回数の指定枚数
 			w.WriteLine( "<ImageInputCount>{0}</ImageInputCount>"           , ImageInputCount 		);	//	画像の回転数
+			w.WriteLine( "<SiteiImageCount>{0}</SiteiImageCount>"           , SiteiImageCount 		);	//	回転角度の指定枚数
 			w.WriteLine( "<DefaultVeriCount>{0}</DefaultVeriCount>"         , DefaultVeriCount		);	//	デフォルトベリ回数
 			w.WriteLine( "<SiteiVeriCount>{0}</SiteiVeriCount>"             , SiteiVeriCount		);	//	ベリ回数の指定枚数
 			w.WriteLine( "<VeriImageCount>{0}</VeriImageCount>"             , VeriImageCount		);	//	ベリファイ画像の回転数
@@ -620,6 +629,7 @@ namespace BaseV5
 			w.WriteLine( "<LineCount>{0}</LineCount>"                       , LineCount 			);	//	入力フォーム　縦行数
 			w.WriteLine( "<CalamuCount>{0}</CalamuCount>"                   , CalamuCount			);	//	入力フォーム　横行数
 			w.WriteLine( "<ImageKirikae>{0}</ImageKirikae>"                 , ImageKirikae			);	//	画像切り替え間隔
+			w.WriteLine( "<TestFlag>{0}</TestFlag>"                         , TestFlag				);	//	作業区分
 			w.WriteLine( "<ImageInterval>{0}</ImageInterval>"               , ImageInterval			);	//	圧縮データ設定値
 			w.WriteLine( "<OutputFlag>{0}</OutputFlag>"                     , OutputFlag			);	//	入力時ベリファイ作業出力区分
 			w.WriteLine( "<GamenSizeFlag>{0}</GamenSizeFlag>"               , GamenSizeFlag			);	//	入力時ベリファイ作業画面サイズ区分

@@ -43,6 +43,7 @@ namespace BaseV5
             // Stays false on an empty path, a missing file or any exception; a null path throws
             // inside the try and also returns false.
             bool ret = false;
+            StreamReader sr = null;
             try
             {
                 if (inifile.Length == 0) return ret;
@@ -55,7 +56,7 @@ namespace BaseV5
                 string line;
                 string key, val;
                 int n;
-                StreamReader sr = new StreamReader(inifile, Encoding.GetEncoding("Shift_JIS"));
+                sr = new StreamReader(inifile, Encoding.GetEncoding("Shift_JIS"));
                 while ((line = sr.ReadLine()) != null)
                 {
                     // Each line is expected as "key\t[value]" (or "KEY(VALUE)" with "(" as open).
@@ -79,6 +80,10 @@ namespace BaseV5
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                if (sr != null) sr.Close();
             }
             return ret;
         }
@@ -104,6 +109,7 @@ namespace BaseV5
         }
         private bool SaveAs(string form){
             bool ret = false;
+            StreamWriter sw = null;
             try
             {
                 // The sorted copy makes the file come out ordered by key on every save.
@@ -111,7 +117,7 @@ namespace BaseV5
                 string line;
                 // false overwrites the whole file. Shift_JIS must match the encoding Init reads
                 // with.
-                StreamWriter sw = new StreamWriter(inifile, false, Encoding.GetEncoding("Shift_JIS"));
+                sw = new StreamWriter(inifile, false, Encoding.GetEncoding("Shift_JIS"));
                 foreach (KeyValuePair<string, string> kvp in tmp)
                 {
                     line = string.Format(form, kvp.Key, kvp.Value);
@@ -123,6 +129,8 @@ namespace BaseV5
             }
             catch
             {
+                // 書き込みに失敗しても閉じる(閉じる時の書き出し失敗も false)
+                if (sw != null) try { sw.Close(); } catch { }
             }
             return ret;
         }

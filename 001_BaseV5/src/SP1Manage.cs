@@ -610,8 +610,8 @@ namespace BaseV5
         {
             FormatV4Obj w = new FormatV4Obj();
             LibraryStream r = new LibraryStream(new FileStream(fmtpath, FileMode.Open, FileAccess.Read));
-            w.Read(r);
-            r.Close();
+            try { w.Read(r); }
+            finally { r.Close(); }
             // フォーマットを上書きしたい用にSJIS変換したファイル名を書く。
             if (w.hdr.name[0] == 0)
             {
@@ -641,8 +641,8 @@ namespace BaseV5
                 File.Delete(sp1path);
             }
             LibraryStream w = new LibraryStream(new FileStream(sp1path, FileMode.CreateNew, FileAccess.Write));
-            Write(w);
-            w.Close();
+            try { Write(w); }
+            finally { w.Close(); }
         }
 
     }

@@ -677,7 +677,7 @@ namespace BaseV5.PCodeSys
             r[5][0] = new byte[] { 1, 57, 7, 38 };
             r[5][1] = new byte[] { 4, 6, 3, 2 };
             r[5][2] = new byte[] { 7, 1, 0, 5 };
-            r[6][0] = new byte[] { 4, 30, 27, 58 };
+            r[6][0] = new byte[] { 4, 30, 10, 58 };
             r[6][1] = new byte[] { 2, 6, 5, 1, 7 };
             r[6][2] = new byte[] { 3, 4, 0 };
             r[7][0] = new byte[] { 8, 11, 24, 28 };

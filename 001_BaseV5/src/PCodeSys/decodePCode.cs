@@ -189,7 +189,7 @@ namespace BaseV5.PCodeSys
 				OriginCode |= origin_code_bit_4[i];
 			}
 
-			TempData1 = (int)Math.Abs((long)OriginCode) % 62;
+			TempData1 = (int)(Math.Abs((long)OriginCode) % 62);
 			if( TempData1 != surplus )
 			{
 				return false;

@@ -33,7 +33,7 @@ namespace BaseV5.PCodeSys
 
 			// The remainder becomes the tenth character; for 1000, 1000 % 62 is 8 and 1000 / 62 =
 			// 16, so w is 16.
-			surplus = (int)Math.Abs((long)origin_code) % 62;				// 余り数を求める
+			surplus = (int)(Math.Abs((long)origin_code) % 62);				// 余り数を求める
 			w = (int)((Math.Abs((long)origin_code) / 62)) % 62;				// 原案番号を62で割った商の余り
 
 			// The value is parsed again here; the lines above only read origin_code and did not
