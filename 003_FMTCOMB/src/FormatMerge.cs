@@ -185,11 +185,12 @@ namespace FMTCOMB
         private void FormatMerge_SetOutput()
         {
             string text = this.textBoxMergedFmtPath.Text;
-            while (text.Length > 0 && !Directory.Exists(text))
+            // GetDirectoryName gives null above a root
+            while (!string.IsNullOrEmpty(text) && !Directory.Exists(text))
             {
                 text = Path.GetDirectoryName(text);
             }
-            if (text.Length > 0 && this.FmtLoadList.Items.Count > 0)
+            if (!string.IsNullOrEmpty(text) && this.FmtLoadList.Items.Count > 0)
             {
                 try
                 {
@@ -713,11 +714,18 @@ namespace FMTCOMB
             }
             IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMT_ADD)));
             Marshal.StructureToPtr(FMAD, pSearchResultValues, false);
-            FmtSave_Ex_log_DLL((int*)(IntPtr)temp, args[0], pSearchResultValues, fileLogName);
+            int saved = FmtSave_Ex_log_DLL((int*)(IntPtr)temp, args[0], pSearchResultValues, fileLogName);
+            Marshal.DestroyStructure(pSearchResultValues, typeof(FMT_ADD));
+            Marshal.FreeHGlobal(pSearchResultValues);
 
             temp = 0;
             maxPage = 0;
             maxSeq = 0;
+            if (saved == -1)
+            {
+                MessageBox.Show("ファイルの書き込みに失敗しました。" + "\n" + "出力先を確認してください。" + "\n" + args[0], Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MessageBox.Show("フォーマットの結合が終わりました。" + "\n\n" + args[0], Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
@@ -975,6 +983,7 @@ namespace FMTCOMB
                         Bitmap img = new Bitmap(one);
                         int width = img.Size.Width;
                         int height = img.Size.Height;
+                        img.Dispose();
                         this.txtValueWidth.Text = width.ToString();
                         this.txtValueHeight.Text = height.ToString();
                         this.txtSampleImage.Text = one;
@@ -1021,6 +1030,7 @@ namespace FMTCOMB
                     Bitmap img = new Bitmap(txtSampleImage.Text);
                     int width = img.Size.Width;
                     int height = img.Size.Height;
+                    img.Dispose();
                     this.txtValueWidth.Text = width.ToString();
                     this.txtValueHeight.Text = height.ToString();
 
@@ -1050,6 +1060,7 @@ namespace FMTCOMB
                     Bitmap img = new Bitmap(dialog.FileName);
                     int width = img.Size.Width;
                     int height = img.Size.Height;
+                    img.Dispose();
                     this.txtValueWidth.Text = width.ToString();
                     this.txtValueHeight.Text = height.ToString();
                     this.txtSampleImage.Text = dialog.FileName;
