@@ -71,6 +71,24 @@ public class X1X9Tests
 	}
 
 	[Fact]
+	public void MakeCheckLeavesASizeThatIsNotANumberToTheSettingsCheck()
+	{
+		string dir = FmtFiles.TempDir();
+		using (Form1 f = new Form1())
+		{
+			FmtFiles.Field<System.Windows.Forms.TextBox>(f, "SideSize_Text").Text = "12a";
+			FmtFiles.Field<System.Windows.Forms.TextBox>(f, "LengthSize_Text").Text = "10";
+			FmtFiles.Field<System.Windows.Forms.TextBox>(f, "ReadExcelPathText").Text = Temp4Book(dir, 1);
+			FmtFiles.Field<System.Windows.Forms.TextBox>(f, "FormatFolderText").Text = dir;
+			FmtFiles.Field<System.Windows.Forms.RadioButton>(f, "Image1").Checked = true;
+			FmtFiles.Field<System.Windows.Forms.CheckBox>(f, "AllOutputCheck").Checked = true;
+			FmtFiles.Field<System.Windows.Forms.CheckBox>(f, "CheckXlsmMake").Checked = false;
+			Assert.Equal(0, FmtFiles.Call(f, "FormatMake_Check"));
+			Assert.Null(FmtFiles.Call(f, "Form_GetAll"));
+		}
+	}
+
+	[Fact]
 	public void MakeStopsOverTwoThousandItemsAndOtherwiseAtTheProtector()
 	{
 		string dir = FmtFiles.TempDir();

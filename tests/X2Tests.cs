@@ -118,5 +118,12 @@ public class X2Tests
 		Assert.Contains("font_sz=14;", all);
 		Assert.Contains("column=72;", all);
 		Assert.Contains("=/画像;", all);
+
+		// an SP1 that cannot be read fails the run instead of leaving an empty workbook
+		string bad = Path.Combine(dir, "bad.sp1");
+		File.WriteAllText(bad, "x");
+		book = app.Workbooks.Open(xlsm);
+		Assert.Throws<IOException>(() => new ReadRelation(Form1.FMTEDITSHEET).ReadSp1(new ExcelControl(), dir, bad, book, app.Workbooks, new ExcelSheetOpe(Form1.FMTEDITSHEET), false, Worker()));
+		book.Close(false);
 	}
 }

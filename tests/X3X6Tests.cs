@@ -123,16 +123,18 @@ public class X3X6Tests
 		Assert.Equal("注記", Sjis.GetString(info.sp1hdr.Comment).TrimEnd('\0'));
 		Assert.Equal("/img", info.sGetSp1String(info.sp1hdr.Image_path_id));
 
-		// SP1作成's worker: the format's FMT step meets the protector, so no SP1 is written
+		// SP1作成's worker: the format's FMT step meets the protector, so no SP1 is written and the worker fails
 		string sp1 = Path.Combine(dir, "out.sp1");
 		File.WriteAllLines(Path.Combine(dir, "x.log"), new[] { "1,4106,dup" }, Sjis);
 		using (Form1 f = new Form1())
 		{
+			IntPtr shown = f.Handle;   // as in the running program
 			FmtFiles.Field<TextBox>(f, "textBoxExcelPathForSp1").Text = xlsm;
 			FmtFiles.Field<TextBox>(f, "textBoxSp1PathForSp1Tab").Text = sp1;
 			FMTProperty fp = (FMTProperty)FmtFiles.Call(f, "Form_GetAll");
 			fp.readExcelPath = xlsm;
-			FmtFiles.Call(f, "backgroundWorker_Sp1Make_DoWork", Worker(), new DoWorkEventArgs(fp));
+			Exception failed = Assert.Throws<System.Reflection.TargetInvocationException>(() => FmtFiles.Call(f, "backgroundWorker_Sp1Make_DoWork", Worker(), new DoWorkEventArgs(fp)));
+			Assert.IsType<FileNotFoundException>(failed.InnerException);   // the FMT the step did not make
 		}
 		Assert.False(File.Exists(Path.Combine(dir, "x.log")));   // the step's log went back into the sheet
 		Assert.False(File.Exists(Path.Combine(dir, "x.fmt")));
@@ -147,10 +149,9 @@ public class X3X6Tests
 		string dir = FmtFiles.TempDir();
 		string bin = Directory.CreateDirectory(Path.Combine(dir, "bin")).FullName;
 		string exe = Path.Combine(bin, program);
-		File.WriteAllText(exe, "#!/bin/sh\necho \"$@\" > \"$0.args\"\n");
-		System.Diagnostics.Process.Start("chmod", "+x " + exe).WaitForExit();
+		Script(exe);
 		File.WriteAllLines(Path.Combine(dir, Form1.CFGFILENAME), new[] { "PATH_EXE(" + bin + ")" }, Sjis);
-		string sp1 = Path.Combine(dir, "a.sp1");
+		string sp1 = Path.Combine(dir, "a b.sp1");
 		File.WriteAllText(sp1, "");
 		using (new FmtFiles.EntryKey("SYSDIR", dir, "SPCFG", Form1.CFGFILENAME))
 		using (Form1 f = new Form1())
@@ -158,7 +159,32 @@ public class X3X6Tests
 			FmtFiles.Field<TextBox>(f, "textBoxSp1PathForSp1Tab").Text = sp1;
 			FmtFiles.Call(f, button, null, EventArgs.Empty);
 		}
-		Assert.Equal(sp1, File.ReadAllText(exe + ".args").Trim());
+		Assert.Equal(new[] { "1", sp1 }, File.ReadAllLines(exe + ".args"));   // one argument
+	}
+
+	// a program that writes its argument count and arguments, a line each, to PROGRAM.args
+	static void Script(string exe)
+	{
+		File.WriteAllText(exe, "#!/bin/sh\nprintf '%s\\n' \"$#\" \"$@\" > \"$0.args\"\n");
+		System.Diagnostics.Process.Start("chmod", "+x " + exe).WaitForExit();
+	}
+
+	[Fact]
+	public void ImageLinkGivesEwinItsPathsWhole()
+	{
+		string dir = FmtFiles.TempDir();
+		string bin = Directory.CreateDirectory(Path.Combine(dir, "bin")).FullName;
+		Script(Path.Combine(bin, "ewin.exe"));
+		File.WriteAllLines(Path.Combine(dir, Form1.CFGFILENAME), new[] { "PATH_EXE(" + bin + ")" }, Sjis);
+		string outDir = Directory.CreateDirectory(Path.Combine(dir, "out dir")).FullName;
+		FMTProperty p = new FMTProperty { readExcelPath = Book(dir, "x", 1), FmtName = "x" + Form1.TABLESHEET, OutputFolder = outDir, AllOutputCheck = false };
+		using (new FmtFiles.EntryKey("SYSDIR", dir, "SPCFG", Form1.CFGFILENAME))
+		using (Form1 f = new Form1())
+			// the FMT step meets the protector, so reading back the FMT that ewin was given fails
+			Assert.Throws<System.Reflection.TargetInvocationException>(() => FmtFiles.Call(f, "backgroundWorker_ExecEwin_DoWork", Worker(), new DoWorkEventArgs(p)));
+		string[] args = File.ReadAllLines(Path.Combine(bin, "ewin.exe.args"));
+		Assert.Equal("4", args[0]);
+		Assert.Equal("-f:" + Path.Combine(outDir, "x.fmt"), args[2]);
 	}
 
 	[Fact]

@@ -81,7 +81,8 @@ namespace excel2fmt
                 {
                     xlsfmt_row++;
 
-                    incRowBefore = 0;
+                    // 1: a following multi-line field starts at TopPos, not one line above it
+                    incRowBefore = 1;
                     frec.FPos_X = (byte)args.LeftPos;
                     frec.FPos_Y = (byte)args.TopPos;
                     frec.Page_No++;
@@ -343,7 +344,7 @@ namespace excel2fmt
             string fmt_logFileName = outputpath + @"\" + sheet.Name;
             if (! fmt_logFileName.ToLower().EndsWith(".fmt"))
             {
-                fmt_logFileName = fmt_logFileName + ".fmt";
+                fmt_logFileName = fmt_logFileName + ".log";
             }
             else {
                 fmt_logFileName = fmt_logFileName.Substring(0, (fmt_logFileName.Length - 3)) + "log";
@@ -353,7 +354,10 @@ namespace excel2fmt
             fmt_add.maxRow = maxline;
             IntPtr fmt_add_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Form1.FMT_ADD)));
             Marshal.StructureToPtr(fmt_add, fmt_add_ptr, false);    
-            if (FmtSave_Ex_log_DLL((int*)fmt_index, fmt_fileName, fmt_add_ptr, fmt_logFileName) == -1)
+            int saved = FmtSave_Ex_log_DLL((int*)fmt_index, fmt_fileName, fmt_add_ptr, fmt_logFileName);
+            Marshal.DestroyStructure(fmt_add_ptr, typeof(Form1.FMT_ADD));
+            Marshal.FreeHGlobal(fmt_add_ptr);
+            if (saved == -1)
             {
                 return 1;
             }

@@ -100,7 +100,8 @@ namespace excel2fmt
                 {
                     // 改頁
                     rowcount++;
-                    incRowBefore = 0;
+                    // 1: a following multi-line field starts at TopPos, not one line above it
+                    incRowBefore = 1;
                     frec.FPos_X = (byte)args.LeftPos;
                     frec.FPos_Y = (byte)args.TopPos;
                     frec.Page_No++;
@@ -452,12 +453,11 @@ namespace excel2fmt
                 fmt_name += ".fmt";
             }
 
-            // The log name ends in ".log" only when the sheet name already ends in ".fmt".
-            // Otherwise it gets ".fmt" and matches fmt_name.
+            // The log takes ".log" in place of ".fmt", or added when the sheet name has no ".fmt".
             string fmt_log = Out_DIR + "\\" + sheet.Name;
             if (!(fmt_log.ToLower().EndsWith(".fmt")))
             {
-                fmt_log += ".fmt";
+                fmt_log += ".log";
             }
             else
             {
@@ -468,11 +468,13 @@ namespace excel2fmt
 
             fmtAdd.maxRow = maxline;
 
-            // This buffer is not freed after the save call.
             IntPtr fmtAdd_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Form1.FMT_ADD)));
             Marshal.StructureToPtr(fmtAdd, fmtAdd_ptr, false);
+            int saved = FmtSave_Ex_log_DLL((int*)ret, fmt_name, fmtAdd_ptr, fmt_log);
+            Marshal.DestroyStructure(fmtAdd_ptr, typeof(Form1.FMT_ADD));
+            Marshal.FreeHGlobal(fmtAdd_ptr);
             // Only -1 is treated as failure. Any other return counts as success.
-            if (FmtSave_Ex_log_DLL((int*)ret, fmt_name, fmtAdd_ptr, fmt_log) == -1)
+            if (saved == -1)
             {
                 // 書き込み失敗
                 return 1;

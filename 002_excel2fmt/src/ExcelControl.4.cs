@@ -487,10 +487,11 @@ namespace excel2fmt
                 // The sheet size from args always overrides whatever the property sheet set.
                 FmtAdd.MaxColum = maxcolumn;
                 FmtAdd.maxRow = maxline;
-                // This HGlobal block is never freed or destroyed after the save call.
                 hFmtAdd = Marshal.AllocHGlobal(Marshal.SizeOf(FmtAdd));
                 Marshal.StructureToPtr(FmtAdd, hFmtAdd, false);
                 retwri = (int)FmtSave_Ex_log_DLL((int*)hFmtCreate, fname, hFmtAdd, log_path);
+                Marshal.DestroyStructure(hFmtAdd, FmtAdd.GetType());
+                Marshal.FreeHGlobal(hFmtAdd);
             } else
             {
                 FmtAdd = FmtMacroSheetRead(macrosheet, FmtAdd);

@@ -145,7 +145,7 @@ namespace excel2fmt {
 			else if ((pad & 2) != 0) {
 				tmp = "0";
 			}
-			else if ((pad & 0) != 0) {
+			else {
 				tmp = "ｽﾍﾟ";
 			}
 			return tmp;

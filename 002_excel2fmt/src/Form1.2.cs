@@ -212,8 +212,8 @@ namespace excel2fmt
                 {
                     string FmtName = System.IO.Path.GetFileNameWithoutExtension(fmtselcombo.Text);
                     FmtName += FMTPROPSHEET;
-                    // Indexing Worksheets by a name that does not exist throws. The catch below
-                    // only writes the error to the console, so the user sees no message.
+                    // Indexing Worksheets by a name that does not exist throws, and the catch below
+                    // tells the user.
                     _Worksheet sh = wb1.Worksheets[FmtName];   //出力フォーマットへの読込み
                     Range rg = (Range)sh.Cells[8, 2];
                     LengthSize_Text.Text = rg.Text.ToString() ;
@@ -228,6 +228,7 @@ namespace excel2fmt
             catch (Exception err)
             {
                 Console.WriteLine(err);
+                MessageBox.Show(this, "エクセルファイルの読み込みに失敗しました。\n" + excelPath, MsgCaption);
             }
             finally
             {
@@ -260,14 +261,14 @@ namespace excel2fmt
                 MessageBox.Show(this, "フォーマットのサイズが指定されていません。", MsgCaption);
                 return 1;
             }
-            // Both size fields are known to be non-empty here, but int.Parse still throws a
-            // FormatException on text like "12a" or on values beyond int range.
-            if (int.Parse(SideSize_Text.Text) == 0)
+            // Text that is not a number passes here; Form_GetAll then reports it.
+            int size;
+            if (int.TryParse(SideSize_Text.Text, out size) && size == 0)
             {
                 MessageBox.Show(this, "フォーマットのサイズに０が指定されています。", MsgCaption);
                 return 1;
             }
-            if (int.Parse(LengthSize_Text.Text) == 0)
+            if (int.TryParse(LengthSize_Text.Text, out size) && size == 0)
             {
                 MessageBox.Show(this, "フォーマットのサイズに０が指定されています。", MsgCaption);
                 return 1;
@@ -307,9 +308,9 @@ namespace excel2fmt
                 MessageBox.Show(this, "出力先のエクセルファイル名が指定されていません。", MsgCaption);
                 return 1;
             }
-            // This test runs even when CheckXlsmMake is off. The comparison is case-insensitive
-            // because both sides are lowered, so a name ending in TEMP_XLS in any case is refused.
-            if (TxtXlsmDir.Text.ToLower().EndsWith(TEMP_XLS.ToLower()))
+            // Only when the xlsm is made. The comparison is case-insensitive because both sides
+            // are lowered, so a name ending in TEMP_XLS in any case is refused.
+            if (CheckXlsmMake.Checked && TxtXlsmDir.Text.ToLower().EndsWith(TEMP_XLS.ToLower()))
             {
                 MessageBox.Show(this, $"出力先のエクセルファイル名に、{TEMP_XLS}は指定できません。", MsgCaption2);
                 return 1;
@@ -321,8 +322,8 @@ namespace excel2fmt
         private void Format_Make_button_Click(object sender, System.EventArgs e)
         {
             // FormatMake_Check returns 1 on the first failed rule, after it has already shown its
-            // own message, so this handler only has to stop. The int.Parse calls inside it throw
-            // on non-numeric size text rather than returning 1.
+            // own message, so this handler only has to stop. Non-numeric size text is left to
+            // Form_GetAll below.
             if (this.FormatMake_Check() == 1) return;
 
             //フォーマットを作成すべき情報を集める
@@ -405,10 +406,10 @@ namespace excel2fmt
 
             if (CheckXlsmMake.Checked && TxtXlsmDir.Text.ToLower().EndsWith(".xlsm".ToLower()))
             {
-                // The last '\' or '/' ends the folder; the path is expected to be a full path, for
-                // example "C:\out\a.xlsm", which gives maketop "C:\out".
+                // The last '\' or '/' ends the folder, for example "C:\out\a.xlsm" gives maketop
+                // "C:\out"; a bare file name is in the current folder.
                 var tonarino = TxtXlsmDir.Text.LastIndexOfAny(new[] { '\\', '/' });
-                var maketop = TxtXlsmDir.Text.Substring(0, tonarino);
+                var maketop = tonarino < 0 ? "." : TxtXlsmDir.Text.Substring(0, tonarino);
                 if (!Directory.Exists(maketop))
                 {
                     if (MessageBox.Show(this, "保存するxlsmファイルのディレクトリは存在しません。\n作成しますか?", "フォルダ作成", MessageBoxButtons.YesNo) == DialogResult.Yes)

@@ -112,7 +112,7 @@ namespace excel2fmt
 								retValue = ctrl.ExcelFile_Read(sheet, recordAdd);
 								fmtProp.Sheetnamelist.Add(sheetName);
 								fmtProp.FmtFileList.Add(fmtName);
-								ngflag = ctrl.ExcelFile_N_WriteError(sheet, new FmtErrorLog(fmtName));
+								ngflag |= ctrl.ExcelFile_N_WriteError(sheet, new FmtErrorLog(fmtName));
 							}
 						}
 						// retValue keeps its initial 1 when sheetType is not positive, so a
@@ -298,7 +298,8 @@ namespace excel2fmt
 		private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 
-			if (e.Result != null && e.Result.GetType().Equals(typeof(string)))
+			// A worker that threw has no Result to read
+			if (e.Error == null && e.Result != null && e.Result.GetType().Equals(typeof(string)))
 			{
 				string message = (string)e.Result;
 				if (message.Equals("ERROR"))

@@ -161,9 +161,9 @@ namespace excel2fmt
 				MessageBox.Show(this,"注目線の太さを設定してください。");
 				return false;
 			}
-			// Parsing follows the empty check, so a blank field never reaches int.Parse.
-			int LineValue = int.Parse(ThickText.Text);
-			if(LineValue<0||LineValue>9)
+			// Text that is not a number gets the range message.
+			int LineValue;
+			if(!int.TryParse(ThickText.Text, out LineValue)||LineValue<0||LineValue>9)
 			{
 				MessageBox.Show(this,"注目線の太さは０～９の値を設定してください。");
 				return false;
@@ -173,8 +173,8 @@ namespace excel2fmt
 				MessageBox.Show(this,"透明度の設定をしてください。");
 				return false;
 			}
-			int ClarityValue = int.Parse(ClarityText.Text);
-			if(ClarityValue<0||ClarityValue>255)
+			int ClarityValue;
+			if(!int.TryParse(ClarityText.Text, out ClarityValue)||ClarityValue<0||ClarityValue>255)
 			{
 				MessageBox.Show(this,"透明度は０～２５５の値を設定してください。");
 				return false;

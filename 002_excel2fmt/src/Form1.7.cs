@@ -140,8 +140,8 @@ namespace excel2fmt {
                 FormatV4Obj fmtObj = new FormatV4Obj();
                 LibraryStream stream = new LibraryStream(
                                         new FileStream(fmtpath, FileMode.Open, FileAccess.Read));
-                fmtObj.Read(stream);
-                stream.Close();
+                try { fmtObj.Read(stream); }
+                finally { stream.Close(); }
 
                 // The table sheet is named from the fmt file name plus TABLESHEET. The header
                 // markers "31" in row 1 and "1" in column 4 locate the image column and the first
@@ -263,9 +263,10 @@ namespace excel2fmt {
                 }
                 fmts = fmts + ".fmt";
                 
-                cmdarg.Append("-t -f:").Append(fmts);
+                // Paths are quoted so that spaces in them stay inside one argument.
+                cmdarg.Append("-t -f:\"").Append(fmts).Append('"');
 
-                cmdarg.Append(" -c ").Append(infpath);
+                cmdarg.Append(" -c \"").Append(infpath).Append('"');
 
                 // ewin must finish writing the image positions into the fmt file before
                 // UpdateFmtSheet reads it back, which is why this waits for the process to exit.
@@ -304,6 +305,13 @@ namespace excel2fmt {
             this.UseWaitCursor = false;
 
             CompExcelProcessList();
+
+            // 例外またはPATH_EXEなし(NG)は失敗を知らせる
+            if (e.Error != null) {
+                MessageBox.Show(this, "イメージ関連付けに失敗しました。\n" + e.Error.Message, MsgCaption);
+            } else if (!"OK".Equals(e.Result)) {
+                MessageBox.Show(this, "イメージ関連付けに失敗しました。", MsgCaption);
+            }
         }
 
         private string GetEntryWinPath() {
@@ -323,6 +331,7 @@ namespace excel2fmt {
             // Both registry values are cast straight to string. A missing value gives null, which
             // makes Path.Combine throw.
             string result_spcfg = (string)regkey.GetValue("SPCFG");
+            regkey.Close();
 
             fname = Path.Combine(result_sysdir, result_spcfg);
 
@@ -380,6 +389,7 @@ namespace excel2fmt {
                 SetControlValue(comboBox1.Text, workbook);
             } catch (Exception ex) {
                 Console.WriteLine(ex);
+                MessageBox.Show(this, "エクセルファイルの読み込みに失敗しました。\n" + textBoxExcelFilePathForImage.Text, MsgCaption);
             } finally {
                 // Excel is closed even when opening fails, so no hidden Excel instance stays
                 // running. CompExcelProcessList then compares the process list against the
@@ -537,24 +547,25 @@ namespace excel2fmt {
             try {
                 BackgroundWorker bgw = (BackgroundWorker)sender;
 
-                // Form_SetAll is called from the worker thread, so it touches form controls from
-                // outside the UI thread.
-                Form_SetAll((FMTProperty)e.Argument);
+                // Form_SetAll touches form controls, so it runs on the UI thread; the paths come
+                // from the argument.
+                Invoke((MethodInvoker)delegate { Form_SetAll((FMTProperty)e.Argument); });
 
                 ReadRelation rr = new ReadRelation("");
                 ExcelControl excc = new ExcelControl();
                 excc.args = (FMTProperty)e.Argument;
                 Excel.Application excelApp = GetExcelApplication();
-                workbook = excelApp.Workbooks.Open(textBoxExcelPathForSp1.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                workbook = excelApp.Workbooks.Open(excc.args.textBoxExcelPathForSp1, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                   Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 ExcelSheetOpe eso = new ExcelSheetOpe(null);
 
-                rr.WriteSp1(excc, textBoxExcelPathForSp1.Text, textBoxSp1PathForSp1Tab.Text, workbook, eso, bgw);
+                rr.WriteSp1(excc, excc.args.textBoxExcelPathForSp1, excc.args.textBoxSp1PathForSp1Tab, workbook, eso, bgw);
             } catch (Exception ex) {
                 Console.WriteLine(ex);
+                throw;
             } finally {
-                // Excel is closed in every case, and errors are only written to the console. The
-                // completion handler then decides success only by whether the sp1 file exists.
+                // Excel is closed in every case. The completion handler takes an error or a
+                // missing sp1 file as failure.
                 CloseExcelApplication();
             }
         }
@@ -580,11 +591,11 @@ namespace excel2fmt {
             Form_EnableAll(true);
             this.UseWaitCursor = false;
 
-            if (File.Exists(textBoxSp1PathForSp1Tab.Text)) {
+            if (e.Error == null && File.Exists(textBoxSp1PathForSp1Tab.Text)) {
                 string macTestPath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "macparser.exe");
                 // An exit code of 0 from macparser means the syntax is valid. Any other code means
                 // the generated sp1 is discarded.
-                if (waitForExitProcess(macTestPath, textBoxSp1PathForSp1Tab.Text) == 0) {
+                if (waitForExitProcess(macTestPath, "\"" + textBoxSp1PathForSp1Tab.Text + "\"") == 0) {
                     // 未定義関数のファイルがあったら表示
                     string errfile = textBoxSp1PathForSp1Tab.Text;
                     // The parser writes undefined function names to a .txt file with the same base

@@ -45,9 +45,9 @@ namespace excel2fmt
 			if (this.textBoxSp1PathForSp1Tab.Text.ToLower().EndsWith(".sp1".ToLower()))
 			{
 				
-				// A path with no '\' or '/' gives -1 here and Substring then throws.
+				// A path with no '\' or '/' is a file in the current folder.
 				int lastPos = this.textBoxSp1PathForSp1Tab.Text.LastIndexOfAny(new[] { '\\', '/' });
-				string dirpath = this.textBoxSp1PathForSp1Tab.Text.Substring(0, lastPos);
+				string dirpath = lastPos < 0 ? "." : this.textBoxSp1PathForSp1Tab.Text.Substring(0, lastPos);
 				if (!Directory.Exists(dirpath))
 				{
 					// Declining to create the folder cancels the whole run, because the output
@@ -65,6 +65,12 @@ namespace excel2fmt
 			// The settings are gathered on the UI thread before the worker starts, because the
 			// worker should not read the controls itself.
 			FMTProperty fp = Form_GetAll();
+			// Form_GetAll returns null when a setting is not numeric.
+			if (fp == null)
+			{
+				MessageBox.Show(this, "設定値に数字以外が入力されています。\n確認してください。", MsgCaption);
+				return;
+			}
 			fp.readExcelPath = this.textBoxExcelPathForSp1.Text;
 
 			// Controls stay disabled while the worker runs, which also stops a second
@@ -125,6 +131,7 @@ namespace excel2fmt
 				myProcess.WaitForExit();
 
 				Result = myProcess.ExitCode;
+				myProcess.Dispose();
 				
 			}
 			catch (System.Exception ex)
@@ -153,9 +160,8 @@ namespace excel2fmt
 					MessageBox.Show(this, "Sp1ファイルが見つかりませんでした。:" + this.textBoxSp1PathForSp1Tab.Text, "確認");
 					return ;
 			}
-			// The file path is passed unquoted, so a path containing spaces reaches the helper as
-			// several arguments.
-			this.waitForExitProcess(modPath, this.textBoxSp1PathForSp1Tab.Text) ;
+			// The path is quoted so a path with spaces reaches the helper as one argument.
+			this.waitForExitProcess(modPath, "\"" + this.textBoxSp1PathForSp1Tab.Text + "\"") ;
 		}
 		
 		void Setting_Label_Click(object sender, EventArgs e)
@@ -189,7 +195,7 @@ namespace excel2fmt
 					MessageBox.Show(this, "Sp1ファイルが見つかりませんでした。:" + this.textBoxSp1PathForSp1Tab.Text, "確認");
 					return ;
 			}
-			this.waitForExitProcess(modPath, this.textBoxSp1PathForSp1Tab.Text) ;
+			this.waitForExitProcess(modPath, "\"" + this.textBoxSp1PathForSp1Tab.Text + "\"") ;
 		}
 		
 		void buttonNotepadForOutMac_Click(object sender, EventArgs e)

@@ -95,9 +95,10 @@ namespace excel2fmt
             sheet.Name = "sp1.プロパティ";
 
             lngSp1 = Sp1Create_DLL();
-            // The loader is asked for the range 1 to 99999 with no error-output pointer, and its
-            // return code is not checked here.
+            // The loader is asked for the range 1 to 99999 with no error-output pointer; -1 is a
+            // failed load.
             rc = Sp1Load_DLL((int*)lngSp1, Sp1Name, 1, 99999, null);
+            if (rc == -1) throw new IOException("Sp1ファイルの読み込みに失敗しました。" + Sp1Name);
 
 
             int size = Marshal.SizeOf(typeof(Form1.SP1HDRD));
@@ -109,6 +110,7 @@ namespace excel2fmt
             Marshal.StructureToPtr(sp1hd, sp1hd_ptr, false);
             Get_Sp1Hd_DLL((int*)lngSp1, sp1hd_ptr);
             sp1hd = (Form1.SP1HDRD)Marshal.PtrToStructure(sp1hd_ptr, typeof(Form1.SP1HDRD));
+            Marshal.FreeHGlobal(sp1hd_ptr);
 
             excelcontrol.Sp1HDSheetWrite(sheet,sp1hd,lngSp1, Path.GetFileName(Sp1Name));
 
@@ -117,8 +119,7 @@ namespace excel2fmt
         public unsafe void ReadSp1(ExcelControl excelcontrol,string TemplateDirPath,  String Sp1Name,Microsoft.Office.Interop.Excel._Workbook book, Microsoft.Office.Interop.Excel.Workbooks xlsBooks,
                             ExcelSheetOpe u, bool commnet_flag,BackgroundWorker worker)
         {
-            // Any failure is only written to the console. The worker gets no error, and the
-            // formats already processed stay in the book.
+            // A failure is written to the console and passed on to the worker.
             try
             {
                 int rc;
@@ -132,11 +133,13 @@ namespace excel2fmt
 
                 lngSp1 = Sp1Create_DLL();
                 rc = Sp1Load_DLL((int*)lngSp1, Sp1Name, 1, 99999, null);
+                if (rc == -1) throw new IOException("Sp1ファイルの読み込みに失敗しました。" + Sp1Name);
                 int size = Marshal.SizeOf(typeof(Form1.SP1HDRD));
                 IntPtr sp1hd_ptr = Marshal.AllocHGlobal(size * 2);
                 Marshal.StructureToPtr(sp1hd, sp1hd_ptr, false);
                 Get_Sp1Hd_DLL((int*)lngSp1, sp1hd_ptr);
                 sp1hd = (Form1.SP1HDRD)Marshal.PtrToStructure(sp1hd_ptr, typeof(Form1.SP1HDRD));
+                Marshal.FreeHGlobal(sp1hd_ptr);
 
                 /* sp1プロパティ書出 */
                 sheet = (Microsoft.Office.Interop.Excel._Worksheet)sheets["sp1.プロパティ"];
@@ -223,6 +226,7 @@ namespace excel2fmt
             catch(Exception e )
             {
                 Console.WriteLine(e);
+                throw;
             }
             return;
 
@@ -501,6 +505,7 @@ namespace excel2fmt
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                throw;
             }
             finally
             {
@@ -700,6 +705,7 @@ namespace excel2fmt
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                throw;
             }
 
             return;
