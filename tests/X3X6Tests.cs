@@ -170,21 +170,19 @@ public class X3X6Tests
 	}
 
 	[Fact]
-	public void ImageLinkGivesEwinItsPathsWhole()
+	public void ImageLinkStopsWithTheFmtStepsProtectorMessageAndRunsNoEwin()
 	{
 		string dir = FmtFiles.TempDir();
 		string bin = Directory.CreateDirectory(Path.Combine(dir, "bin")).FullName;
 		Script(Path.Combine(bin, "ewin.exe"));
 		File.WriteAllLines(Path.Combine(dir, Form1.CFGFILENAME), new[] { "PATH_EXE(" + bin + ")" }, Sjis);
-		string outDir = Directory.CreateDirectory(Path.Combine(dir, "out dir")).FullName;
-		FMTProperty p = new FMTProperty { readExcelPath = Book(dir, "x", 1), FmtName = "x" + Form1.TABLESHEET, OutputFolder = outDir, AllOutputCheck = false };
+		FMTProperty p = new FMTProperty { readExcelPath = Book(dir, "x", 1), FmtName = "x" + Form1.TABLESHEET, OutputFolder = dir, AllOutputCheck = false };
+		DoWorkEventArgs e = new DoWorkEventArgs(p);
 		using (new FmtFiles.EntryKey("SYSDIR", dir, "SPCFG", Form1.CFGFILENAME))
 		using (Form1 f = new Form1())
-			// the FMT step meets the protector, so reading back the FMT that ewin was given fails
-			Assert.Throws<System.Reflection.TargetInvocationException>(() => FmtFiles.Call(f, "backgroundWorker_ExecEwin_DoWork", Worker(), new DoWorkEventArgs(p)));
-		string[] args = File.ReadAllLines(Path.Combine(bin, "ewin.exe.args"));
-		Assert.Equal("4", args[0]);
-		Assert.Equal("-f:" + Path.Combine(outDir, "x.fmt"), args[2]);
+			FmtFiles.Call(f, "backgroundWorker_ExecEwin_DoWork", Worker(), e);
+		Assert.StartsWith("プロテクタのチェックに失敗しました", (string)e.Result);
+		Assert.False(File.Exists(Path.Combine(bin, "ewin.exe.args")));
 	}
 
 	[Fact]

@@ -240,6 +240,8 @@ namespace excel2fmt {
             StringBuilder sb = new StringBuilder();
 
             backgroundWorker_DoWork(sender, e);
+            // FMTが作れなかった(プロテクタ、項目数超過など)ときはその結果で終える
+            if (!"OK".Equals(e.Result) && !"ERROR".Equals(e.Result)) return;
 
             // When the config file has no PATH_EXE value, ewin.exe cannot be located, so the run
             // stops with "NG" before any fmt file is touched.
@@ -306,11 +308,13 @@ namespace excel2fmt {
 
             CompExcelProcessList();
 
-            // 例外またはPATH_EXEなし(NG)は失敗を知らせる
+            // 例外、PATH_EXEなし(NG)、FMT作成の失敗を知らせる
             if (e.Error != null) {
                 MessageBox.Show(this, "イメージ関連付けに失敗しました。\n" + e.Error.Message, MsgCaption);
+            } else if ("NG".Equals(e.Result)) {
+                MessageBox.Show(this, "イメージ関連付けに失敗しました。\n環境設定ファイルにPATH_EXEがありません。", MsgCaption);
             } else if (!"OK".Equals(e.Result)) {
-                MessageBox.Show(this, "イメージ関連付けに失敗しました。", MsgCaption);
+                MessageBox.Show(this, "イメージ関連付けに失敗しました。\n" + e.Result, MsgCaption);
             }
         }
 
