@@ -52,7 +52,7 @@ namespace FMTCOMB
         private static string tiffLastKey = "";
 
         private const byte ITEM = 0x00;
-        private const byte COMMENT = 0x001;
+        private const byte COMMENT = 0x01;
         private const byte FILLER = 0x02;		// Ｆ番号番号項目
         private const byte FIX_VALUE = 0x03;		// 固定値項目
         private const byte REC_NO = 0x04;		// レコード番号項目
@@ -184,24 +184,23 @@ namespace FMTCOMB
         /// </summary>
         private void FormatMerge_SetOutput()
         {
-            string text = this.textBoxMergedFmtPath.Text;
+            string folder = this.textBoxMergedFmtPath.Text;
             // GetDirectoryName gives null above a root
-            while (!string.IsNullOrEmpty(text) && !Directory.Exists(text))
+            while (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder))
             {
-                text = Path.GetDirectoryName(text);
+                folder = Path.GetDirectoryName(folder);
             }
-            if (!string.IsNullOrEmpty(text) && this.FmtLoadList.Items.Count > 0)
+            if (!string.IsNullOrEmpty(folder) && this.FmtLoadList.Items.Count > 0)
             {
                 try
                 {
-                    string text2 = this.FmtLoadList.Items[0].ToString();
-                    text2 = Path.GetFileNameWithoutExtension(text2);
-                    string[] array = text2.Split(new char[]
+                    string fmtName = this.FmtLoadList.Items[0].ToString();
+                    fmtName = Path.GetFileNameWithoutExtension(fmtName);
+                    string[] nameParts = fmtName.Split(new char[]
                     {
                         '_'
                     });
-                    text2 = Path.Combine(text, array[0] + ".fmt");
-                    this.textBoxMergedFmtPath.Text = text2;
+                    this.textBoxMergedFmtPath.Text = Path.Combine(folder, nameParts[0] + ".fmt");
                     this.textBoxMergedFmtPath.SelectionStart = this.textBoxMergedFmtPath.Text.Length;
                 }
                 catch
@@ -230,10 +229,10 @@ namespace FMTCOMB
             {
                 // Twice the structure size is allocated, which leaves room in case the header
                 // block the library writes is larger than this structure.
-                IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMTHDRD)) * 2);
-                Marshal.StructureToPtr(work, pSearchResultValues, false);
-                Get_FmtHd_DLL((int*)(IntPtr)hReadFMT, pSearchResultValues);
-                work = (FMTHDRD)Marshal.PtrToStructure(pSearchResultValues, typeof(FMTHDRD));
+                IntPtr pHeader = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMTHDRD)) * 2);
+                Marshal.StructureToPtr(work, pHeader, false);
+                Get_FmtHd_DLL((int*)hReadFMT, pHeader);
+                work = (FMTHDRD)Marshal.PtrToStructure(pHeader, typeof(FMTHDRD));
                 rec_cnt = work.rec_cnt;
                 maxRec += rec_cnt;
                 if (maxColumn < work.max_col)
@@ -245,7 +244,7 @@ namespace FMTCOMB
                     maxLine = work.max_line;
                 }
 
-                Marshal.FreeHGlobal(pSearchResultValues);
+                Marshal.FreeHGlobal(pHeader);
             }
             catch (Exception e)
             {
@@ -260,10 +259,10 @@ namespace FMTCOMB
             for (int i = 0; i < rec_cnt; i++)
             {
                 int ret = 0;
-                IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FRECD)));
-                Marshal.StructureToPtr(recd, pSearchResultValues, false);
-                Get_FmtRec_DLL((int*)(IntPtr)hReadFMT, i, pSearchResultValues);
-                recd = (FRECD)Marshal.PtrToStructure(pSearchResultValues, typeof(FRECD));
+                IntPtr pRecord = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FRECD)));
+                Marshal.StructureToPtr(recd, pRecord, false);
+                Get_FmtRec_DLL((int*)hReadFMT, i, pRecord);
+                recd = (FRECD)Marshal.PtrToStructure(pRecord, typeof(FRECD));
                 recd.id = (short)i;
 
                 // The key uses the same "count/index" form that ReadFMTSub writes, for example
@@ -275,157 +274,156 @@ namespace FMTCOMB
                 // left out, so the combined file gets a single image link.
                 if (tiffTable.ContainsKey(key) && !key.Equals(tiffLastKey))
                 {
-                    Marshal.FreeHGlobal(pSearchResultValues);
+                    Marshal.FreeHGlobal(pRecord);
                     continue;
                 }
-                string data = "";
-                string data2 = "";
-                string data3 = "";
-                string data4 = "";
-                if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.value_id, sVal) == 0)
+                string shokiStr = "";
+                string rangeStr = "";
+                string moduloStr = "";
+                string keisanStr = "";
+                if (get_fmt_fstr_DLL((int*)hReadFMT, recd.value_id, sVal) == 0)
                 {		// 初期値
-                    data = sVal.ToString();
+                    shokiStr = sVal.ToString();
                 }
-                if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.range_id, sVal) == 0)
+                if (get_fmt_fstr_DLL((int*)hReadFMT, recd.range_id, sVal) == 0)
                 {	//ﾚﾝｼﾞﾁｪｯｸ
-                    data2 = sVal.ToString();
+                    rangeStr = sVal.ToString();
                 }
-                if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.modulo_id, sVal) == 0)
+                if (get_fmt_fstr_DLL((int*)hReadFMT, recd.modulo_id, sVal) == 0)
                 {	// ﾓｼﾞｭﾛ
-                    data3 = sVal.ToString();
+                    moduloStr = sVal.ToString();
                 }
-                if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.keisan_id, sVal) == 0)
+                if (get_fmt_fstr_DLL((int*)hReadFMT, recd.keisan_id, sVal) == 0)
                 {	// 計算
-                    data4 = sVal.ToString();
+                    keisanStr = sVal.ToString();
                 }
 
 
 
                 // 拡張ﾏｸﾛ
-                string data5 = "";
                 // 20041220
-                frecd_ex.sEvent_01 = data5;
-                frecd_ex.sEvent_02 = data5;
-                frecd_ex.sEvent_03 = data5;
-                frecd_ex.sEvent_04 = data5;
-                frecd_ex.sEvent_05 = data5;
-                frecd_ex.sEvent_06 = data5;
-                frecd_ex.sEvent_07 = data5;
-                frecd_ex.sEvent_08 = data5;
-                frecd_ex.sEvent_09 = data5;
-                frecd_ex.sEvent_10 = data5;
-                frecd_ex.sEvent_11 = data5;
-                frecd_ex.sEvent_12 = data5;
-                frecd_ex.sEvent_13 = data5;
-                frecd_ex.sEvent_14 = data5;
-                frecd_ex.sEvent_15 = data5;
-                frecd_ex.sEvent_16 = data5;
-                frecd_ex.sEvent_17 = data5;
-                frecd_ex.sEvent_18 = data5;
-                frecd_ex.sEvent_19 = data5;
-                frecd_ex.sEvent_20 = data5;
+                frecd_ex.sEvent_01 = "";
+                frecd_ex.sEvent_02 = "";
+                frecd_ex.sEvent_03 = "";
+                frecd_ex.sEvent_04 = "";
+                frecd_ex.sEvent_05 = "";
+                frecd_ex.sEvent_06 = "";
+                frecd_ex.sEvent_07 = "";
+                frecd_ex.sEvent_08 = "";
+                frecd_ex.sEvent_09 = "";
+                frecd_ex.sEvent_10 = "";
+                frecd_ex.sEvent_11 = "";
+                frecd_ex.sEvent_12 = "";
+                frecd_ex.sEvent_13 = "";
+                frecd_ex.sEvent_14 = "";
+                frecd_ex.sEvent_15 = "";
+                frecd_ex.sEvent_16 = "";
+                frecd_ex.sEvent_17 = "";
+                frecd_ex.sEvent_18 = "";
+                frecd_ex.sEvent_19 = "";
+                frecd_ex.sEvent_20 = "";
 
                 if (recd.macro_id[0] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[0], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[0], sVal) == 0)
                     {	// マクロ01
                         frecd_ex.sEvent_01 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[1] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[1], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[1], sVal) == 0)
                     {	// マクロ02
                         frecd_ex.sEvent_02 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[2] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[2], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[2], sVal) == 0)
                     {	// マクロ03							
                         frecd_ex.sEvent_03 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[3] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[3], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[3], sVal) == 0)
                     {	// マクロ04
                         frecd_ex.sEvent_04 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[4] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[4], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[4], sVal) == 0)
                     {	// マクロ05
                         frecd_ex.sEvent_05 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[5] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[5], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[5], sVal) == 0)
                     {	// マクロ06
                         frecd_ex.sEvent_06 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[6] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[6], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[6], sVal) == 0)
                     {	// マクロ07
                         frecd_ex.sEvent_07 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[7] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[7], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[7], sVal) == 0)
                     {	// マクロ08
                         frecd_ex.sEvent_08 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[8] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[8], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[8], sVal) == 0)
                     {	// マクロ09
                         frecd_ex.sEvent_09 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[9] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[9], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[9], sVal) == 0)
                     {	// マクロ10
                         frecd_ex.sEvent_10 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[10] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[10], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[10], sVal) == 0)
                     {	// マクロ11
                         frecd_ex.sEvent_11 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[11] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[11], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[11], sVal) == 0)
                     {	// マクロ12
                         frecd_ex.sEvent_12 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[12] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[12], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[12], sVal) == 0)
                     {	// マクロ13
                         frecd_ex.sEvent_13 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[13] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[13], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[13], sVal) == 0)
                     {	// マクロ14
                         frecd_ex.sEvent_14 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[14] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[14], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[14], sVal) == 0)
                     {	// マクロ15
                         frecd_ex.sEvent_15 = sVal.ToString();
                     }
@@ -433,35 +431,35 @@ namespace FMTCOMB
 
                 if (recd.macro_id[15] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[15], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[15], sVal) == 0)
                     {	
                         frecd_ex.sEvent_16 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[16] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[16], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[16], sVal) == 0)
                     {	
                         frecd_ex.sEvent_17 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[17] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[17], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[17], sVal) == 0)
                     {	
                         frecd_ex.sEvent_18 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[18] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[18], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[18], sVal) == 0)
                     {	
                         frecd_ex.sEvent_19 = sVal.ToString();
                     }
                 }
                 if (recd.macro_id[19] > 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.macro_id[19], sVal) == 0)
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.macro_id[19], sVal) == 0)
                     {	
                         frecd_ex.sEvent_20 = sVal.ToString();
                     }
@@ -484,7 +482,7 @@ namespace FMTCOMB
                 {
                     frecd_ex.Hiki_Jun = 0;
                 }
-                frecd_ex.sShoki = data;
+                frecd_ex.sShoki = shokiStr;
                 // The offset grows with the file's place in the list. With stepWidth 2100 the
                 // third file (count 2) is moved 4200 to the right; the first file is never moved.
                 frecd_ex.img_x = recd.img_x + stepWidth * count; //0.1mm
@@ -510,15 +508,15 @@ namespace FMTCOMB
                 frecd_ex.bound = recd.bound;
                 frecd_ex.dup = recd.dup;
                 frecd_ex.modulo = recd.modulo;
-                frecd_ex.modulo_str = data3;
+                frecd_ex.modulo_str = moduloStr;
                 frecd_ex.range_check = recd.range_check;
-                frecd_ex.range_str = data2;
+                frecd_ex.range_str = rangeStr;
                 frecd_ex.keisan_mode = recd.keisan_mode;
-                frecd_ex.keisan_str = data4;
-                frecd_ex.regular_exp_str = data5;
+                frecd_ex.keisan_str = keisanStr;
+                frecd_ex.regular_exp_str = "";
                 if (recd.regular_exp_id != 0)
                 {
-                    if (get_fmt_fstr_DLL((int*)(IntPtr)hReadFMT, recd.regular_exp_id, sVal) == 0)  // 正規表現
+                    if (get_fmt_fstr_DLL((int*)hReadFMT, recd.regular_exp_id, sVal) == 0)  // 正規表現
                     {	
                         frecd_ex.regular_exp_str = sVal.ToString();
                     }
@@ -536,10 +534,10 @@ namespace FMTCOMB
                 
                 IntPtr iptrWriteRecd = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FREC_ADD_EX)));
                 Marshal.StructureToPtr(frecd_ex, iptrWriteRecd, false);
-                FRECD_AddRec_Test_Ex_DLL((int*)(IntPtr)hWriteFMT, (IntPtr)iptrWriteRecd, (int*)&ret);
+                FRECD_AddRec_Test_Ex_DLL((int*)hWriteFMT, iptrWriteRecd, (int*)&ret);
 
                 Marshal.FreeHGlobal(iptrWriteRecd);
-                Marshal.FreeHGlobal(pSearchResultValues);
+                Marshal.FreeHGlobal(pRecord);
             }
 
             return maxPage;
@@ -558,10 +556,10 @@ namespace FMTCOMB
             FMTHDRD work = new FMTHDRD();
             try
             {
-                IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMTHDRD)) * 2);
-                Marshal.StructureToPtr(work, pSearchResultValues, false);
-                Get_FmtHd_DLL((int*)(IntPtr)hReadFMT, pSearchResultValues);
-                work = (FMTHDRD)Marshal.PtrToStructure(pSearchResultValues, typeof(FMTHDRD));
+                IntPtr pHeader = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMTHDRD)) * 2);
+                Marshal.StructureToPtr(work, pHeader, false);
+                Get_FmtHd_DLL((int*)hReadFMT, pHeader);
+                work = (FMTHDRD)Marshal.PtrToStructure(pHeader, typeof(FMTHDRD));
                 rec_cnt = work.rec_cnt;
                 maxRec += rec_cnt;
                 if (maxColumn < work.max_col)
@@ -573,7 +571,7 @@ namespace FMTCOMB
                     maxLine = work.max_line;
                 }
 
-                Marshal.FreeHGlobal(pSearchResultValues);
+                Marshal.FreeHGlobal(pHeader);
             }
             catch (Exception e)
             {
@@ -584,17 +582,17 @@ namespace FMTCOMB
             StringBuilder sVal = new StringBuilder("", 1000000);
             for (int i = 0; i < rec_cnt; i++)
             {
-                IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FRECD)));
-                Marshal.StructureToPtr(recd, pSearchResultValues, false);
-                Get_FmtRec_DLL((int*)(IntPtr)hReadFMT, i, pSearchResultValues);
-                recd = (FRECD)Marshal.PtrToStructure(pSearchResultValues, typeof(FRECD));
+                IntPtr pRecord = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FRECD)));
+                Marshal.StructureToPtr(recd, pRecord, false);
+                Get_FmtRec_DLL((int*)hReadFMT, i, pRecord);
+                recd = (FRECD)Marshal.PtrToStructure(pRecord, typeof(FRECD));
                 recd.id = (short)i;
                 if (recd.dkind == TIFF_NAME || recd.dkind == TIFF_NAME2)
                 {
                     tiffLastKey = count.ToString() + "/" + i.ToString();
                     tiffTable[tiffLastKey] = recd.name;
                 }
-                Marshal.FreeHGlobal(pSearchResultValues);
+                Marshal.FreeHGlobal(pRecord);
             }
             return maxPage;
         }
@@ -712,11 +710,11 @@ namespace FMTCOMB
             {
                 fileLogName = fileLogName.Substring(0, fileLogName.Length - 3) + "log";
             }
-            IntPtr pSearchResultValues = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMT_ADD)));
-            Marshal.StructureToPtr(FMAD, pSearchResultValues, false);
-            int saved = FmtSave_Ex_log_DLL((int*)(IntPtr)temp, args[0], pSearchResultValues, fileLogName);
-            Marshal.DestroyStructure(pSearchResultValues, typeof(FMT_ADD));
-            Marshal.FreeHGlobal(pSearchResultValues);
+            IntPtr pFmtAdd = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FMT_ADD)));
+            Marshal.StructureToPtr(FMAD, pFmtAdd, false);
+            int saved = FmtSave_Ex_log_DLL((int*)temp, args[0], pFmtAdd, fileLogName);
+            Marshal.DestroyStructure(pFmtAdd, typeof(FMT_ADD));
+            Marshal.FreeHGlobal(pFmtAdd);
 
             temp = 0;
             maxPage = 0;
@@ -754,12 +752,12 @@ namespace FMTCOMB
                 return;
             }
             // A trailing backslash means a folder, not a file, was given.
-            if (this.textBoxMergedFmtPath.Text.ToLower().EndsWith(@"\".ToLower()))
+            if (this.textBoxMergedFmtPath.Text.EndsWith(@"\"))
             {
                 MessageBox.Show(this, "出力先のフォーマットファイル名がファイルを指定していません。");
                 return;
             }
-            if (!this.textBoxMergedFmtPath.Text.ToLower().EndsWith(".fmt".ToLower()))
+            if (!this.textBoxMergedFmtPath.Text.ToLower().EndsWith(".fmt"))
             {
                 if (MessageBox.Show("出力先がフォーマットファイルではありません。\n拡張子.fmtを付加しますか？", "出力先変更", MessageBoxButtons.YesNo) == DialogResult.No)
                 {
@@ -779,35 +777,28 @@ namespace FMTCOMB
             {
                 args[i + 1] = this.FmtLoadList.Items[i].ToString();
             }
-            try
+            // FMTﾌｧｲﾙの結合
+            Property work = FormatMerge_GetAll();
+            // FormatMerge_GetAll returns null when either step box does not hold an integer,
+            // even if its check box is off.
+            if (work == null)
             {
-                // FMTﾌｧｲﾙの結合
-                Property work = FormatMerge_GetAll();
-                // FormatMerge_GetAll returns null when either step box does not hold an integer,
-                // even if its check box is off.
-                if (work == null)
-                {
-                    MessageBox.Show(this, "増分の値を正しく指定してください。");
-                    return;
-                }
-                // The step values are reset first, so an unchecked box means no shift rather than
-                // a value left over from a previous run.
-                stepWidth = 0;
-                stepHeight = 0;
-                if (work.enableWidth == 1)
-                {
-                    stepWidth = work.valueWidth;
-                }
-                if (work.enableHeight == 1)
-                {
-                    stepHeight = work.valueHeight;
-                }
-                CombineFMT(args);
+                MessageBox.Show(this, "増分の値を正しく指定してください。");
+                return;
             }
-            catch (Exception)
+            // The step values are reset first, so an unchecked box means no shift rather than
+            // a value left over from a previous run.
+            stepWidth = 0;
+            stepHeight = 0;
+            if (work.enableWidth == 1)
             {
-                throw;
+                stepWidth = work.valueWidth;
             }
+            if (work.enableHeight == 1)
+            {
+                stepHeight = work.valueHeight;
+            }
+            CombineFMT(args);
         }
 
         private void CloseButton_Click(object sender, EventArgs e)
@@ -880,7 +871,7 @@ namespace FMTCOMB
             }
             // This also runs when the dialog is cancelled, so an existing path without ".fmt"
             // still gets the extension added.
-            if (!this.textBoxMergedFmtPath.Text.ToLower().EndsWith(".fmt".ToLower()))
+            if (!this.textBoxMergedFmtPath.Text.ToLower().EndsWith(".fmt"))
             {
                 this.textBoxMergedFmtPath.Text += ".fmt";
             }
