@@ -7,7 +7,7 @@ using Core.Util;
 namespace BaseV5
 {
 	/// <summary>
-	/// Classe servant à la lecture d'un fichier de configuration
+	/// 設定ファイル(KEY(VALUE)形式)を読み書きするクラス
 	/// </summary>
 	public class CfgFile
 	{

@@ -9,7 +9,7 @@ namespace BaseV5
 	public class FmtIdxs : CollectionBase
 	{
 		/// <summary>
-		/// Add/Contextを追加
+		/// フォーマットインデクスエレメントを追加
 		/// </summary>
 		/// <param name="NewStr"></param>
 		public virtual void Add(FmtIdxElem NewStr)
@@ -20,7 +20,7 @@ namespace BaseV5
 		}
 
 		/// <summary>
-		/// Returns/Context for location.
+		/// 指定された位置のフォーマットインデクスエレメントを返す
 		/// </summary>
 		public virtual FmtIdxElem this[int Index]
 		{

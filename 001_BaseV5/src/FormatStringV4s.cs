@@ -20,7 +20,7 @@ namespace BaseV5
 		}
 
 		/// <summary>
-		/// Returns/Context for location.
+		/// 指定された位置のフォーマットストリングを返す
 		/// </summary>
 		public virtual FormatStringV4 this[int Index]
 		{

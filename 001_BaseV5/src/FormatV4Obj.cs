@@ -3,7 +3,7 @@ using System;
 namespace BaseV5
 {
 	/// <summary>
-	/// Vsomeされたフォーマットのオブジェクト定義
+	/// Versionが変更されたフォーマットのオブジェクト定義
 	/// </summary>
 	[Serializable]
 	public class FormatV4Obj

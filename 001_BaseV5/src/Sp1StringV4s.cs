@@ -19,7 +19,7 @@ namespace BaseV5
 		}
 
 		/// <summary>
-		/// Returns/Context for location.
+		/// 指定された位置のSP1文字列エレメントを返す
 		/// </summary>
 		public virtual Sp1StringV4 this[int Index]
 		{
