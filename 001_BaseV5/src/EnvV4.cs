@@ -5,7 +5,7 @@ using System.IO;
 namespace BaseV5
 {
 	/// <summary>
-	/// Classe servant à la lecture de la configuration dans la base de registre
+	/// レジストリから環境設定を読み込むクラス
 	/// </summary>
 	public class EnvV4
 	{
@@ -119,7 +119,7 @@ namespace BaseV5
 		////////////////////////////////////////////////////////////////////
 		private	bool InitRegCU()
 		{
-			RegistryKey regkey = Registry.CurrentUser.OpenSubKey(@"Software\QuasaBex\SuperEntry");
+			RegistryKey regkey = Registry.CurrentUser.OpenSubKey(app_current_reg);
 			try{
 				if(regkey != null){
 					//システムのパスを読み出してルートパスとして利用

@@ -171,7 +171,7 @@ namespace BaseV5
 			writer.SetByte(this.keisan_mode);
 			writer.SetShort(this.keisan_id);
 			writer.SetShort(this.value_id);
-			for(int i = 0 ; i < (int)this.macro_id.Length ; i++){
+			for(int i = 0 ; i < this.macro_id.Length ; i++){
 				writer.SetShort(this.macro_id[i]);
 			}
 			writer.SetShort((short)this.img_x);

@@ -89,7 +89,7 @@ namespace BaseV5
 			this.comment_id = reader.GetShort();
 
 			//お知らせ入力
-			for(int i = 0 ; i < 15 ; i++){
+			for(int i = 0 ; i < this.macro.Length ; i++){
 				this.macro[i] = reader.GetShort();
 			}
 			//フォーマットの一意なＩＤ割り振りコード
@@ -111,7 +111,7 @@ namespace BaseV5
 			//ＹＹＹＹＭＭＤＤ形ライン編集と通常整形の文字
 			this.img_nmldsp_id = reader.GetShort();
 			//ダミーエリアを読み込む
-			for(int i = 0 ; i < 248/4 ; i++){
+			for(int i = 0 ; i < this.dummy.Length ; i++){
 				this.dummy[i] = reader.GetInteger();
 			}
 			return false;
@@ -143,7 +143,7 @@ namespace BaseV5
 			writer.SetShort(this.comment_id);
 
 			//お知らせ入力
-			for(int i = 0 ; i < 15 ; i++){
+			for(int i = 0 ; i < this.macro.Length ; i++){
 				writer.SetShort(this.macro[i]);
 			}
 			//フォーマットの一意なＩＤ割り振りコード
@@ -164,8 +164,7 @@ namespace BaseV5
 			writer.SetShort((short)this.status_pos_id);
 			//ＹＹＹＹＭＭＤＤ形ライン編集と通常整形の文字
 			writer.SetShort(this.img_nmldsp_id);
-			// 248/4 = 62 ints, matching the size of the dummy array.
-			for(int i = 0 ; i < 248/4 ; i++){
+			for(int i = 0 ; i < this.dummy.Length ; i++){
 				writer.SetInteger(this.dummy[i]);
 			}
 			writer.FlushBytes();

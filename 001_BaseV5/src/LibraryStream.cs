@@ -379,9 +379,9 @@ namespace BaseV5
 			// 6-byte entries.
 			for( int i = 0 ; i < item_max ; ++ i )
 			{
-				RensoDicItem wwww = new RensoDicItem();
-				wwww.Read( r );
-				items.Add( wwww );
+				RensoDicItem item = new RensoDicItem();
+				item.Read( r );
+				items.Add( item );
 			}
 			long origin = r.Position;
 			for( int i = 0 ; i < item_max ; ++ i )

@@ -30,7 +30,7 @@ namespace BaseV5
                 return m_errList;
             }
         }
-        public bool TextFleInfoSetIgnoreErrors
+        public bool TextFileInfoSetIgnoreErrors
         {
             set
             {
@@ -89,11 +89,11 @@ namespace BaseV5
                 byte[] vData = EntryInfo.GetBodyData(record);
                 int seq = 0;
                 Sp1Rec pRec = new Sp1Rec();
-                pRec.ReadHeader(fmt_no, seq, (byte)2);
+                pRec.ReadHeader(fmt_no, seq, 2);
                 pRec.ReadBody(vData);
                 Recs.Add(pRec);
 
-                (FmtIdxs[fmt_no - 1] as FmtIdxElem).dup_no = sp1hdr.Dcount + i + 1;
+                FmtIdxs[fmt_no - 1].dup_no = sp1hdr.Dcount + i + 1;
                 // dup_noはFhdr関数で保存しているから不要だと思うが、
                 // 原作再現のためにここでも保存しておきます。 2014-03-26
                 if ((rec_v != null) && (rec_v.Count != 0))
@@ -104,7 +104,7 @@ namespace BaseV5
                     vData = VerifyInfo.GetBodyData(record);
                     seq = 0;
                     pRec = new Sp1Rec();
-                    pRec.ReadHeader(fmt_no, seq, (byte)4);
+                    pRec.ReadHeader(fmt_no, seq, 4);
                     pRec.ReadBody(vData);
                     VRecs.Add(pRec);
                 }
@@ -199,8 +199,8 @@ namespace BaseV5
             }
             for (int i = 0; i < sp1hdr.Fcount; i++)
             {
-                if ((FmtIdxs[i] as FmtIdxElem).fmt_seq > 0)
-                    r.Seek((FmtIdxs[i] as FmtIdxElem).fmt_seq);
+                if (FmtIdxs[i].fmt_seq > 0)
+                    r.Seek(FmtIdxs[i].fmt_seq);
                 FormatV4Obj fmtObj = new FormatV4Obj();
                 fmtObj.Read(r);
                 FmtObjs.Add(fmtObj);
@@ -212,7 +212,7 @@ namespace BaseV5
                 r.Seek(base_seq + RecIndexs[i].load_seq);
                 Sp1Rec rec = new Sp1Rec();
                 rec.ReadHeader(r);
-                rec.ReadBody(r, (int)(FmtObjs[rec.fmt_no - 1] as FormatV4Obj).hdr.rec_len);
+                rec.ReadBody(r, FmtObjs[rec.fmt_no - 1].hdr.rec_len);
                 Recs.Add(rec);
                 // ベリファイレコードが存在すればロードする
                 if (RecIndexs[i].veri_seq != 0)
@@ -220,7 +220,7 @@ namespace BaseV5
                     r.Seek(base_seq + RecIndexs[i].veri_seq);
                     rec = new Sp1Rec();
                     rec.ReadHeader(r);
-                    rec.ReadBody(r, (int)(FmtObjs[rec.fmt_no - 1] as FormatV4Obj).hdr.rec_len);
+                    rec.ReadBody(r, FmtObjs[rec.fmt_no - 1].hdr.rec_len);
                     VRecs.Add(rec);
                 }
             }
@@ -242,37 +242,30 @@ namespace BaseV5
         public int InsertRecordFromText(string veriFileName, string entryFileName, bool AppendFlag, bool GroupFlag)
         {
             int cnt = 0;
-            try
+            if (veriFileName != null)
             {
-                if (veriFileName != null)
-                {
-                    EntryInfo = new TextFileInfo(veriFileName);
-                    VerifyInfo = new TextFileInfo(entryFileName);
-                }
-                else
-                {
-                    VerifyInfo = null;
-                    EntryInfo = new TextFileInfo(entryFileName);
-                }
+                EntryInfo = new TextFileInfo(veriFileName);
+                VerifyInfo = new TextFileInfo(entryFileName);
+            }
+            else
+            {
+                VerifyInfo = null;
+                EntryInfo = new TextFileInfo(entryFileName);
+            }
 
-                if (!AppendFlag)
-                {
-                    sp1hdr.Dcount = 0;
-                    sp1hdr.Veri_count = 0;
-                    sp1hdr.Veri_point = 0;
-                    sp1hdr.Veri_item_dp = 0;
-                    sp1hdr.Veri_item_no = 0;
-                    Recs.Clear();
-                    VRecs.Clear();
-                    RecIndexs.Clear();
-                }
-                cnt = ReadRecord(GroupFlag);
-                sp1hdr.Dcount += cnt;
-            }
-            catch
+            if (!AppendFlag)
             {
-                throw;
+                sp1hdr.Dcount = 0;
+                sp1hdr.Veri_count = 0;
+                sp1hdr.Veri_point = 0;
+                sp1hdr.Veri_item_dp = 0;
+                sp1hdr.Veri_item_no = 0;
+                Recs.Clear();
+                VRecs.Clear();
+                RecIndexs.Clear();
             }
+            cnt = ReadRecord(GroupFlag);
+            sp1hdr.Dcount += cnt;
             return cnt;
         }
 
@@ -310,7 +303,7 @@ namespace BaseV5
             }
             for (int i = 0; i < sp1hdr.Fcount; i++)
             {
-                (FmtIdxs[i]).fmt_seq = (int)w.Position;
+                FmtIdxs[i].fmt_seq = (int)w.Position;
                 FmtObjs[i].Write(w);
             }
             long base_seq = w.Position - 1;
@@ -423,9 +416,9 @@ namespace BaseV5
             int ptr = 0;
             short max_seq = 0;
             int maxPadding = 0;
-            for (int i = 0; i < (FmtObjs[fmt_no] as FormatV4Obj).hdr.rec_cnt; i++)
+            for (int i = 0; i < FmtObjs[fmt_no].hdr.rec_cnt; i++)
             {
-                FieldV4 fieldObj = (FmtObjs[fmt_no] as FormatV4Obj).Fields[i];
+                FieldV4 fieldObj = FmtObjs[fmt_no].Fields[i];
                 short len = fieldObj.len;
                 if (fieldObj.dkind != 1)
                 {

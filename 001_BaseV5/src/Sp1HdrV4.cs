@@ -90,7 +90,7 @@ namespace BaseV5
 		private __int16 skipmemo_id;
 		private __int16 ocr_find_char_id;
 	
-		private __int32 RequiredNumberOfImage; //必要枚数	2018/01/24
+		private __int32 requiredNumberOfImage; //必要枚数	2018/01/24
 	
 		private __int16 sagyo_fname_id; // 作業名称ID
 
@@ -129,7 +129,7 @@ namespace BaseV5
 
 
 
-		#region Proiperty
+		#region Property
 		public byte[] Sp_id {
 			get{
 				return sp_id;
@@ -537,12 +537,12 @@ namespace BaseV5
 		/// <summary>
 		/// The 1 suffix keeps this property name apart from the field it wraps.
 		/// </summary>
-		public int RequiredNumberOfImage1 {
+		public int RequiredNumberOfImage {
 			get{
-				return RequiredNumberOfImage;
+				return requiredNumberOfImage;
 			}
 			set{
-				RequiredNumberOfImage = value;
+				requiredNumberOfImage = value;
 			}
 		}
 		public short Sagyo_fname_id {
@@ -713,7 +713,7 @@ namespace BaseV5
 				this.Date[i] = reader.GetInteger();
 			}
 			this.Name_enter = reader.GetBytes(Name_enter.Length);
-			this.Name_veri = reader.GetBytes(Name_veri.Length);;
+			this.Name_veri = reader.GetBytes(Name_veri.Length);
 			this.Comment = reader.GetBytes(Comment.Length);
 			this.Veri_count = reader.GetInteger();
 			this.Veri_point = reader.GetInteger();
@@ -772,7 +772,7 @@ namespace BaseV5
 			this.ReVerify = reader.GetByte();
 			this.Skipmemo_id = reader.GetShort();
 			this.Ocr_find_char_id = reader.GetShort();
-			this.RequiredNumberOfImage1 = reader.GetInteger();
+			this.RequiredNumberOfImage = reader.GetInteger();
 			this.Sagyo_fname_id = reader.GetShort();
 			this.Line_color_r = reader.GetByte();
 			this.Line_color_g = reader.GetByte();
@@ -871,7 +871,7 @@ namespace BaseV5
 			w.SetByte(this.ReVerify);
 			w.SetShort(this.Skipmemo_id);
 			w.SetShort(this.Ocr_find_char_id);
-			w.SetInteger(this.RequiredNumberOfImage1);
+			w.SetInteger(this.RequiredNumberOfImage);
 			w.SetShort(this.Sagyo_fname_id);
 			w.SetByte(this.Line_color_r);
 			w.SetByte(this.Line_color_g);

@@ -124,7 +124,7 @@ namespace BaseV5
         private byte[] GetBytes(string ConvString)
         {
             byte[] convData = Encoding.Unicode.GetBytes(ConvString);
-            return Encoding.Convert(Encoding.Unicode, Encoding.GetEncoding("Shift_JIS"), convData); ;
+            return Encoding.Convert(Encoding.Unicode, Encoding.GetEncoding("Shift_JIS"), convData);
         }
         private static int BaseSize = 7; 
     }

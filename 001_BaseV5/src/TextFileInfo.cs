@@ -57,7 +57,7 @@ namespace BaseV5
         // 戻り値
         //      読み込んだレコードのリスト
         //==============================================================
-        public ArrayList Read(bool ignoreErrors)
+        public ArrayList Read(bool GroupFlag)
         {
             ArrayList records = new ArrayList();
             if(!Exists())

@@ -48,13 +48,13 @@ namespace BaseV5
         //	int 	rflag;				ブートレコード読み込みフラグ(1:私のディレクトリ 2:通常ディレクトリ)
         //	rec_size_t	fmtjoho_pos;		フォーマット情報が入っているカーソル位置
         //}
-        //	   TOUKEIINFO	    *pTouklJob;				private報処理エンジン特性情報読出し起動要求情報
+        //	   TOUKEIINFO	    *pTouklJob;				情報処理エンジン特性情報読出し起動要求情報
         //戻り値:常にfalse
         //*********************************************
 
         public bool Read(LibraryStream r)
         {
-            r.LoadBytes(135);
+            r.LoadBytes(data_size);
             flag = r.GetInteger();
             fkind = r.GetInteger();
             job_name = r.GetBytes(job_name.Length);
@@ -131,13 +131,13 @@ namespace BaseV5
         //	int 	mojisu[5];			文字数
         //	int 	rflag;				ブートレコード読み込みフラグ(1:私のディレクトリ 2:通常ディレクトリ)
         //}
-        //	   TOUKEIINFO	    *pTouklJob;				private報処理エンジン特性情報読出し起動要求情報
+        //	   TOUKEIINFO	    *pTouklJob;				情報処理エンジン特性情報読出し起動要求情報
         //戻り値:常にfalse
         //*********************************************
 
         public bool Write(LibraryStream w)
         {
-            w.AllocBytes(135);
+            w.AllocBytes(data_size);
             w.SetInteger(flag);
             w.SetInteger(fkind);
             w.SetBytes(job_name);
@@ -229,7 +229,7 @@ namespace BaseV5
         //	unsigned int	use_count;				使用データ件数
         //	struct prg_toukei toukei[MAX_TOUKEI];		各情報
         //}
-        //	   TOUKEIHEADERINFO	   *pTouklIHdr;			private報処理エンジン特性情報読出し起動要求情報
+        //	   TOUKEIHEADERINFO	   *pTouklIHdr;			情報処理エンジン特性情報読出し起動要求情報
         //戻り値:常にfalse
         //*********************************************
         public bool Read(LibraryStream r)
@@ -238,9 +238,9 @@ namespace BaseV5
             use_count = r.GetInteger();
             for (int i = 0; i < data_max; i++)
             {
-                ToukeiBody toukel = new ToukeiBody();
-                toukel.Read(r);
-                ToukeiBodys.Add(toukel);
+                ToukeiBody toukei = new ToukeiBody();
+                toukei.Read(r);
+                ToukeiBodys.Add(toukei);
             }
             // フォーマット情報を読む
             for (int i = 0; i < data_max; i++)
@@ -265,7 +265,7 @@ namespace BaseV5
         //	unsigned int	use_count;				使用データ件数
         //	struct prg_toukei toukei[MAX_TOUKEI];		各情報
         //}
-        //	   TOUKEIHEADERINFO	   *pTouklIHdr;			private報処理エンジン特性情報読出し起動要求情報
+        //	   TOUKEIHEADERINFO	   *pTouklIHdr;			情報処理エンジン特性情報読出し起動要求情報
         //戻り値:常にfalse
         //*********************************************
         public bool Write(LibraryStream w)

@@ -61,7 +61,7 @@ namespace BaseV5
             // The unchecked cast keeps the bit pattern, so large counts are written as negative
             // ints and recovered by Read.
             w.SetInteger((int)this.rec_cnt);
-            w.SetInteger((int)this.job_time);
+            w.SetInteger(this.job_time);
             w.FlushBytes();
 
             return false;
