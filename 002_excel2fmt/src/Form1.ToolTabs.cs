@@ -189,7 +189,7 @@ namespace excel2fmt {
                 // separate red, green and blue cells.
                 int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
 
-                // R + G*256 + B*65536 (Form1.5 の保存形式)
+                // R + G*256 + B*65536 (SetTmpCfgFile の保存形式)
                 int red = rgb & 0xff;
                 int green = (rgb >> 8) & 0xff;
                 int blue = (rgb >> 16) & 0xff;
@@ -364,7 +364,7 @@ namespace excel2fmt {
             SetImagePostYP(s);
             int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
             
-            // R + G*256 + B*65536 (Form1.5 の保存形式)
+            // R + G*256 + B*65536 (SetTmpCfgFile の保存形式)
             int red = rgb & 0xff;
             int green = (rgb >> 8) & 0xff;
             int blue = (rgb >> 16) & 0xff;
