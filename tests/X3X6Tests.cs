@@ -142,8 +142,8 @@ public class X3X6Tests
 	}
 
 	[Theory]
-	[InlineData("button9_Click", "sp1prop.exe")]
-	[InlineData("button10_Click", "sp1macro.exe")]
+	[InlineData("buttonSp1Prop_Click", "sp1prop.exe")]
+	[InlineData("buttonSp1Macro_Click", "sp1macro.exe")]
 	public void Sp1ProgramsStartFromPathExeWithTheSp1(string button, string program)
 	{
 		string dir = FmtFiles.TempDir();

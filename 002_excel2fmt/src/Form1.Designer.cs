@@ -71,11 +71,11 @@ namespace excel2fmt
 			this.tabPageImgVw = new System.Windows.Forms.TabPage();
 			this.tabPageSp1Util = new System.Windows.Forms.TabPage();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.button4 = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.buttonExecImageLink = new System.Windows.Forms.Button();
+			this.buttonReadImageExcel = new System.Windows.Forms.Button();
 			this.label14 = new System.Windows.Forms.Label();
-			this.comboBox1 = new System.Windows.Forms.ComboBox();
-			this.button3 = new System.Windows.Forms.Button();
+			this.comboBoxImageSheet = new System.Windows.Forms.ComboBox();
+			this.buttonRefImageExcel = new System.Windows.Forms.Button();
 			this.label15 = new System.Windows.Forms.Label();
 			this.textBoxExcelFilePathForImage = new System.Windows.Forms.TextBox();
 			this.Sp1Makebutton = new System.Windows.Forms.Button();
@@ -85,8 +85,8 @@ namespace excel2fmt
 			this.Sp1ExcelReferencebutton = new System.Windows.Forms.Button();
 			this.label17 = new System.Windows.Forms.Label();
 			this.textBoxExcelPathForSp1 = new System.Windows.Forms.TextBox();
-			this.button10 = new System.Windows.Forms.Button();
-			this.button9 = new System.Windows.Forms.Button();
+			this.buttonSp1Macro = new System.Windows.Forms.Button();
+			this.buttonSp1Prop = new System.Windows.Forms.Button();
 			this.tabPageExcel = new System.Windows.Forms.TabPage();
 			this.label18 = new System.Windows.Forms.Label();
 			this.comboBoxSelFormat = new System.Windows.Forms.ComboBox();
@@ -645,10 +645,10 @@ namespace excel2fmt
 			this.tabPageImgVw.Controls.Add(this.groupBox5);
 			this.tabPageImgVw.Controls.Add(this.textBoxExcelFilePathForImage);
 			this.tabPageImgVw.Controls.Add(this.label15);
-			this.tabPageImgVw.Controls.Add(this.button3);
-			this.tabPageImgVw.Controls.Add(this.comboBox1);
+			this.tabPageImgVw.Controls.Add(this.buttonRefImageExcel);
+			this.tabPageImgVw.Controls.Add(this.comboBoxImageSheet);
 			this.tabPageImgVw.Controls.Add(this.label14);
-			this.tabPageImgVw.Controls.Add(this.button2);
+			this.tabPageImgVw.Controls.Add(this.buttonReadImageExcel);
 			this.tabPageImgVw.Controls.Add(this.groupBox2);
 			this.tabPageImgVw.Name = "tabPageImgVw";
 			this.tabPageImgVw.Padding = new System.Windows.Forms.Padding(3);
@@ -657,8 +657,8 @@ namespace excel2fmt
 			// 
 			// tabPageSp1Util
 			// 
-			this.tabPageSp1Util.Controls.Add(this.button9);
-			this.tabPageSp1Util.Controls.Add(this.button10);
+			this.tabPageSp1Util.Controls.Add(this.buttonSp1Prop);
+			this.tabPageSp1Util.Controls.Add(this.buttonSp1Macro);
 			this.tabPageSp1Util.Controls.Add(this.textBoxExcelPathForSp1);
 			this.tabPageSp1Util.Controls.Add(this.label17);
 			this.tabPageSp1Util.Controls.Add(this.Sp1ExcelReferencebutton);
@@ -675,29 +675,29 @@ namespace excel2fmt
 			// 
 			// groupBox2
 			// 
-			this.groupBox2.Controls.Add(this.button4);
+			this.groupBox2.Controls.Add(this.buttonExecImageLink);
 			this.groupBox2.Location = new System.Drawing.Point(10, 300);
 			this.groupBox2.Name = "groupBox2";
 			this.groupBox2.Size = new System.Drawing.Size(590, 60);
 			this.groupBox2.Text = "関連付け";
 			// 
-			// button4
+			// buttonExecImageLink
 			// 
-			this.button4.Location = new System.Drawing.Point(10, 20);
-			this.button4.Name = "button4";
-			this.button4.Size = new System.Drawing.Size(150, 28);
-			this.button4.Text = "関連付け実行";
-			this.button4.UseVisualStyleBackColor = true;
-			this.button4.Click += new System.EventHandler(this.button4_Click);
+			this.buttonExecImageLink.Location = new System.Drawing.Point(10, 20);
+			this.buttonExecImageLink.Name = "buttonExecImageLink";
+			this.buttonExecImageLink.Size = new System.Drawing.Size(150, 28);
+			this.buttonExecImageLink.Text = "関連付け実行";
+			this.buttonExecImageLink.UseVisualStyleBackColor = true;
+			this.buttonExecImageLink.Click += new System.EventHandler(this.buttonExecImageLink_Click);
 			// 
-			// button2
+			// buttonReadImageExcel
 			// 
-			this.button2.Location = new System.Drawing.Point(550, 10);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(55, 24);
-			this.button2.Text = "読込";
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.buttonReadImageExcel.Location = new System.Drawing.Point(550, 10);
+			this.buttonReadImageExcel.Name = "buttonReadImageExcel";
+			this.buttonReadImageExcel.Size = new System.Drawing.Size(55, 24);
+			this.buttonReadImageExcel.Text = "読込";
+			this.buttonReadImageExcel.UseVisualStyleBackColor = true;
+			this.buttonReadImageExcel.Click += new System.EventHandler(this.buttonReadImageExcel_Click);
 			// 
 			// label14
 			// 
@@ -706,22 +706,22 @@ namespace excel2fmt
 			this.label14.Size = new System.Drawing.Size(90, 20);
 			this.label14.Text = "シート";
 			// 
-			// comboBox1
+			// comboBoxImageSheet
 			// 
-			this.comboBox1.Location = new System.Drawing.Point(105, 40);
-			this.comboBox1.Name = "comboBox1";
-			this.comboBox1.Size = new System.Drawing.Size(240, 20);
-			this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox1.SelectionChangeCommitted += new System.EventHandler(this.comboBox1_SelectionChangeCommitted);
+			this.comboBoxImageSheet.Location = new System.Drawing.Point(105, 40);
+			this.comboBoxImageSheet.Name = "comboBoxImageSheet";
+			this.comboBoxImageSheet.Size = new System.Drawing.Size(240, 20);
+			this.comboBoxImageSheet.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxImageSheet.SelectionChangeCommitted += new System.EventHandler(this.comboBoxImageSheet_SelectionChangeCommitted);
 			// 
-			// button3
+			// buttonRefImageExcel
 			// 
-			this.button3.Location = new System.Drawing.Point(490, 10);
-			this.button3.Name = "button3";
-			this.button3.Size = new System.Drawing.Size(55, 24);
-			this.button3.Text = "参照";
-			this.button3.UseVisualStyleBackColor = true;
-			this.button3.Click += new System.EventHandler(this.button3_Click);
+			this.buttonRefImageExcel.Location = new System.Drawing.Point(490, 10);
+			this.buttonRefImageExcel.Name = "buttonRefImageExcel";
+			this.buttonRefImageExcel.Size = new System.Drawing.Size(55, 24);
+			this.buttonRefImageExcel.Text = "参照";
+			this.buttonRefImageExcel.UseVisualStyleBackColor = true;
+			this.buttonRefImageExcel.Click += new System.EventHandler(this.buttonRefImageExcel_Click);
 			// 
 			// label15
 			// 
@@ -766,7 +766,7 @@ namespace excel2fmt
 			this.textBoxSp1PathForSp1Tab.Location = new System.Drawing.Point(105, 40);
 			this.textBoxSp1PathForSp1Tab.Name = "textBoxSp1PathForSp1Tab";
 			this.textBoxSp1PathForSp1Tab.Size = new System.Drawing.Size(380, 20);
-			this.textBoxSp1PathForSp1Tab.TextChanged += new System.EventHandler(this.textBox3_TextChanged);
+			this.textBoxSp1PathForSp1Tab.TextChanged += new System.EventHandler(this.textBoxSp1PathForSp1Tab_TextChanged);
 			// 
 			// Sp1ExcelReferencebutton
 			// 
@@ -789,25 +789,25 @@ namespace excel2fmt
 			this.textBoxExcelPathForSp1.Location = new System.Drawing.Point(105, 12);
 			this.textBoxExcelPathForSp1.Name = "textBoxExcelPathForSp1";
 			this.textBoxExcelPathForSp1.Size = new System.Drawing.Size(380, 20);
-			this.textBoxExcelPathForSp1.TextChanged += new System.EventHandler(this.textBox2_TextChanged);
+			this.textBoxExcelPathForSp1.TextChanged += new System.EventHandler(this.textBoxExcelPathForSp1_TextChanged);
 			// 
-			// button10
+			// buttonSp1Macro
 			// 
-			this.button10.Location = new System.Drawing.Point(365, 74);
-			this.button10.Name = "button10";
-			this.button10.Size = new System.Drawing.Size(120, 28);
-			this.button10.Text = "マクロ";
-			this.button10.UseVisualStyleBackColor = true;
-			this.button10.Click += new System.EventHandler(this.button10_Click);
+			this.buttonSp1Macro.Location = new System.Drawing.Point(365, 74);
+			this.buttonSp1Macro.Name = "buttonSp1Macro";
+			this.buttonSp1Macro.Size = new System.Drawing.Size(120, 28);
+			this.buttonSp1Macro.Text = "マクロ";
+			this.buttonSp1Macro.UseVisualStyleBackColor = true;
+			this.buttonSp1Macro.Click += new System.EventHandler(this.buttonSp1Macro_Click);
 			// 
-			// button9
+			// buttonSp1Prop
 			// 
-			this.button9.Location = new System.Drawing.Point(235, 74);
-			this.button9.Name = "button9";
-			this.button9.Size = new System.Drawing.Size(120, 28);
-			this.button9.Text = "プロパティ";
-			this.button9.UseVisualStyleBackColor = true;
-			this.button9.Click += new System.EventHandler(this.button9_Click);
+			this.buttonSp1Prop.Location = new System.Drawing.Point(235, 74);
+			this.buttonSp1Prop.Name = "buttonSp1Prop";
+			this.buttonSp1Prop.Size = new System.Drawing.Size(120, 28);
+			this.buttonSp1Prop.Text = "プロパティ";
+			this.buttonSp1Prop.UseVisualStyleBackColor = true;
+			this.buttonSp1Prop.Click += new System.EventHandler(this.buttonSp1Prop_Click);
 			// 
 			// tabPageExcel
 			// 

@@ -94,7 +94,7 @@ namespace excel2fmt
 		}
 		
 
-		private void button3_Click(object sender, System.EventArgs e)
+		private void buttonRefImageExcel_Click(object sender, System.EventArgs e)
 		{
 			openfileDialog_xlsm(textBoxExcelFilePathForImage);
 		}
@@ -121,12 +121,12 @@ namespace excel2fmt
 				MessageBox.Show(this,"選択するエクセルファイルはXLSMファイル形式を選択してください。。");
 				return false;
 			}
-			if(comboBox1.Text.Length==0)
+			if(comboBoxImageSheet.Text.Length==0)
 			{
 				MessageBox.Show(this,"イメージ関連付けを行うシートを選択してください。");
 				return false;
 			}
-			if(!comboBox1.Text.EndsWith(TABLESHEET))
+			if(!comboBoxImageSheet.Text.EndsWith(TABLESHEET))
 			{
 				MessageBox.Show(this,"イメージ関連付けを行う表形式のシートを選択してください。");
 				return false;

@@ -141,7 +141,7 @@ namespace excel2fmt
 			return Result;
 		}
 		
-		void button9_Click(object sender, EventArgs e)
+		void buttonSp1Prop_Click(object sender, EventArgs e)
 		{
 			
 			System.Text.StringBuilder modpath = new System.Text.StringBuilder();
@@ -176,7 +176,7 @@ namespace excel2fmt
 			ver.Dispose();
 		}
 		
-		void button10_Click(object sender, EventArgs e)
+		void buttonSp1Macro_Click(object sender, EventArgs e)
 		{
 			
 			System.Text.StringBuilder modpath = new System.Text.StringBuilder(); 

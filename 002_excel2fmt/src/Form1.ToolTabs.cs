@@ -21,7 +21,7 @@ namespace excel2fmt {
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button4_Click(object sender, EventArgs e) {
+        private void buttonExecImageLink_Click(object sender, EventArgs e) {
 
             ProcessCheck();
 
@@ -32,7 +32,7 @@ namespace excel2fmt {
             FMTProperty fmt = Form_GetAll();            // fmtファイルの設定値取得
 
             // The sheet combo on the other tab is kept pointing at the same sheet being linked.
-            ReadExcelSheetCombo.Text = comboBox1.Text;
+            ReadExcelSheetCombo.Text = comboBoxImageSheet.Text;
 
             // ewinキック
             if (ExecEwinCheck() == false) {             // 処理の成否を返す
@@ -49,7 +49,7 @@ namespace excel2fmt {
                 return;
             }
 
-            string fmtpath = Path.Combine(FormatFolderText.Text, MakeFmtName(comboBox1.Text));
+            string fmtpath = Path.Combine(FormatFolderText.Text, MakeFmtName(comboBoxImageSheet.Text));
 
             // すでにファイルがある場合
             if (File.Exists(fmtpath)) {
@@ -61,7 +61,7 @@ namespace excel2fmt {
 
             this.UseWaitCursor = true;
 
-            fmt.FmtName = comboBox1.Text;
+            fmt.FmtName = comboBoxImageSheet.Text;
             fmt.readExcelPath = textBoxExcelFilePathForImage.Text;
             fmt.writeExcelPath = textBoxExcelFilePathForImage.Text;
 
@@ -109,12 +109,12 @@ namespace excel2fmt {
 
         #endregion
 
-        private void button2_Click(object sender, EventArgs e) {
+        private void buttonReadImageExcel_Click(object sender, EventArgs e) {
 
             ProcessCheck();
 
             string fname = textBoxExcelFilePathForImage.Text;
-            xls_Read_fmtsheet(fname, comboBox1, false);
+            xls_Read_fmtsheet(fname, comboBoxImageSheet, false);
         }
 
         private void UpdateFmtSheet(Object sender, DoWorkEventArgs e, string fmtpath) {
@@ -379,7 +379,7 @@ namespace excel2fmt {
             ShapeCombo.SelectedIndex = s - 1;
         }
 
-        private void comboBox1_SelectionChangeCommitted(object sender, EventArgs e) {
+        private void comboBoxImageSheet_SelectionChangeCommitted(object sender, EventArgs e) {
 
             GetExcelProcessList();
 
@@ -390,7 +390,7 @@ namespace excel2fmt {
                 workbook = excelApp.Workbooks.Open(textBoxExcelFilePathForImage.Text, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                   Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                SetControlValue(comboBox1.Text, workbook);
+                SetControlValue(comboBoxImageSheet.Text, workbook);
             } catch (Exception ex) {
                 Console.WriteLine(ex);
                 MessageBox.Show(this, "エクセルファイルの読み込みに失敗しました。\n" + textBoxExcelFilePathForImage.Text, MsgCaption);
@@ -528,17 +528,17 @@ namespace excel2fmt {
             SetButton_Effective();
         }
 
-        private void textBox3_TextChanged(object sender, EventArgs e) {
+        private void textBoxSp1PathForSp1Tab_TextChanged(object sender, EventArgs e) {
 
             if (sender is Control) {
                 Sp1Makebutton.Enabled = (((Control)sender).Text.Length > 0 && textBoxExcelPathForSp1.Text.Length > 0);
-                button9.Enabled = (((Control)sender).Text.Length > 0);
-                button10.Enabled = (((Control)sender).Text.Length > 0);
+                buttonSp1Prop.Enabled = (((Control)sender).Text.Length > 0);
+                buttonSp1Macro.Enabled = (((Control)sender).Text.Length > 0);
             }
 
         }
 
-        private void textBox2_TextChanged(object sender, EventArgs e) {
+        private void textBoxExcelPathForSp1_TextChanged(object sender, EventArgs e) {
 
             if (sender is Control) {
                 Sp1Makebutton.Enabled = (((Control)sender).Text.Length > 0 && textBoxSp1PathForSp1Tab.Text.Length > 0);

@@ -74,11 +74,11 @@ namespace excel2fmt {
 		private System.Windows.Forms.TabPage tabPageImgVw;
 		private System.Windows.Forms.TabPage tabPageSp1Util;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.Button button4;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button buttonExecImageLink;
+		private System.Windows.Forms.Button buttonReadImageExcel;
 		private System.Windows.Forms.Label label14;
-		private System.Windows.Forms.ComboBox comboBox1;
-		private System.Windows.Forms.Button button3;
+		private System.Windows.Forms.ComboBox comboBoxImageSheet;
+		private System.Windows.Forms.Button buttonRefImageExcel;
 		private System.Windows.Forms.Label label15;
 		private System.Windows.Forms.TextBox textBoxExcelFilePathForImage;
 		private System.Windows.Forms.Button Sp1Makebutton;
@@ -88,8 +88,8 @@ namespace excel2fmt {
 		private System.Windows.Forms.Button Sp1ExcelReferencebutton;
 		private System.Windows.Forms.Label label17;
 		private System.Windows.Forms.TextBox textBoxExcelPathForSp1;
-		private System.Windows.Forms.Button button10;
-		private System.Windows.Forms.Button button9;
+		private System.Windows.Forms.Button buttonSp1Macro;
+		private System.Windows.Forms.Button buttonSp1Prop;
 		private System.Windows.Forms.TabPage tabPageExcel;
 		private System.Windows.Forms.Label label18;
 		private System.Windows.Forms.ComboBox comboBoxSelFormat;
