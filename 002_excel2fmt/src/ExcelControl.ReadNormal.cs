@@ -24,12 +24,11 @@ namespace excel2fmt
             int fmt_index;
             int m_fmt_e = 0;
             int recLen;
-            int i = 1;
-            int u = 1;
-            int x = 1;
+            int fieldInRow = 1;
+            int breakLines = 1;
+            int lineStep = 1;
             int y = 0;
             int est_len = 0;
-            int by = 1;
 
             try
             {
@@ -47,8 +46,8 @@ namespace excel2fmt
 
             if (args.RowFlag == 1)
             {
-                // x is the line step. With row spacing on it is RowSize+1, otherwise 1.
-                x = args.RowSize + 1;
+                // The line step is RowSize+1 with row spacing on, otherwise 1.
+                lineStep = args.RowSize + 1;
             }
 
             string outputpath = args.OutputFolder;
@@ -57,8 +56,8 @@ namespace excel2fmt
             {
                 if (args.ColumnFlag == 1)
                 {
-                    // In column mode u is reset to 0 on every row.
-                    u = 0;
+                    // In column mode breakLines is reset to 0 on every row.
+                    breakLines = 0;
                 }
 
                 range = (Excel.Range)sheet.Cells[xlsfmt_row, 1];
@@ -151,9 +150,8 @@ namespace excel2fmt
 
                 if (frec.dkind == 1)
                 {
-                    byte b = 1;
                     // Kind 1 forces all four attributes to 1, overriding columns 4 to 7.
-                    frec.attr_1 = frec.attr_2 = frec.attr_3 = frec.attr_4 = b;
+                    frec.attr_1 = frec.attr_2 = frec.attr_3 = frec.attr_4 = 1;
                 }
    
                 range = (Excel.Range)sheet.Cells[xlsfmt_row, 15];
@@ -206,8 +204,7 @@ namespace excel2fmt
                 // This gives the number of grid lines the field covers, rounded up. For example,
                 // LeftPos 1, recLen 100 and maxcolumn 80 give 100/80 = 1, and the remainder of 20
                 // adds one more, so 2 lines.
-                decimal x2 = (decimal)((args.LeftPos + recLen - 1) / maxcolumn);
-                int incRow = (int)System.Math.Floor((decimal)x2);     
+                int incRow = (args.LeftPos + recLen - 1) / maxcolumn;
                 if ((args.LeftPos + recLen - 1) % maxcolumn > 0)
                 {
                     incRow++;
@@ -226,7 +223,7 @@ namespace excel2fmt
                     {
                         ImageField_Add(fmt_index, m_fmt_e, frec, 1);
 
-                        frec.FPos_Y = (byte)(frec.FPos_Y + x);
+                        frec.FPos_Y = (byte)(frec.FPos_Y + lineStep);
                     }
                 }
                 else
@@ -239,24 +236,24 @@ namespace excel2fmt
                     //ファイル名が長くて複数行に記憶したレコードの事情を処理
                     if (incRowBefore > 1 || incRow > 1)
                     {
-                        i = 1;
+                        fieldInRow = 1;
                         frec.FPos_X = (byte)args.LeftPos;
                         frec.FPos_Y = (byte)(frec.FPos_Y + incRowBefore - 1);
                         column = frec.FPos_Y;
                     }
                     // レコードサイズが入ってて、次行に書くとき
-                    else if (line + recLen > maxcolumn || (args.ColumnFlag == 1 && i > args.ColumnTimes))
+                    else if (line + recLen > maxcolumn || (args.ColumnFlag == 1 && fieldInRow > args.ColumnTimes))
                     {
-                        i = 1;
+                        fieldInRow = 1;
                         frec.FPos_X = (byte)args.LeftPos;
-                        frec.FPos_Y = (byte)(frec.FPos_Y + x);
+                        frec.FPos_Y = (byte)(frec.FPos_Y + lineStep);
                         column = frec.FPos_Y;    
                     }
 
                     // If the field's lines would pass maxline, it moves to the top of a new page.
                     if (column + incRow -1 > maxline)
                     {
-                        i = 1;
+                        fieldInRow = 1;
                         frec.FPos_X = (byte)args.LeftPos;
                         frec.FPos_Y = (byte)(args.TopPos);
                         page = page + 1;
@@ -266,9 +263,9 @@ namespace excel2fmt
 
                 // Without column mode, the row spacing becomes part of the span the next record
                 // checks.
-                if (args.RowFlag == 1 && args.ColumnFlag != 1 && u != 0)
+                if (args.RowFlag == 1 && args.ColumnFlag != 1 && breakLines != 0)
                 {
-                	u = x;
+                	breakLines = lineStep;
                 }
 
                 if (args.ImageCheck == 1 && frec.Hiki_Jun != 0)
@@ -286,7 +283,7 @@ namespace excel2fmt
                 page = frec.Page_No;
                 // The next record checks this span to decide whether it must start on a fresh line
                 // below a multi-line field.
-                incRowBefore = incRow + u;
+                incRowBefore = incRow + breakLines;
 
                 // The structure is copied into unmanaged memory for the native call and freed
                 // right after it. Changes made to frec later do not reach the added record.
@@ -307,11 +304,11 @@ namespace excel2fmt
                 }
                 else
                 {
-                    frec.FPos_X = (byte)(frec.FPos_X + by);
+                    frec.FPos_X = (byte)(frec.FPos_X + 1);
                 }
                 
                 line = frec.FPos_X;
-                i++;
+                fieldInRow++;
                 xlsfmt_row++;
             }
 
@@ -320,9 +317,9 @@ namespace excel2fmt
             if (args.ImageCheck == 2)
             {
                 frec.FPos_X = 1;
-                if (u == 0)
+                if (breakLines == 0)
                 {
-                    incRowBefore = incRowBefore + x;
+                    incRowBefore = incRowBefore + lineStep;
                 }
 
                 ImageField_Add(fmt_index, m_fmt_e, frec, 2);

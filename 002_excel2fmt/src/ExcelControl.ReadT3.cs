@@ -26,19 +26,18 @@ namespace excel2fmt
             int ret;                  // 関数の戻り値
             int Rec_No = 0;            // レコード番号
             int macro_no = 1;
-            int u = 1;
-            int x = 1;
-            int y = 1;
+            int fieldInRow = 1;
+            int breakLines = 1;
+            int lineStep = 1;
             int coment_flg = 1;
             int commentlen = 0;
             int doublepaper = 1;
 
-            decimal dec;
             #endregion
 
             #region ExcelItem(ref)
 
-            string Out_DIR = (string)args.OutputFolder;
+            string Out_DIR = args.OutputFolder;
 
             int[] ExcelCol = XlsFormats.GetXlsColumnsT2();
             #endregion
@@ -65,7 +64,7 @@ namespace excel2fmt
             if (args.RowFlag == 1)
             {
                 // 複数行指定時の行数複写が、1にチェックされているとき
-                y = args.RowSize + 1;
+                lineStep = args.RowSize + 1;
             }
 
             #region Excelデータ取得ボディメイン部
@@ -110,7 +109,7 @@ namespace excel2fmt
                 if (args.ColumnFlag == 1)
                 {
                     // 改段
-                    x = 0;
+                    breakLines = 0;
                 }
                 else
                 {
@@ -119,18 +118,18 @@ namespace excel2fmt
                     string kaidan = Convert.ToString(range.Text);
                     if (string.IsNullOrEmpty(kaidan))
                     {
-                        x = 0;
+                        breakLines = 0;
                     }
                     else if (kaidan.Equals("改") || kaidan.Equals("頁"))
                     {
-                        // "改" or "頁" sets x to the full column width, so incRowBefore grows past 1
-                        // and the next field starts on a new line.
-                        x = maxcolumn;
+                        // "改" or "頁" sets breakLines to the full column width, so incRowBefore grows
+                        // past 1 and the next field starts on a new line.
+                        breakLines = maxcolumn;
                     }
-                    else if (!int.TryParse(kaidan, out x))
+                    else if (!int.TryParse(kaidan, out breakLines))
                     {
                         // Text that is neither empty, a keyword nor a number falls back to 1.
-                        x = 1;
+                        breakLines = 1;
                     }
                 }
 
@@ -170,19 +169,19 @@ namespace excel2fmt
 
                 // Excelセル「入出力属性」
                 range = sheet.Cells[rowcount, ExcelCol[4]];
-                frec.attr_1 = (byte)frecAttrCnv(Convert.ToString(range.Text));
+                frec.attr_1 = frecAttrCnv(Convert.ToString(range.Text));
 
                 // Excelセル「印字属性」
                 range = sheet.Cells[rowcount, ExcelCol[5]];
-                frec.attr_4 = (byte)frecAttrCnv(Convert.ToString(range.Text));
+                frec.attr_4 = frecAttrCnv(Convert.ToString(range.Text));
 
                 // Excelセル「文字属性」
                 range = sheet.Cells[rowcount, ExcelCol[6]];
-                frec.attr_3 = (byte)frecAlphaCnv(Convert.ToString(range.Text));
+                frec.attr_3 = frecAlphaCnv(Convert.ToString(range.Text));
 
                 // Excelセル「数値属性」
                 range = sheet.Cells[rowcount, ExcelCol[7]];
-                frec.attr_2 = (byte)frecNumCnv(Convert.ToString(range.Text));
+                frec.attr_2 = frecNumCnv(Convert.ToString(range.Text));
 
                 // Excelセル「項目種別」
                 range = sheet.Cells[rowcount, ExcelCol[8]];
@@ -206,28 +205,27 @@ namespace excel2fmt
 
                 // Excelセル「パディング」
                 range = sheet.Cells[rowcount, ExcelCol[16]];
-                frec.pad = Convert.ToByte(frecPadCnv(hidari_hikidashi, Convert.ToString(range.Text)));
+                frec.pad = frecPadCnv(hidari_hikidashi, Convert.ToString(range.Text));
 
                 // Excelセル「モジュラス」
                 range = sheet.Cells[rowcount, ExcelCol[11]];
-                frec.modulo = Convert.ToByte(frecModIdCnv(Convert.ToString(range.Text)));
-                frec.modulo_str = Convert.ToString(frecModStrCnv(Convert.ToString(range.Text)));
+                frec.modulo = frecModIdCnv(Convert.ToString(range.Text));
+                frec.modulo_str = frecModStrCnv(Convert.ToString(range.Text));
                 frec.keisan_mode = 0;
                 frec.keisan_str = "";
 
                 // Excelセル「入力有無」
                 range = sheet.Cells[rowcount, ExcelCol[13]];
-                frec.veri = Convert.ToByte(frecVeriCnv(Convert.ToString(range.Text)));
+                frec.veri = frecVeriCnv(Convert.ToString(range.Text));
 
                 // Excelセル「DtKind」
                 range = sheet.Cells[rowcount, ExcelCol[14]];
-                frec.dkind = Convert.ToByte(frecDkindCnv(Convert.ToString(range.Text)));
+                frec.dkind = frecDkindCnv(Convert.ToString(range.Text));
                 // Data kind 1 forces all four attribute bytes to 1, overriding the values read
                 // above.
                 if (frec.dkind == 1)
                 {
-                    int align_all = 1;
-                    frec.attr_4 = frec.attr_1 = frec.attr_2 = frec.attr_3 = (byte)align_all;
+                    frec.attr_4 = frec.attr_1 = frec.attr_2 = frec.attr_3 = 1;
                 }
 
                 // Excelセル「引数INDEX」
@@ -256,19 +254,19 @@ namespace excel2fmt
 
                 // Excelセル「タブ」
                 range = sheet.Cells[rowcount, ExcelCol[17]];
-                frec.tab = Convert.ToByte(frecTabCnv(Convert.ToString(range.Text)));
+                frec.tab = frecTabCnv(Convert.ToString(range.Text));
 
                 // Excelセル「ジャンプ先ID」
                 range = sheet.Cells[rowcount, ExcelCol[18]];
-                frec.jmp = Convert.ToByte(frecTabCnv(Convert.ToString(range.Text)));
+                frec.jmp = frecTabCnv(Convert.ToString(range.Text));
 
                 // Excelセル「重複個数」
                 range = sheet.Cells[rowcount, ExcelCol[19]];
-                frec.dup = Convert.ToByte(frecDuepCnv(Convert.ToString(range.Text)));
+                frec.dup = frecDuepCnv(Convert.ToString(range.Text));
 
                 // Excelセル「境界線引出」
                 range = sheet.Cells[rowcount, ExcelCol[20]];
-                frec.bound = Convert.ToByte(frecBoundCnv(Convert.ToString(range.Text)));
+                frec.bound = frecBoundCnv(Convert.ToString(range.Text));
 
                 // Excelセル「初期値」
                 range = sheet.Cells[rowcount, ExcelCol[21]];
@@ -282,8 +280,8 @@ namespace excel2fmt
 
                 // Excelセル「範囲チェック種別」
                 range = sheet.Cells[rowcount, ExcelCol[22]];
-                frec.range_check = Convert.ToByte(frecRegionIdCnv(Convert.ToString(range.Text)));
-                frec.range_str = Convert.ToString(frecRegionStrCnv(Convert.ToString(range.Text)));
+                frec.range_check = frecRegionIdCnv(Convert.ToString(range.Text));
+                frec.range_str = frecRegionStrCnv(Convert.ToString(range.Text));
 
                 recLen = frec.FLen;
                 // When a label is added, its text plus one separator column is counted in the
@@ -295,10 +293,8 @@ namespace excel2fmt
                 }
 
                 // Number of lines the field spans, rounded up. For example, LeftPos 1, recLen 85,
-                // width 80 gives 84/80 = 1 and remainder 4, so 2 lines. Because this is integer
-                // division, the Floor has no effect.
-                dec = (Decimal)((args.LeftPos + recLen - 1) / maxcolumn);
-                incRow = (int)Math.Floor(dec);
+                // width 80 gives 84/80 = 1 and remainder 4, so 2 lines.
+                incRow = (args.LeftPos + recLen - 1) / maxcolumn;
                 if (((args.LeftPos + recLen - 1) % maxcolumn) > 0)
                 {
                     incRow++;
@@ -317,7 +313,7 @@ namespace excel2fmt
                         // The leading image field takes the first line, so the first real field
                         // moves down by one line step.
                         ImageField_Add(ret, Rec_No, frec, 1);
-                        frec.FPos_Y = (Byte)(frec.FPos_Y + y);
+                        frec.FPos_Y = (Byte)(frec.FPos_Y + lineStep);
                         macro_no++;
                     }
                     #endregion
@@ -329,21 +325,21 @@ namespace excel2fmt
                     if(incRowBefore > 1 || incRow > 1)
                     {
                         #region 複数行を登録した直後は改行する
-                        u = 1;		// カウンター：改行うんでおく
+                        fieldInRow = 1;		// カウンター：改行うんでおく
                         frec.FPos_X = (Byte)args.LeftPos;
-                        // Moves below the previous multi-line block. incRowBefore includes x, so a
-                        // column break adds extra lines.
+                        // Moves below the previous multi-line block. incRowBefore includes breakLines,
+                        // so a column break adds extra lines.
                         frec.FPos_Y = (Byte)(frec.FPos_Y + incRowBefore -1);
                         column = frec.FPos_Y;
                         #endregion
                     }
                     else if (((line + recLen) > maxcolumn)
-                        || (args.ColumnFlag == 1 && u > args.ColumnTimes))
+                        || (args.ColumnFlag == 1 && fieldInRow > args.ColumnTimes))
                     {
                         #region 指定列数を超えていたら、またはColumn属性が１なら改行
-                        u = 1;		// カウンター：改行うんでおく
+                        fieldInRow = 1;		// カウンター：改行うんでおく
                         frec.FPos_X = (Byte)args.LeftPos;
-                        frec.FPos_Y = (Byte)(frec.FPos_Y + y);
+                        frec.FPos_Y = (Byte)(frec.FPos_Y + lineStep);
                         column = frec.FPos_Y;
                         #endregion
                     }
@@ -352,7 +348,7 @@ namespace excel2fmt
                     if ((column + incRow - 1) > maxline)
                     {
                         #region 指定行数を超えていたら改ページ
-                        u = 1;		// カウンター：改行うんでおく
+                        fieldInRow = 1;		// カウンター：改行うんでおく
                         frec.FPos_X = (Byte)args.LeftPos;
                         frec.FPos_Y = (Byte)args.TopPos;
                         page++;
@@ -361,11 +357,11 @@ namespace excel2fmt
                     }
                 }
 
-                if (args.RowFlag == 1 && args.ColumnFlag != 1 && x != 0)
+                if (args.RowFlag == 1 && args.ColumnFlag != 1 && breakLines != 0)
                 {
                     // With row copy on, a non-zero column break is widened to the row step. This
                     // value feeds incRowBefore for the next field.
-                    x = y;
+                    breakLines = lineStep;
                 }
 
                 if(args.ImageCheck == 1 && frec.Hiki_Jun != 0)
@@ -385,12 +381,12 @@ namespace excel2fmt
                 }
 
                 // Excelセル「マクロ行」へ番号を書込む
-                ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[rowcount, ExcelCol[macro_line]]).Value2 = macro_no;
+                ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[rowcount, ExcelCol[25]]).Value2 = macro_no;
 
                 // Remembers the current position and page for the wrap checks on the next row.
                 column = frec.FPos_Y;
                 page = frec.Page_No;
-                incRowBefore = incRow + x;
+                incRowBefore = incRow + breakLines;
 
                 #region データをFieldに変換する
                 IntPtr ptr;
@@ -413,7 +409,7 @@ namespace excel2fmt
                 }
 
                 line = frec.FPos_X;
-                u++;
+                fieldInRow++;
 
                 // エクセルのカウンター
                 macro_no++;
@@ -427,9 +423,9 @@ namespace excel2fmt
                 frec.FPos_X = 1;
                 // When the last row had no column break, the closing image is pushed down one row
                 // step further.
-                if (x == 0)
+                if (breakLines == 0)
                 {
-                    incRowBefore = incRowBefore + y;
+                    incRowBefore = incRowBefore + lineStep;
                 }
 
                 ImageField_Add(ret, Rec_No, frec, 2);

@@ -14,15 +14,15 @@ namespace excel2fmt
         {
 
             // 1. 表头
-            int JK = 2;
+            int col = 2;
             Microsoft.Office.Interop.Excel.Range range1;
             Microsoft.Office.Interop.Excel.Range range2;
             ArrayList headArray = new ArrayList();
             while (true)
             {
                 #region << BODY >>
-                range1 = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[1, JK]);
-                range2 = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, JK]);
+                range1 = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[1, col]);
+                range2 = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, col]);
                 // Scanning stops at the first column where both header rows 1 and 2 show empty
                 // text, so a key left blank in row 1 still counts if row 2 has text.
                 if (!((string.IsNullOrEmpty(range1.Text.ToString()) == false) || (string.IsNullOrEmpty(range2.Text.ToString()) == false)))
@@ -41,7 +41,7 @@ namespace excel2fmt
                     l_head_key = 0;
                 }
                 headArray.Add(l_head_key);
-                JK++;
+                col++;
                 #endregion
             }
 
@@ -55,12 +55,12 @@ namespace excel2fmt
         public int ExcelFile_T4_ReadCount(Microsoft.Office.Interop.Excel._Worksheet sheet)
         {
             // Data rows start at row 4, below the three header rows.
-            int JK = 4;
+            int row = 4;
             Microsoft.Office.Interop.Excel.Range range;
             int l_cnt = 0;
             while (true)
             {
-                range = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[JK, 1]);
+                range = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, 1]);
 
                 // Counting ends at the first empty cell in column A, so a gap hides any rows after
                 // it.
@@ -70,7 +70,7 @@ namespace excel2fmt
                 }
 
                 l_cnt++;
-                JK++;
+                row++;
             }
 
             return l_cnt;

@@ -109,7 +109,7 @@ namespace excel2fmt
                 {
                     // Places the image incRowBefore - 1 lines below the field, e.g. FPos_Y 5 with
                     // incRowBefore 3 gives line 7; values above 255 wrap in the byte cast.
-                    int pos_Y = (int)frec.FPos_Y + incRowBefore - 1;
+                    int pos_Y = frec.FPos_Y + incRowBefore - 1;
                     frad_ex.FPos_Y = (byte)pos_Y;
                 }
                 frad_ex.Hiki_Jun = frec.Hiki_Jun + 1;
@@ -168,7 +168,7 @@ namespace excel2fmt
             int index = 4;
             Microsoft.Office.Interop.Excel.Range range;
             int count = 0;
-            int[] colmuns = XlsFormats.GetXlsColumnsT2();
+            int[] columns = XlsFormats.GetXlsColumnsT2();
             while (true)
             {
                 range = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[index, 1];
@@ -181,7 +181,7 @@ namespace excel2fmt
                     break;
                 }
                 // Column 27 of the T2 layout holds the per-row comment setting.
-                range = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[index, colmuns[27]];
+                range = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[index, columns[27]];
                 if (countComment && (args.CommentCheck == 1 || designCommentCnv(range.Text.ToString()) == 1))
                     count++;
                 index++;
