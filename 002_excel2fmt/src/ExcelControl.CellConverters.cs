@@ -29,7 +29,7 @@ namespace excel2fmt
         {
             byte attr_conv;
 
-            attr_conv = Convert.ToByte(Byte.MinValue);
+            attr_conv = 0;
 
             switch (attr)
             {
@@ -55,7 +55,7 @@ namespace excel2fmt
         {
             byte attr_conv;
 
-            attr_conv = Convert.ToByte(Byte.MinValue);
+            attr_conv = 0;
 
             switch (attr)
             {
@@ -88,7 +88,7 @@ namespace excel2fmt
 
             byte attr_conv;
 
-            attr_conv = Convert.ToByte(Byte.MinValue);
+            attr_conv = 0;
 
             switch (attr)
             {
@@ -123,7 +123,7 @@ namespace excel2fmt
 
             byte sign_conv;
 
-            sign_conv = Convert.ToByte(Byte.MinValue);
+            sign_conv = 0;
 
             switch (sign)
             {
@@ -147,7 +147,7 @@ namespace excel2fmt
         {
             byte veri_conv;
 
-            veri_conv = Convert.ToByte(Byte.MinValue);
+            veri_conv = 0;
 
             switch (veri)
             {
@@ -170,7 +170,7 @@ namespace excel2fmt
         {
             byte tab_conv;
 
-            tab_conv = Convert.ToByte(Byte.MinValue);
+            tab_conv = 0;
 
             switch (tab)
             {
@@ -433,7 +433,7 @@ namespace excel2fmt
         /// The codes 1, 2 and 4 look like separate bits but are only ever returned singly, so
         /// combined input such as "D1,SK" gives 0.
         /// </summary>
-        public System.Byte frecDuepCnv(System.String dup)
+        public System.Byte frecDupeCnv(System.String dup)
         {
             byte dup_conv;
 
@@ -564,21 +564,21 @@ namespace excel2fmt
 
             // Every segment is tested rather than only the first, so when several keywords appear
             // the last matching one wins. A string with none of them gives 0.
-            foreach (String sss in str)
+            foreach (String part in str)
             {
-                if (String.Compare(sss.Trim(), "指") == 0)
+                if (String.Compare(part.Trim(), "指") == 0)
                 {
                     regionId_conv = 1;
                 }
-                if (String.Compare(sss.Trim(), "外") == 0)
+                if (String.Compare(part.Trim(), "外") == 0)
                 {
                     regionId_conv = 2;
                 }
-                if (String.Compare(sss.Trim(), "字指") == 0)
+                if (String.Compare(part.Trim(), "字指") == 0)
                 {
                     regionId_conv = 3;
                 }
-                if (String.Compare(sss.Trim(), "字外") == 0)
+                if (String.Compare(part.Trim(), "字外") == 0)
                 {
                     regionId_conv = 4;
                 }
@@ -615,16 +615,16 @@ namespace excel2fmt
             // Returns the second segment with "～" and "、" rewritten as ':', e.g. "指:1～5、9" gives
             // "1:5:9". With no separator, the whole input comes back unchanged, and anything after
             // a third segment is dropped.
-            foreach (String sss in str)
+            foreach (String part in str)
             {
                 if (i == 0)
                 {
-                    regionStr_conv = sss;
+                    regionStr_conv = part;
                     i++;
                 }
                 else
                 {
-                    regionStr_conv = sss;
+                    regionStr_conv = part;
                     regionStr_conv = regionStr_conv.Replace('～', ':');
                     regionStr_conv = regionStr_conv.Replace('、', ':');
                     return regionStr_conv;
@@ -690,101 +690,87 @@ namespace excel2fmt
             range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 3]).Value2 = "項目名";
 
-            Microsoft.Office.Interop.Excel.Range ss;
-            ss = sheet.Range["D1", "G1"];
-            ss.MergeCells = true;
-            ss.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["D1", "G1"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 4]).Value2 = "文字属性";
             ((Range)sheet.Cells[2, 4]).Value2 = "漢字";
             ((Range)sheet.Cells[2, 5]).Value2 = "カナ";
             ((Range)sheet.Cells[2, 6]).Value2 = "英字";
             ((Range)sheet.Cells[2, 7]).Value2 = "数字";
 
-            Microsoft.Office.Interop.Excel.Range ssa;
-            ssa = sheet.Range["H1", "K1"];
-            ssa.MergeCells = true;
-            ssa.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["H1", "K1"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 8]).Value2 = "数字関連";
             ((Range)sheet.Cells[2, 8]).Value2 = "符号の位置";
             ((Range)sheet.Cells[2, 9]).Value2 = "小数点以下の桁数";
             ((Range)sheet.Cells[2, 10]).Value2 = "パディング";
             ((Range)sheet.Cells[2, 11]).Value2 = "モジュラスチェック";
 
-            Microsoft.Office.Interop.Excel.Range ssb;
-            ssb = sheet.Range["L1", "L2"];
-            ssb.MergeCells = true;
-            ssb.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["L1", "L2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 12]).Value2 = "計算";
 
-            Microsoft.Office.Interop.Excel.Range ssc;
-            ssc = sheet.Range["M1", "M2"];
-            ssc.MergeCells = true;
-            ssc.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["M1", "M2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 13]).Value2 = "ベリファイ";
 
-            Microsoft.Office.Interop.Excel.Range ssd;
-            ssd = sheet.Range["N1", "N2"];
-            ssd.MergeCells = true;
-            ssd.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["N1", "N2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 14]).Value2 = "種類";
 
-            Microsoft.Office.Interop.Excel.Range sse;
-            sse = sheet.Range["O1", "O2"];
-            sse.MergeCells = true;
-            sse.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["O1", "O2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 15]).Value2 = "引き渡し順";
 
-            Microsoft.Office.Interop.Excel.Range ssf;
-            ssf = sheet.Range["P1", "P2"];
-            ssf.MergeCells = true;
-            ssf.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["P1", "P2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 16]).Value2 = "詰め";
 
-            Microsoft.Office.Interop.Excel.Range ssg;
-            ssg = sheet.Range["Q1", "Q2"];
-            ssg.MergeCells = true;
-            ssg.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["Q1", "Q2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 17]).Value2 = "タブストップ";
 
-            Microsoft.Office.Interop.Excel.Range ssh;
-            ssh = sheet.Range["R1", "R2"];
-            ssh.MergeCells = true;
-            ssh.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["R1", "R2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 18]).Value2 = "オートリリース";
 
-            Microsoft.Office.Interop.Excel.Range ssi;
-            ssi = sheet.Range["S1", "S2"];
-            ssi.MergeCells = true;
-            ssi.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["S1", "S2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 19]).Value2 = "デュープ";
 
-            Microsoft.Office.Interop.Excel.Range ssj;
-            ssj = sheet.Range["T1", "T2"];
-            ssj.MergeCells = true;
-            ssj.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["T1", "T2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 20]).Value2 = "必須入力";
 
-            Microsoft.Office.Interop.Excel.Range ssk;
-            ssk = sheet.Range["U1", "U2"];
-            ssk.MergeCells = true;
-            ssk.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["U1", "U2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 21]).Value2 = "初期値";
 
-            Microsoft.Office.Interop.Excel.Range ssl;
-            ssl = sheet.Range["V1", "V2"];
-            ssl.MergeCells = true;
-            ssl.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["V1", "V2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 22]).Value2 = "備考①（入力チェック）";
 
-            Microsoft.Office.Interop.Excel.Range ssm;
-            ssm = sheet.Range["W1", "W2"];
-            ssm.MergeCells = true;
-            ssm.HorizontalAlignment = Constants.xlCenter;
+            range = sheet.Range["W1", "W2"];
+            range.MergeCells = true;
+            range.HorizontalAlignment = Constants.xlCenter;
             ((Range)sheet.Cells[1, 23]).Value2 = "備考②（その他）";
 
             //以上、２行
-            ss = sheet.Range["A1", "W2"];
-            ss.Borders.LineStyle = 1;
+            range = sheet.Range["A1", "W2"];
+            range.Borders.LineStyle = 1;
         }
     }
 }

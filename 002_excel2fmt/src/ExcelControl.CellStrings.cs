@@ -346,7 +346,7 @@ namespace excel2fmt
             int row = 3;
             // Normal sheets always check a fixed width of 23 columns, while the T3 and T4 variants
             // use the length of columns.
-            int max_colmuns = 23;
+            int max_columns = 23;
             bool error_flg = false;
 
             // Removing all fills and comments first means marks from an earlier run never stay
@@ -363,7 +363,7 @@ namespace excel2fmt
                 // ID 5 to row 7.
                 row = id + 2;
                 bool hasLine = false;
-                for (int j = 1; j <= max_colmuns; j++)
+                for (int j = 1; j <= max_columns; j++)
                 {
                     // Comments were all cleared at the start, so a comment in this row can only
                     // come from an earlier error in this same call. In that case the row is
@@ -381,7 +381,7 @@ namespace excel2fmt
                 if (!hasLine)
                 {
                     //背景色は以下の指定が正しい
-                    sheet.Range[sheet.Cells[row, 1], sheet.Cells[row, max_colmuns]].Interior.Color = 0x00FFCCCC;
+                    sheet.Range[sheet.Cells[row, 1], sheet.Cells[row, max_columns]].Interior.Color = 0x00FFCCCC;
                 }
 
                 int error_column;
@@ -420,7 +420,7 @@ namespace excel2fmt
         public bool ExcelFile_T3_WriteError(_Worksheet sheet, int[] columns,FmtErrorLog errorLog)
         {
             int row = 4;
-            int max_colmuns = columns.Length;
+            int max_columns = columns.Length;
             bool error_flg = false;
 
 
@@ -480,7 +480,7 @@ namespace excel2fmt
         public bool ExcelFile_T4_WriteError(_Worksheet sheet, int[] columns, FmtErrorLog errorLog)
         {
             int row = 4;
-            int max_colmuns = columns.Length;
+            int max_columns = columns.Length;
             bool error_flg = false;
 
             sheet.Cells.Interior.ColorIndex = 0;

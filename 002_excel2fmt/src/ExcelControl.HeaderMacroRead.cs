@@ -39,7 +39,7 @@ namespace excel2fmt
             fmt.sEvent_ext_05 = GetFmtmacroStr(((Range)sheet.Cells[22, 4]).Value2);
             fmt.sEvent_ext_06 = GetFmtmacroStr(((Range)sheet.Cells[23, 4]).Value2);
             fmt.sEvent_ext_07 = GetFmtmacroStr(((Range)sheet.Cells[24, 4]).Value2);
-            fmt.sEvent_ext_08 = GetFmtmacroStr(((Range)sheet.Cells[macro_line, 4]).Value2);
+            fmt.sEvent_ext_08 = GetFmtmacroStr(((Range)sheet.Cells[25, 4]).Value2);
             fmt.sEvent_ext_09 = GetFmtmacroStr(((Range)sheet.Cells[26, 4]).Value2);
             fmt.sEvent_ext_10 = GetFmtmacroStr(((Range)sheet.Cells[27, 4]).Value2);
             fmt.sEvent_ext_11 = GetFmtmacroStr(((Range)sheet.Cells[28, 4]).Value2);

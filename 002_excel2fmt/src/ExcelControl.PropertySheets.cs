@@ -64,7 +64,7 @@ namespace excel2fmt
             line = 3; column1 = 3; column2 = 4;
             sheet.Cells[line, column1].Value2 = "イベント名";
             sheet.Cells[line, column2].Value2 = "ＳＰ１マクロ文字列";
-            sheet.Cells[line, column1].Columns.ColumnWidth = macro_line;
+            sheet.Cells[line, column1].Columns.ColumnWidth = 25;
             sheet.Cells[line, column1].Borders.LineStyle = true;
             sheet.Cells[line, column2].Borders.LineStyle = true;
             sheet.Cells[line, column1].Interior.ColorIndex = 6;

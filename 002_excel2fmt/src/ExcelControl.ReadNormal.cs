@@ -171,7 +171,7 @@ namespace excel2fmt
                 frec.jmp = frecTabCnv(range.Text.ToString());
 
                 range = (Excel.Range)sheet.Cells[xlsfmt_row, 19];
-                frec.dup = frecDuepCnv(range.Text.ToString());
+                frec.dup = frecDupeCnv(range.Text.ToString());
 
                 range = (Excel.Range)sheet.Cells[xlsfmt_row, 20];
                 frec.bound = frecBoundCnv(range.Text.ToString());

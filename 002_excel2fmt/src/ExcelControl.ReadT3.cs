@@ -262,7 +262,7 @@ namespace excel2fmt
 
                 // Excelセル「重複個数」
                 range = sheet.Cells[rowcount, ExcelCol[19]];
-                frec.dup = frecDuepCnv(Convert.ToString(range.Text));
+                frec.dup = frecDupeCnv(Convert.ToString(range.Text));
 
                 // Excelセル「境界線引出」
                 range = sheet.Cells[rowcount, ExcelCol[20]];

@@ -18,7 +18,7 @@ namespace excel2fmt
         public unsafe int ExcelFile_T4_Read(Microsoft.Office.Interop.Excel._Worksheet sheet, _Worksheet macrosheet, _Worksheet propsheet, Form1.FREC_ADD_EX frec, int[] columns)
         {
             // Field rows start at sheet row 4; rows 1 to 3 are not read here.
-            Int32 i_FirstLine = 4;
+            Int32 row = 4;
 
             page = 0;
             maxcolumn = this.args.FormatSize_X; maxline = this.args.FormatSize_Y;
@@ -29,7 +29,7 @@ namespace excel2fmt
             int hFmtCreate;
             int retwri;
             int record_no = 0;
-            int tmpcnt = 1;
+            int seqNo = 1;
             byte fpos = 0;
             string output_name = this.args.OutputFolder;
 
@@ -53,7 +53,7 @@ namespace excel2fmt
             // so a gap in that column ends the read early.
             while (true)
             {
-                cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[1]];
+                cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[1]];
                 if (string.IsNullOrEmpty((cell.Text).ToString()) == true)
                     break;
 
@@ -61,14 +61,14 @@ namespace excel2fmt
                 {
                     // Reports the count of rows read so far on every tenth row. For example, row
                     // 13 gives 13 - 3 = 10 and reports 10.
-                    if ((i_FirstLine - 3) % 10 == 0)
-                        worker.ReportProgress(i_FirstLine - 3);
+                    if ((row - 3) % 10 == 0)
+                        worker.ReportProgress(row - 3);
                 }
 
                 // ページ番号読み取り
                 if (columns[23] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[23]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[23]];
                     // TryParse leaves the earlier value in frec when the text is not a byte,
                     // because frec is reused across rows. A blank or bad page, Y or X cell
                     // therefore repeats the previous row's value.
@@ -81,7 +81,7 @@ namespace excel2fmt
                 // FPOS_Y読み取り
                 if (columns[24] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[24]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[24]];
                     if (Byte.TryParse(cell.Text.ToString(), out fpos))
                     {
                         frec.FPos_Y = fpos; 
@@ -90,9 +90,9 @@ namespace excel2fmt
                 }
 
                 // FPOS_X読み取り
-                if (columns[macro_line] != 0)
+                if (columns[25] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[macro_line]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[25]];
                     if (Byte.TryParse(cell.Text.ToString(), out fpos))
                     {
                         frec.FPos_X = fpos;
@@ -106,7 +106,7 @@ namespace excel2fmt
                 // FLEN読み取り
                 if (columns[2] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[2]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[2]];
                     if (!string.IsNullOrEmpty((cell.Text).ToString()))
                     {
                         // Int16.Parse throws on non-numeric text. Only a blank cell is allowed to
@@ -118,50 +118,50 @@ namespace excel2fmt
                 // sFName読み取り
                 if (columns[3] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[3]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[3]];
                     frec.sFName = (cell.Text).ToString();
                 }
 
                 // ATTR_1読み取り
                 if (columns[4] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[4]];
-                    frec.attr_1 = (byte)frecAttrCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[4]];
+                    frec.attr_1 = frecAttrCnv((cell.Text).ToString());
                 }
 
                 // ATTR_4読み取り
                 if (columns[5] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[5]];
-                    frec.attr_4 = (byte)frecAttrCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[5]];
+                    frec.attr_4 = frecAttrCnv((cell.Text).ToString());
                 }
 
                 // ATTR_3読み取り
                 if (columns[6] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[6]];
-                    frec.attr_3 = (byte)frecAlphaCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[6]];
+                    frec.attr_3 = frecAlphaCnv((cell.Text).ToString());
                 }
 
                 // ATTR_2読み取り
                 if (columns[7] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[7]];
-                    frec.attr_2 = (byte)frecNumCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[7]];
+                    frec.attr_2 = frecNumCnv((cell.Text).ToString());
                 }
 
                 // SIGN読み取り
                 if (columns[8] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[8]];
-                    frec.sign = (byte)frecSignCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[8]];
+                    frec.sign = frecSignCnv((cell.Text).ToString());
                 }
                 // Unlike the attribute fields above, point is reset on every row, so a blank cell
                 // gives 0 instead of the previous row's value.
                 frec.point = 0;
                 if (columns[9] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[9]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[9]];
                     if (string.IsNullOrEmpty(((cell.Text).ToString())) == false)
                     {
                         frec.point = Byte.Parse((cell.Text).ToString());
@@ -172,18 +172,18 @@ namespace excel2fmt
                 if (columns[10] != 0 && columns[16] != 0)
                 {
                     String pad_tmp;
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[10]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[10]];
                     pad_tmp = (cell.Text).ToString();
-                    cell2 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[16]];
-                    frec.pad = (byte)frecPadCnv(pad_tmp, (cell2.Text).ToString());
+                    cell2 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[16]];
+                    frec.pad = frecPadCnv(pad_tmp, (cell2.Text).ToString());
 
                 }
 
                 // MODULO読み取り
                 if (columns[11] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[11]];
-                    frec.modulo = (byte)frecModIdCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[11]];
+                    frec.modulo = frecModIdCnv((cell.Text).ToString());
                     frec.modulo_str = frecModStrCnv((cell.Text).ToString());
 
                 }
@@ -191,8 +191,8 @@ namespace excel2fmt
                 // KEISAN_MODE読み取り
                 if (columns[12] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[12]];
-                    frec.keisan_mode = (byte)frecKeisanModeCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[12]];
+                    frec.keisan_mode = frecKeisanModeCnv((cell.Text).ToString());
                     frec.keisan_str = frecKeisanStrCnv((cell.Text).ToString());
 
                 }
@@ -200,25 +200,23 @@ namespace excel2fmt
                 // VERI
                 if (columns[13] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[13]];
-                    frec.veri = (byte)frecVeriCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[13]];
+                    frec.veri = frecVeriCnv((cell.Text).ToString());
                 }
 
                 // dkind
                 if (columns[14] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[14]];
-                    frec.dkind = (byte)frecDkindCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[14]];
+                    frec.dkind = frecDkindCnv((cell.Text).ToString());
 
                     // When dkind converts to 1, all four attribute bytes are forced to 1. This
                     // overrides the values read above, so this block must stay after the ATTR
                     // reads.
                     if (frec.dkind == 1)
                     {
-                        int valStyle = 1;
-                        byte valStyle2 = (byte)valStyle;
-                        frec.attr_4 = (byte)valStyle;
-                        frec.attr_1 = frec.attr_2 = frec.attr_3 = valStyle2;
+                        frec.attr_4 = 1;
+                        frec.attr_1 = frec.attr_2 = frec.attr_3 = 1;
                     }
                 }
 
@@ -226,7 +224,7 @@ namespace excel2fmt
                 frec.Hiki_Jun = 0;
                 if (columns[15] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[15]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[15]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.Hiki_Jun = Int32.Parse((cell.Text).ToString());
@@ -237,7 +235,7 @@ namespace excel2fmt
                 frec.InputSeq = 0;
                 if (columns[26] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[26]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[26]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.InputSeq = Int32.Parse((cell.Text).ToString());
@@ -248,7 +246,7 @@ namespace excel2fmt
                 frec.pallet_no = 0;
                 if (columns[27] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[27]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[27]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.pallet_no = Int16.Parse((cell.Text).ToString());
@@ -259,7 +257,7 @@ namespace excel2fmt
                 frec.sub_seq = 0;
                 if (columns[28] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[28]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[28]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.sub_seq = Int16.Parse((cell.Text).ToString());
@@ -269,37 +267,37 @@ namespace excel2fmt
                 // TAB
                 if (columns[17] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[17]];
-                    frec.tab = (byte)frecTabCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[17]];
+                    frec.tab = frecTabCnv((cell.Text).ToString());
                 }
 
                 // JMP
                 if (columns[18] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[18]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[18]];
                     // JMP uses the same converter as TAB.
-                    frec.jmp = (byte)frecTabCnv((cell.Text).ToString());
+                    frec.jmp = frecTabCnv((cell.Text).ToString());
                 }
 
                 // DUP
                 if (columns[19] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[19]];
-                    frec.dup = (byte)frecDuepCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[19]];
+                    frec.dup = frecDupeCnv((cell.Text).ToString());
                 }
 
                 // BOUND
                 if (columns[20] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[20]];
-                    frec.bound = (byte)frecBoundCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[20]];
+                    frec.bound = frecBoundCnv((cell.Text).ToString());
                 }
 
                 // RANGE
                 if (columns[22] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[22]];
-                    frec.range_check = (byte)frecRegionIdCnv((cell.Text).ToString());
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[22]];
+                    frec.range_check = frecRegionIdCnv((cell.Text).ToString());
                     frec.range_str = frecRegionStrCnv((cell.Text).ToString());
                 }
 
@@ -307,7 +305,7 @@ namespace excel2fmt
                 frec.db_ID = 0;
                 if (columns[29] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[29]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[29]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         // Text that is not a byte keeps the 0 set above and does not throw.
@@ -322,7 +320,7 @@ namespace excel2fmt
                 frec.db_fld = 0;
                 if (columns[30] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[30]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[30]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         if (Byte.TryParse((cell.Text).ToString(), out fpos))
@@ -335,7 +333,7 @@ namespace excel2fmt
                 // IMAGE
                 if (columns[31] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[31]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[31]];
 
                     int[] images = frecImageCnv((cell.Text).ToString());
                     // A null result zeroes all eight image values. Otherwise the array must hold
@@ -367,14 +365,14 @@ namespace excel2fmt
                 // 正規表現文字列
                 if (columns[32] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[32]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[32]];
                     frec.regular_exp_str = (cell.Text).ToString();
                 }
 
                 // コメント行番号
                 if (columns[21] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[21]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[21]];
                     frec.sShoki = (cell.Text).ToString();
                     // The length comes from the comment text only when no explicit length was
                     // given, so this must run after the FLEN read.
@@ -386,10 +384,10 @@ namespace excel2fmt
 
                 if (columns[33] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[33]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[33]];
                     // Writes a running 1-based sequence number back into the sheet, so this method
                     // changes the workbook.
-                    cell.Value2 = tmpcnt;
+                    cell.Value2 = seqNo;
                 }
 
                 // partID
@@ -398,7 +396,7 @@ namespace excel2fmt
                 // then stay 0.
                 if (columns.Length >= 35 && columns[34] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[34]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[34]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.partID = Int16.Parse((cell.Text).ToString());
@@ -409,7 +407,7 @@ namespace excel2fmt
                 frec.srcRecID = 0;
                 if (columns.Length >= 36 && columns[35] != 0)
                 {
-                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[i_FirstLine, columns[35]];
+                    cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[row, columns[35]];
                     if (string.IsNullOrEmpty((cell.Text).ToString()) == false)
                     {
                         frec.srcRecID = Int16.Parse((cell.Text).ToString());
@@ -430,29 +428,29 @@ namespace excel2fmt
 
                     // record_no is passed by address and may be updated by the native call. Its
                     // value is not read afterwards.
-                    FRECD_AddRec_Ex_DLL((int*)hFmtCreate, (IntPtr)hFrecAdd, &record_no);
+                    FRECD_AddRec_Ex_DLL((int*)hFmtCreate, hFrecAdd, &record_no);
                     Marshal.FreeHGlobal(hFrecAdd);
                 }
                 else
                 {
-                    frec = FrecMacroSheetRead(macrosheet, frec, i_FirstLine);
+                    frec = FrecMacroSheetRead(macrosheet, frec, row);
                     hFrecAdd = Marshal.AllocCoTaskMem(Marshal.SizeOf(frec));
                     Marshal.StructureToPtr(frec, hFrecAdd, false);
-                    FRECD_AddRec_Test_Ex_DLL((int*)hFmtCreate, (IntPtr)hFrecAdd, &record_no);
+                    FRECD_AddRec_Test_Ex_DLL((int*)hFmtCreate, hFrecAdd, &record_no);
                     Marshal.DestroyStructure(hFrecAdd, frec.GetType());
                     Marshal.FreeCoTaskMem(hFrecAdd);
                 }
 
-                // tmpcnt stays equal to i_FirstLine - 3, so the written sequence starts at 1 on
+                // seqNo stays equal to row - 3, so the written sequence starts at 1 on
                 // row 4.
-                tmpcnt++;
-                i_FirstLine++;
+                seqNo++;
+                row++;
             }
             if (worker != null)
             {
                 // Final report equals the number of field rows read. For example, stopping at row
                 // 9 gives 5.
-                worker.ReportProgress(i_FirstLine - 4);
+                worker.ReportProgress(row - 4);
             }
 
             //Fmtファイル作り
@@ -489,7 +487,7 @@ namespace excel2fmt
                 FmtAdd.maxRow = maxline;
                 hFmtAdd = Marshal.AllocHGlobal(Marshal.SizeOf(FmtAdd));
                 Marshal.StructureToPtr(FmtAdd, hFmtAdd, false);
-                retwri = (int)FmtSave_Ex_log_DLL((int*)hFmtCreate, fname, hFmtAdd, log_path);
+                retwri = FmtSave_Ex_log_DLL((int*)hFmtCreate, fname, hFmtAdd, log_path);
                 Marshal.DestroyStructure(hFmtAdd, FmtAdd.GetType());
                 Marshal.FreeHGlobal(hFmtAdd);
             } else
@@ -512,7 +510,7 @@ namespace excel2fmt
                 FmtAdd.maxRow = maxline;
                 hFmtAdd = Marshal.AllocCoTaskMem(Marshal.SizeOf(FmtAdd));
                 Marshal.StructureToPtr(FmtAdd, hFmtAdd, false);
-                retwri = (int)FmtSave_Ex_log_Test_DLL((int*)hFmtCreate, fname, hFmtAdd, log_path);
+                retwri = FmtSave_Ex_log_Test_DLL((int*)hFmtCreate, fname, hFmtAdd, log_path);
 
                 Marshal.DestroyStructure(hFmtAdd, FmtAdd.GetType());
                 Marshal.FreeCoTaskMem(hFmtAdd);

@@ -38,7 +38,7 @@ namespace excel2fmt
 
             sheet.Cells[2, 3].Value2 = "イベント名";
             sheet.Cells[2, 4].Value2 = "フォーマットマクロ文字列";
-            sheet.Cells[2, 3].Columns.ColumnWidth = macro_line;
+            sheet.Cells[2, 3].Columns.ColumnWidth = 25;
             sheet.Cells[2, 3].Borders.LineStyle = true;
             sheet.Cells[2, 4].Borders.LineStyle = true;
             sheet.Cells[2, 3].Interior.ColorIndex = 6;

@@ -46,7 +46,7 @@ namespace excel2fmt
             // meaningful within the process that produced it. A nonzero return is treated as
             // failure and leaves an empty cell, which keeps the row in place instead of shifting
             // later values up.
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.ocr_find_char_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.ocr_find_char_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }
@@ -58,7 +58,7 @@ namespace excel2fmt
             ((Excel.Range)sheet.Cells[lineSp1name++, 1]).Value2 = "sagyo_fpath";
             // The label says fpath but the lookup id is sagyo_fname_id; the cell receives whatever
             // string the library returns for that id.
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.sagyo_fname_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.sagyo_fname_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }
@@ -88,7 +88,7 @@ namespace excel2fmt
             ((Excel.Range)sheet.Cells[lineSp1name++, 1]).Value2 = "attr_str";
             // Same lookup pattern: on failure the value cell is still written, as an empty string,
             // to keep the rows aligned.
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.hdr_attr_str_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.hdr_attr_str_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }
@@ -100,7 +100,7 @@ namespace excel2fmt
             ((Excel.Range)sheet.Cells[lineSp1name++, 1]).Value2 = "attr_num";
             // Although labelled attr_num, this value is written as text taken from the library,
             // not as a number.
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.hdr_attr_value_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.hdr_attr_value_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }
@@ -119,7 +119,7 @@ namespace excel2fmt
             ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = sp1hd.fmt_kubun_sitei;
 
             ((Excel.Range)sheet.Cells[lineSp1name++, 1]).Value2 = "image_path";
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.image_path_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.image_path_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }
@@ -129,7 +129,7 @@ namespace excel2fmt
             }
 
             ((Excel.Range)sheet.Cells[lineSp1name++, 1]).Value2 = "pgm";
-            if (0 == Sp1GetFstr_DLL((int*)(IntPtr)lngSp1, sp1hd.pgm_id, buf))
+            if (0 == Sp1GetFstr_DLL((int*)lngSp1, sp1hd.pgm_id, buf))
             {
                 ((Excel.Range)sheet.Cells[rowSp1name++, 2]).Value2 = buf.ToString();
             }

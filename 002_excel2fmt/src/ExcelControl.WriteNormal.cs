@@ -16,51 +16,51 @@ namespace excel2fmt
         {
             // Item i (counted from 0) goes on sheet row i+3, so rows 1 and 2 above the first item
             // are never written here. For example, i = 0 writes row 3 and shows No. 1.
-            int i2 = i + 3;
+            int row = i + 3;
 
             //No.
-            ((Range)sheet.Cells[i2, 1]).Value2 = (i + 1);
+            ((Range)sheet.Cells[row, 1]).Value2 = (i + 1);
             //Size
-            ((Range)sheet.Cells[i2, 2]).Value2 = frec.len.ToString();
+            ((Range)sheet.Cells[row, 2]).Value2 = frec.len.ToString();
             //アイテム名
-            ((Range)sheet.Cells[i2, 3]).Value2 = frec.name.ToString();
+            ((Range)sheet.Cells[row, 3]).Value2 = frec.name.ToString();
             //属性
-            ((Range)sheet.Cells[i2, 4]).Value2 = GetAttrString(frec.attr[0]); 
+            ((Range)sheet.Cells[row, 4]).Value2 = GetAttrString(frec.attr[0]); 
             //（半角?）
-            ((Range)sheet.Cells[i2, 5]).Value2 = GetAttrString(frec.attr[3]); 
+            ((Range)sheet.Cells[row, 5]).Value2 = GetAttrString(frec.attr[3]); 
             //文字(ｶﾅ･英数)
-            ((Range)sheet.Cells[i2, 6]).Value2 = GetAlphaString(frec.attr[2]); 
+            ((Range)sheet.Cells[row, 6]).Value2 = GetAlphaString(frec.attr[2]); 
             //(数値・記号)
-            ((Range)sheet.Cells[i2, 7]).Value2 = GetNumString(frec.attr[1]);
+            ((Range)sheet.Cells[row, 7]).Value2 = GetNumString(frec.attr[1]);
 
             //(符号)-
-            ((Range)sheet.Cells[i2, 8]).Value2 = GetSignString(frec.sign); 
+            ((Range)sheet.Cells[row, 8]).Value2 = GetSignString(frec.sign); 
             //小数点
-            ((Range)sheet.Cells[i2, 9]).Value2 = GetPointString(frec.point); 
+            ((Range)sheet.Cells[row, 9]).Value2 = GetPointString(frec.point); 
             //パディング文
-            ((Range)sheet.Cells[i2, 10]).Value2 = GetPadString(frec.pad); 
+            ((Range)sheet.Cells[row, 10]).Value2 = GetPadString(frec.pad); 
             //余剰算
-            ((Range)sheet.Cells[i2, 11]).Value2 = GetModulusString(frec.modulo); 
+            ((Range)sheet.Cells[row, 11]).Value2 = GetModulusString(frec.modulo); 
             //計算式
-            ((Range)sheet.Cells[i2, 12]).Value2 = GetkeisanString(frec.keisan_id); 
+            ((Range)sheet.Cells[row, 12]).Value2 = GetkeisanString(frec.keisan_id); 
             //数値検査
-            ((Range)sheet.Cells[i2, 13]).Value2 = GetVerifyString(frec.veri);
+            ((Range)sheet.Cells[row, 13]).Value2 = GetVerifyString(frec.veri);
             //EDIT方法
-            ((Range)sheet.Cells[i2, 14]).Value2 = GetItemTypeString(frec.dkind);
+            ((Range)sheet.Cells[row, 14]).Value2 = GetItemTypeString(frec.dkind);
             //EDIT順
-            ((Range)sheet.Cells[i2, 15]).Value2 = frec.seq;
+            ((Range)sheet.Cells[row, 15]).Value2 = frec.seq;
             //大文字化
-            ((Range)sheet.Cells[i2, 16]).Value2 = GetTumeString(frec.pad);
+            ((Range)sheet.Cells[row, 16]).Value2 = GetTumeString(frec.pad);
             //ﾚｲｱｳﾄ位置
-            ((Range)sheet.Cells[i2, 17]).Value2 = GetTabStopString(frec.tab); 
+            ((Range)sheet.Cells[row, 17]).Value2 = GetTabStopString(frec.tab); 
             //入力完了
-            ((Range)sheet.Cells[i2, 18]).Value2 = GetAutoReleaseString(frec.jmp); 
+            ((Range)sheet.Cells[row, 18]).Value2 = GetAutoReleaseString(frec.jmp); 
             //重複不可
-            ((Range)sheet.Cells[i2, 19]).Value2 = GetDupeString(frec.dup); 
+            ((Range)sheet.Cells[row, 19]).Value2 = GetDupeString(frec.dup); 
             //範囲
-            ((Range)sheet.Cells[i2, 20]).Value2 = GetBoundString(frec.bound); 
+            ((Range)sheet.Cells[row, 20]).Value2 = GetBoundString(frec.bound); 
             //初期値
-            ((Range)sheet.Cells[i2, 21]).Value2 = value; 
+            ((Range)sheet.Cells[row, 21]).Value2 = value; 
             //妥当性
             String RejectMessage = GetRangeCheckstring(frec.range_check);
             // Column 22 is written only when checkValue is non-empty; otherwise the cell is left
@@ -73,11 +73,11 @@ namespace excel2fmt
                 // value become '～' and cannot be mistaken for that separator.
                 msg = msg.Replace(':', '～');
 
-                ((Range)sheet.Cells[i2, 22]).Value2 = RejectMessage + ":" + msg;
+                ((Range)sheet.Cells[row, 22]).Value2 = RejectMessage + ":" + msg;
             }
 
             // 次の行を挿入する
-            ((Range)sheet.Rows[i2 + 1, System.Type.Missing]).Insert(
+            ((Range)sheet.Rows[row + 1, System.Type.Missing]).Insert(
                 XlInsertShiftDirection.xlShiftDown,System.Type.Missing);
 
             // This method always returns 0, so the return value never signals failure.

@@ -15,7 +15,7 @@ namespace excel2fmt {
 			sheet.Cells[row, columns[1]].Value2 = i + 1;
 			if (columns[23] != 0)sheet.Cells[row, columns[23]].Value2 = frec.page.ToString();			//1.1 P
 			if (columns[24] != 0)sheet.Cells[row, columns[24]].Value2 = frec.line.ToString();			//1.1 L
-			if (columns[macro_line] != 0)sheet.Cells[row, columns[macro_line]].Value2 = frec.column.ToString();			//1.1 Col
+			if (columns[25] != 0)sheet.Cells[row, columns[25]].Value2 = frec.column.ToString();			//1.1 Col
 			if (columns[2] != 0)sheet.Cells[row, columns[2]].Value2 = frec.len.ToString();
 			//1.1
 			if (columns[3] != 0 && frec.dkind != 1) {
