@@ -48,7 +48,7 @@ public class X2Tests
 		int h = rr.ReadFormatFile(fmt);
 		Form1.FMTHDRD hd = rr.ReadFormatHeader(new Form1.FMTHDRD(), h, book.Worksheets, null, Worker());
 		Assert.Equal(2, hd.rec_cnt);
-		rr.ReadFormatRecrod(new ExcelControl(), hd.rec_cnt, h, false, null, sheet, Worker(), null);
+		rr.ReadFormatRecord(new ExcelControl(), hd.rec_cnt, h, false, null, sheet, Worker(), null);
 		book.Save();
 		book.Close(false);
 

@@ -29,7 +29,7 @@ namespace excel2fmt
 		/// FmthdMacro_ext[0] fills {hdmacro4}. Null or empty entries remove their placeholder, and
 		/// CRLF becomes &lt;br&gt;.
 		/// </summary>
-		public string FmtHdMacroReplate(string[] FmthdMacro, string[] FmthdMacro_ext)
+		public string FmtHdMacroReplace(string[] FmthdMacro, string[] FmthdMacro_ext)
 		{
 			int num = 1;
 

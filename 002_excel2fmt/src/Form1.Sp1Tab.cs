@@ -144,12 +144,11 @@ namespace excel2fmt
 		void buttonSp1Prop_Click(object sender, EventArgs e)
 		{
 			
-			System.Text.StringBuilder modpath = new System.Text.StringBuilder();
-			System.Text.StringBuilder ersMsg = new System.Text.StringBuilder();
-			getSuperEntryProgramPath(modpath);
+			System.Text.StringBuilder programDir = new System.Text.StringBuilder();
+			getSuperEntryProgramPath(programDir);
 
 			//Sp1を処理するプログラムのファイルパス:共通
-			string modPath = Path.Combine(modpath.ToString(),"sp1prop.exe");
+			string modPath = Path.Combine(programDir.ToString(),"sp1prop.exe");
 			if(!File.Exists(modPath)){
 					MessageBox.Show(this, "プロパティ表示のプログラムが見つかりませんでした。(sp1prop.exe)", "確認");
 					return ;
@@ -179,12 +178,11 @@ namespace excel2fmt
 		void buttonSp1Macro_Click(object sender, EventArgs e)
 		{
 			
-			System.Text.StringBuilder modpath = new System.Text.StringBuilder(); 
-			System.Text.StringBuilder ersMsg = new System.Text.StringBuilder();
-			getSuperEntryProgramPath(modpath);
+			System.Text.StringBuilder programDir = new System.Text.StringBuilder();
+			getSuperEntryProgramPath(programDir);
 
 			//Sp1を処理するプログラムのファイルパス:共通
-			string modPath = Path.Combine(modpath.ToString(),"sp1macro.exe");
+			string modPath = Path.Combine(programDir.ToString(),"sp1macro.exe");
 			if(!File.Exists(modPath)){
 					MessageBox.Show(this, "マクロ編集のプログラムが見つかりませんでした。(sp1macro.exe)", "確認");
 					return ;

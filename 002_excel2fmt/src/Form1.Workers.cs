@@ -53,12 +53,12 @@ namespace excel2fmt
 							{
 								titleCount = ctrl.ExcelFile_T4_ReadCount(sheet);
 								int[] columns = XlsFormats.GetXlsColumnsT4(ctrl.ExcelFile_T4_GetHeader(sheet));
-								// Limit is 2000 items counting comment rows; the book is closed
+								// Limit is FMT_MAXCOLUMN (2000) items counting comment rows; the book is closed
 								// without saving and the run stops at the first sheet over it.
-								if (titleCount > 2000)
+								if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 								{
 									book.Close(Type.Missing, Type.Missing, Type.Missing);
-									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 									return;
 								}
 								_Worksheet fmt = null;
@@ -84,10 +84,10 @@ namespace excel2fmt
 							{
 								titleCount = ctrl.ExcelFile_T3_ReadCount(sheet, true);
 								int[] rstColumns = XlsFormats.GetXlsColumnsT2();
-								if (titleCount > 2000)
+								if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 								{
 									book.Close(Type.Missing, Type.Missing, Type.Missing);
-									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 									return;
 								}
 								// The first count, with true, includes comments for the limit
@@ -102,10 +102,10 @@ namespace excel2fmt
 							else
 							{
 								titleCount = ctrl.ExcelFile_ReadCount(sheet, true);
-								if (titleCount > 2000)
+								if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 								{
 									book.Close(Type.Missing, Type.Missing, Type.Missing);
-									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+									e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 									return;
 								}
 								bgWorker.ReportProgress(0, ctrl.ExcelFile_ReadCount(sheet, false));
@@ -159,10 +159,10 @@ namespace excel2fmt
 								{
 									titleCount = ctrl.ExcelFile_T4_ReadCount(sheet);
 									int[] columns = XlsFormats.GetXlsColumnsT4(ctrl.ExcelFile_T4_GetHeader(sheet));
-									if (titleCount > 2000)
+									if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 									{
 										book.Close(Type.Missing, Type.Missing, Type.Missing);
-										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 										return;
 									}
 									bgWorker.ReportProgress(0, titleCount);
@@ -177,10 +177,10 @@ namespace excel2fmt
 								{
 									titleCount = ctrl.ExcelFile_T3_ReadCount(sheet, true);
 									int[] rstColumns = XlsFormats.GetXlsColumnsT2();
-									if (titleCount > 2000)
+									if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 									{
 										book.Close(Type.Missing, Type.Missing, Type.Missing);
-										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 										return;
 									}
 									// A type 3 sheet exported alone resets the column and row
@@ -200,10 +200,10 @@ namespace excel2fmt
 								else
 								{
 									titleCount = ctrl.ExcelFile_ReadCount(sheet, true);
-									if (titleCount > 2000)
+									if (titleCount > FMTProperty.FMT_MAXCOLUMN)
 									{
 										book.Close(Type.Missing, Type.Missing, Type.Missing);
-										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", 2000, sheetName);
+										e.Result = string.Format("コメントを含めた項目数が{0}を超えています。\nシート名:{1}", FMTProperty.FMT_MAXCOLUMN, sheetName);
 										return;
 									}
 									bgWorker.ReportProgress(0, ctrl.ExcelFile_ReadCount(sheet, false));
@@ -421,11 +421,11 @@ namespace excel2fmt
 		{
 			GetExcelProcessList();
 			//オブジェクトを作成する
-			Microsoft.Office.Interop.Excel.Application xlBook = new Microsoft.Office.Interop.Excel.Application();
+			Microsoft.Office.Interop.Excel.Application xlsApp = new Microsoft.Office.Interop.Excel.Application();
 			//必ずfinallyでリリースすること
 			try
 			{
-				backgroundWorker2_DoWorkSub(sender, e, xlBook);
+				backgroundWorker2_DoWorkSub(sender, e, xlsApp);
 			}
 			catch (System.Exception)
 			{
@@ -437,7 +437,7 @@ namespace excel2fmt
 			{
 				// Only the application object is released here; the worker body is expected to
 				// close its own workbooks.
-				if (System.Runtime.InteropServices.Marshal.IsComObject(xlBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlBook);
+				if (System.Runtime.InteropServices.Marshal.IsComObject(xlsApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsApp);
 				if (TemplateComboText.Equals(Form1.FMTEDITSHEET))
 				{
 					CompExcelProcessList();
@@ -503,7 +503,7 @@ namespace excel2fmt
 					fmthd = readRelation.ReadFormatHeader(fmthd, ret, sheets, fmtSheetMacro, worker);
 					worker.ReportProgress(0, "フィールドマクロ書出");
 					excelcontrol.FmtPropWrite(fmtSheetProp, ret, fmthd);
-					readRelation.ReadFormatRecrod(excelcontrol, fmthd.rec_cnt, ret, Comment_Flag.Checked, fmtSheetMacro, fmtSheetTable, worker, fmtSheetCheck);
+					readRelation.ReadFormatRecord(excelcontrol, fmthd.rec_cnt, ret, Comment_Flag.Checked, fmtSheetMacro, fmtSheetTable, worker, fmtSheetCheck);
 					int[] columns = XlsFormats.GetXlsColumnsT4(excelcontrol.ExcelFile_T4_GetHeader(fmtSheetTable));
 					excelcontrol.ExcelFile_T4_WriteError(fmtSheetTable, columns, new FmtErrorLog(readFmtName));
 				}
@@ -511,7 +511,7 @@ namespace excel2fmt
 				{
 					worker.ReportProgress(0, "表形式に書出");
 					fmthd = readRelation.ReadFormatHeader(fmthd, ret, sheets, fmtSheetMacro, worker);
-					readRelation.ReadFormatRecrod(excelcontrol, fmthd.rec_cnt, ret, Comment_Flag.Checked, fmtSheetMacro, fmtSheetTable, worker, fmtSheetCheck);
+					readRelation.ReadFormatRecord(excelcontrol, fmthd.rec_cnt, ret, Comment_Flag.Checked, fmtSheetMacro, fmtSheetTable, worker, fmtSheetCheck);
 					if (TemplateComboText.Equals(Form1.EXPANSIONSHEET) == true)
 					{
 						int[] rstColumns = XlsFormats.GetXlsColumnsT2();

@@ -117,7 +117,7 @@ namespace excel2fmt
         }
 
         public unsafe void ReadSp1(ExcelControl excelcontrol,string TemplateDirPath,  String Sp1Name,Microsoft.Office.Interop.Excel._Workbook book, Microsoft.Office.Interop.Excel.Workbooks xlsBooks,
-                            ExcelSheetOpe u, bool commnet_flag,BackgroundWorker worker)
+                            ExcelSheetOpe sheetOpe, bool comment_flag,BackgroundWorker worker)
         {
             // A failure is written to the console and passed on to the worker.
             try
@@ -153,7 +153,7 @@ namespace excel2fmt
                 {
                     if (sheet1.Name.Equals("sp1.マクロ"))
                     {
-                        sheet = (Microsoft.Office.Interop.Excel._Worksheet)sheet1;
+                        sheet = sheet1;
                     }
                 }
 
@@ -163,9 +163,9 @@ namespace excel2fmt
 
                 for (int id = 0; id < sp1hd.fcount; id++)
                 {
-                    Microsoft.Office.Interop.Excel._Worksheet macrosheet = null;
-                    Microsoft.Office.Interop.Excel._Worksheet fieldsheet = null;
-                    Microsoft.Office.Interop.Excel._Worksheet FmtMacroSheet = null;
+                    Microsoft.Office.Interop.Excel._Worksheet fmtSheetTable = null;
+                    Microsoft.Office.Interop.Excel._Worksheet fmtSheetMacro = null;
+                    Microsoft.Office.Interop.Excel._Worksheet fmtSheetProp = null;
                     Microsoft.Office.Interop.Excel._Worksheet checkSheet = null;
 
 
@@ -174,16 +174,16 @@ namespace excel2fmt
                     lngFmt = Get_pFmtNo_DLL((int*)lngSp1, id + 1);
                     sheets.Add(Type.Missing, sheets[sheets.Count], 1);
                     
-                    fieldsheet = (Microsoft.Office.Interop.Excel._Worksheet)sheets[sheets.Count];
+                    fmtSheetMacro = (Microsoft.Office.Interop.Excel._Worksheet)sheets[sheets.Count];
 
                     // A fresh reader is used per format because ReadFormatHeader stores this
-                    // format's header macro HTML in the instance. ReadFormatRecrod then merges the
+                    // format's header macro HTML in the instance. ReadFormatRecord then merges the
                     // field macros into that same HTML.
-                    ReadRelation u2 = new ReadRelation(TemplateComboText);
+                    ReadRelation fmtReader = new ReadRelation(TemplateComboText);
                     worker.ReportProgress(0, "FMTマクロ書出");
-                    fmthd = u2.ReadFormatHeader(fmthd, lngFmt, sheets,fieldsheet,worker);
+                    fmthd = fmtReader.ReadFormatHeader(fmthd, lngFmt, sheets,fmtSheetMacro,worker);
 
-                    fieldsheet.Name = fmthd.name + ".マクロ";
+                    fmtSheetMacro.Name = fmthd.name + ".マクロ";
                     // The hidden "_fmt.check_" template is copied after the last sheet and made
                     // visible. It is named from the format name without its extension, for example
                     // "A.fmt" becomes "A.check".
@@ -200,26 +200,26 @@ namespace excel2fmt
                     }
 
 
-                    macrosheet = u.TableSheetSet(id, fmthd.name, TemplateDirPath, book, xlsBooks);
+                    fmtSheetTable = sheetOpe.TableSheetSet(id, fmthd.name, TemplateDirPath, book, xlsBooks);
                     worker.ReportProgress(0, "フィールドマクロ書出");
-                    u2.ReadFormatRecrod(excelcontrol,fmthd.rec_cnt, lngFmt, commnet_flag, fieldsheet, macrosheet,worker, checkSheet);
+                    fmtReader.ReadFormatRecord(excelcontrol,fmthd.rec_cnt, lngFmt, comment_flag, fmtSheetMacro, fmtSheetTable,worker, checkSheet);
                     
 
                     // プロパティシートを最後に追加する(FMTファイルの時と同じ)
                     sheets.Add(Type.Missing, sheets[sheets.Count], 1);
-                    FmtMacroSheet = (Microsoft.Office.Interop.Excel._Worksheet)sheets[sheets.Count];
-                    FmtMacroSheet.Name = fmthd.name + ".プロパティ";
-                    excelcontrol.FmtPropWrite(FmtMacroSheet, lngFmt, fmthd);
+                    fmtSheetProp = (Microsoft.Office.Interop.Excel._Worksheet)sheets[sheets.Count];
+                    fmtSheetProp.Name = fmthd.name + ".プロパティ";
+                    excelcontrol.FmtPropWrite(fmtSheetProp, lngFmt, fmthd);
 
                     {
                         // Error notes go onto the table sheet, using column positions taken from
                         // its header. The log is keyed to the .fmt path in the sp1 file's folder.
-                        var columns = XlsFormats.GetXlsColumnsT4( excelcontrol.ExcelFile_T4_GetHeader(macrosheet));
+                        var columns = XlsFormats.GetXlsColumnsT4( excelcontrol.ExcelFile_T4_GetHeader(fmtSheetTable));
                         var fmtpath = Path.GetDirectoryName(Sp1Name);
                         var fmtname = fmthd.name + ".fmt";
                         var fmtfile = Path.Combine( fmtpath, fmtname );
                         var errorlog = new FmtErrorLog( fmtfile );
-                        excelcontrol.ExcelFile_T4_WriteError(macrosheet, columns, errorlog);
+                        excelcontrol.ExcelFile_T4_WriteError(fmtSheetTable, columns, errorlog);
                     }
                 }
             }
@@ -311,7 +311,7 @@ namespace excel2fmt
         const string ImportHtmlFile = "_ImportHtmlFmtMacro.html";
 
 
-        public unsafe void ReadFormatRecrod(ExcelControl e, int rec_cnt, int hFmt, bool Comment_Flag,
+        public unsafe void ReadFormatRecord(ExcelControl e, int rec_cnt, int hFmt, bool Comment_Flag,
                                         Microsoft.Office.Interop.Excel._Worksheet FmtMacroSheet,
                                         Microsoft.Office.Interop.Excel._Worksheet sheet,
                                         BackgroundWorker worker,
@@ -356,7 +356,7 @@ namespace excel2fmt
                 // record held.
                 rec.id = (short)i;
 
-                string name = "";
+                string value = "";
                 string range = "";
                 string regular = "";
                 string modulo = "";
@@ -368,7 +368,7 @@ namespace excel2fmt
                 
                 // One 64-character builder is reused for all five strings. A value is taken only
                 // when the call returns 0; otherwise that field stays an empty string.
-                if (get_fmt_fstr_DLL((int*)hFmt, rec.value_id, StringBuff) == 0) name = StringBuff.ToString();
+                if (get_fmt_fstr_DLL((int*)hFmt, rec.value_id, StringBuff) == 0) value = StringBuff.ToString();
                 if (get_fmt_fstr_DLL((int*)hFmt, rec.range_id, StringBuff) == 0) range = StringBuff.ToString();
                 if (get_fmt_fstr_DLL((int*)hFmt, rec.regular_exp_id, StringBuff) == 0) regular = StringBuff.ToString();
                 if (get_fmt_fstr_DLL((int*)hFmt, rec.modulo_id, StringBuff) == 0) modulo = StringBuff.ToString();
@@ -398,15 +398,15 @@ namespace excel2fmt
 
                 if (TemplateComboText.Equals("フォーマットエディタ互換"))
                 {
-                    e.ExcelFile_T4_Write(sheet,rec, excelrecno, name, range, regular, modulo, keisan,columns);
+                    e.ExcelFile_T4_Write(sheet,rec, excelrecno, value, range, regular, modulo, keisan,columns);
                 }
                 else if (TemplateComboText.Equals("拡張シート(デザイン補助)"))
                 {
-                    e.ExcelFile_T3_Write(sheet, rec, excelrecno, name, range);
+                    e.ExcelFile_T3_Write(sheet, rec, excelrecno, value, range);
                 }
                 else
                 {
-                    e.ExcelFile_Write(sheet,rec, excelrecno, name, range);
+                    e.ExcelFile_Write(sheet,rec, excelrecno, value, range);
                 }
                 
 
@@ -498,7 +498,7 @@ namespace excel2fmt
 
                     string Dir = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                     fmt.TemplateHtmlFileRead(Path.Combine(Dir, FmtMacroHtmlFile));
-                    MacroHtmlText = fmt.FmtHdMacroReplate(macro, macro_ext);
+                    MacroHtmlText = fmt.FmtHdMacroReplace(macro, macro_ext);
                 }
 
             }
@@ -660,7 +660,7 @@ namespace excel2fmt
 
                     // If any sheet holds more than 2000 records, the book is closed and the method
                     // returns before the sp1 file is rebuilt.
-                    if (reccount > 2000 ) {
+                    if (reccount > FMTProperty.FMT_MAXCOLUMN ) {
                         book.Close(Type.Missing, Type.Missing, Type.Missing);
                         return ;
                     }
