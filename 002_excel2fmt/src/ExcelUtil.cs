@@ -63,20 +63,20 @@ namespace excel2fmt
         }
         public static int GetExlPropReadValue(_Worksheet sheet, string key)
         {
-            int num = 0;
+            int row = 0;
             int rt = 0;
             try
             {
                 // Settings are laid out as key in column A and value in column B, starting at row
                 // 1.
-                num = FindCellROW(sheet, 1, 1, key);
-                if (num == -1)
+                row = FindCellROW(sheet, 1, 1, key);
+                if (row == -1)
                 {
                     return 0;
                 }
                 // The cast fails for text or empty cells; the exception is swallowed and the
                 // method returns 0, the same value as a missing key.
-                rt = (int)sheet.Cells[num, 2].Value2;
+                rt = (int)sheet.Cells[row, 2].Value2;
             }
             catch (Exception)
             {
@@ -86,16 +86,16 @@ namespace excel2fmt
 
         public static string GetExlPropReadString(_Worksheet sheet, string key)
         {
-            int num = 0;
+            int row = 0;
             string rt = null;
             try
             {
-                num = FindCellROW(sheet, 1, 1, key);
-                if (num == -1)
+                row = FindCellROW(sheet, 1, 1, key);
+                if (row == -1)
                 {
                     return "";
                 }
-                rt = sheet.Cells[num, 2].Text;
+                rt = sheet.Cells[row, 2].Text;
             }
             catch (Exception)
             {

@@ -147,11 +147,11 @@ namespace excel2fmt {
                 // markers "31" in row 1 and "1" in column 4 locate the image column and the first
                 // item row, and nothing is written unless both are found.
                 Excel._Worksheet shForFmt = ExcelUtil.FindSheet(workbook, Path.GetFileNameWithoutExtension(fmtpath) + TABLESHEET);
-                int colnamecol = ExcelUtil.FindCellCOLUMN(shForFmt, 1, 1, "31");
-                int rowitemori = ExcelUtil.FindCellROW(shForFmt, 1, 4, "1");
-                if (colnamecol > 0 && rowitemori > 0) {
+                int imageCol = ExcelUtil.FindCellCOLUMN(shForFmt, 1, 1, "31");
+                int firstItemRow = ExcelUtil.FindCellROW(shForFmt, 1, 4, "1");
+                if (imageCol > 0 && firstItemRow > 0) {
                     int i = 0;
-                    // Field i (counting from 1) maps to sheet row rowitemori + i - 1, so the field
+                    // Field i (counting from 1) maps to sheet row firstItemRow + i - 1, so the field
                     // order in the fmt file must match the row order on the sheet. Fields of dkind
                     // 1 or 2 are skipped but still advance i, so their rows are left untouched.
                     foreach (FieldV4 fld in fmtObj.Fields) {
@@ -159,7 +159,7 @@ namespace excel2fmt {
                         if (fld.dkind != 1 &&
                             fld.dkind != 2) {
 
-                            ((Excel.Range)shForFmt.Cells[rowitemori + (i - 1), colnamecol]).Value2 = ec.GetImageString(
+                            ((Excel.Range)shForFmt.Cells[firstItemRow + (i - 1), imageCol]).Value2 = ec.GetImageString(
                                  fld.img_x,
                                  fld.img_y,
                                  fld.img_angle,
@@ -178,13 +178,13 @@ namespace excel2fmt {
                 oedf.Init(cfgfile, "(");
 
                 // シートにコピー
-                Excel._Worksheet shr = ExcelUtil.FindSheet(workbook, SP1PROPSHEET);
+                Excel._Worksheet sp1PropSheet = ExcelUtil.FindSheet(workbook, SP1PROPSHEET);
 
-                ((Excel.Range)shr.Cells[5, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20).ToString();
-                ((Excel.Range)shr.Cells[6, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80).ToString();
-                ((Excel.Range)shr.Cells[2, 2]).Value2 = oedf.Get("EWIN_FONT_SZ", 20).ToString();                // フォントサイズ(上下)
-                ((Excel.Range)shr.Cells[21, 2]).Value2 = oedf.Get("PATH_IMAGE", @"C:\SuperEntry\Image").ToString();           // 作業フォルダ
-                ((Excel.Range)shr.Cells[3, 2]).Value2 = oedf.Get("IMAGE_POSTYP", 2).ToString();                               // 配置モード(1から)
+                ((Excel.Range)sp1PropSheet.Cells[5, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20).ToString();
+                ((Excel.Range)sp1PropSheet.Cells[6, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80).ToString();
+                ((Excel.Range)sp1PropSheet.Cells[2, 2]).Value2 = oedf.Get("EWIN_FONT_SZ", 20).ToString();                // フォントサイズ(上下)
+                ((Excel.Range)sp1PropSheet.Cells[21, 2]).Value2 = oedf.Get("PATH_IMAGE", @"C:\SuperEntry\Image").ToString();           // 作業フォルダ
+                ((Excel.Range)sp1PropSheet.Cells[3, 2]).Value2 = oedf.Get("IMAGE_POSTYP", 2).ToString();                               // 配置モード(1から)
                 // The mark colour is stored as one integer and written to the property sheet as
                 // separate red, green and blue cells.
                 int rgb = oedf.Get("IMAGE_MARK_COLOR", 0x0000ff);      // 色 RGB
@@ -193,18 +193,18 @@ namespace excel2fmt {
                 int red = rgb & 0xff;
                 int green = (rgb >> 8) & 0xff;
                 int blue = (rgb >> 16) & 0xff;
-                ((Excel.Range)shr.Cells[10, 2]).Value2 = red.ToString();
-                ((Excel.Range)shr.Cells[11, 2]).Value2 = green.ToString();
-                ((Excel.Range)shr.Cells[12, 2]).Value2 = blue.ToString();
-                ((Excel.Range)shr.Cells[13, 2]).Value2 = oedf.Get("IMAGE_MARK_SIZE", 2).ToString();            // 印太さ
-                ((Excel.Range)shr.Cells[23, 2]).Value2 = (object)oedf.Get("IMAGE_MARK_ALPHA", 55);              // 印透明度
-                ((Excel.Range)shr.Cells[14, 2]).Value2 = (object)oedf.Get("IMAGE_MARK_SHP", 1);                  // 印種類(1から)
+                ((Excel.Range)sp1PropSheet.Cells[10, 2]).Value2 = red.ToString();
+                ((Excel.Range)sp1PropSheet.Cells[11, 2]).Value2 = green.ToString();
+                ((Excel.Range)sp1PropSheet.Cells[12, 2]).Value2 = blue.ToString();
+                ((Excel.Range)sp1PropSheet.Cells[13, 2]).Value2 = oedf.Get("IMAGE_MARK_SIZE", 2).ToString();            // 印太さ
+                ((Excel.Range)sp1PropSheet.Cells[23, 2]).Value2 = oedf.Get("IMAGE_MARK_ALPHA", 55);              // 印透明度
+                ((Excel.Range)sp1PropSheet.Cells[14, 2]).Value2 = oedf.Get("IMAGE_MARK_SHP", 1);                  // 印種類(1から)
 
                 // fmt設定シートに書き込み
-                Excel._Worksheet shf = ExcelUtil.FindSheet(workbook, Path.GetFileNameWithoutExtension(fmtpath) + FMTPROPSHEET);
+                Excel._Worksheet fmtPropSheet = ExcelUtil.FindSheet(workbook, Path.GetFileNameWithoutExtension(fmtpath) + FMTPROPSHEET);
 
-                ((Excel.Range)shf.Cells[8, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20);                   // 表示行(1から)
-                ((Excel.Range)shf.Cells[7, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80);              // 表示列
+                ((Excel.Range)fmtPropSheet.Cells[8, 2]).Value2 = oedf.Get("IMAGE_EWIN_ROW", 20);                   // 表示行(1から)
+                ((Excel.Range)fmtPropSheet.Cells[7, 2]).Value2 = oedf.Get("IMAGE_EWIN_COLUMN", 80);              // 表示列
 
                 // The save must happen before the finally block closes Excel, because
                 // DisplayAlerts is off and unsaved changes would be dropped without a prompt.
@@ -225,10 +225,10 @@ namespace excel2fmt {
             env.init();
             CfgFile cfg = new CfgFile();
             cfg.LoadFile(env.CfgFileName);
-            string s1 = cfg.DefaultGetString("PATH_EXE", "");
-            if (s1.Length > 0) {
+            string pathExe = cfg.DefaultGetString("PATH_EXE", "");
+            if (pathExe.Length > 0) {
                 ret_sts = true;
-                sb.Append(s1);
+                sb.Append(pathExe);
             }
             return ret_sts;
         }

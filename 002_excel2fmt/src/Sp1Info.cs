@@ -109,7 +109,7 @@ namespace excel2fmt
                 int len = Math.Min((sp1hdr.Comment.Length - 1), byTemp.Length);
                 for (int i = 0; i < len; i++)
                 {
-                    sp1hdr.Comment[i] = (byte)byTemp[i];
+                    sp1hdr.Comment[i] = byTemp[i];
                 }
             }
             // Macro slots 0 to 31 follow the same rule: an empty or null macro adds no string and
