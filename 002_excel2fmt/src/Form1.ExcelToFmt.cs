@@ -165,7 +165,7 @@ namespace excel2fmt
             // finally block makes sure the second one runs on every path, including the early
             // return when the file is missing.
             GetExcelProcessList();
-            _Workbook wb1 = null;
+            _Workbook workbook = null;
             try
             {
 
@@ -180,10 +180,10 @@ namespace excel2fmt
                 fmtselcombo.Items.Clear();
                 Microsoft.Office.Interop.Excel.Application eapp = GetExcelApplication();
                 Workbooks ebooks = eapp.Workbooks;
-                wb1 = ebooks.Open(excelPath);
+                workbook = ebooks.Open(excelPath);
                 // Every Worksheets entry is cast to Worksheet. A workbook that contains chart
                 // sheets could fail here and land in the catch.
-                foreach (Worksheet sh1 in wb1.Worksheets)
+                foreach (Worksheet sh1 in workbook.Worksheets)
                 {
                     // Sheets of type 4 mark a format-compatible workbook. If there are none, every
                     // sheet is listed instead and the compatibility flag is cleared.
@@ -195,7 +195,7 @@ namespace excel2fmt
                 }
                 if (fmtselcombo.Items.Count == 0)
                 {
-                    foreach (Worksheet sh1 in wb1.Worksheets)
+                    foreach (Worksheet sh1 in workbook.Worksheets)
                     {
                         fmtselcombo.Items.Add(sh1.Name);
                     }
@@ -214,7 +214,7 @@ namespace excel2fmt
                     FmtName += FMTPROPSHEET;
                     // Indexing Worksheets by a name that does not exist throws, and the catch below
                     // tells the user.
-                    _Worksheet sh = wb1.Worksheets[FmtName];   //出力フォーマットへの読込み
+                    _Worksheet sh = workbook.Worksheets[FmtName];   //出力フォーマットへの読込み
                     Range rg = (Range)sh.Cells[8, 2];
                     LengthSize_Text.Text = rg.Text.ToString() ;
                     rg = (Range)sh.Cells[7, 2];
@@ -222,7 +222,7 @@ namespace excel2fmt
                 }
                 else
                 {
-                    SetControlValue(fmtselcombo.Text, wb1);
+                    SetControlValue(fmtselcombo.Text, workbook);
                 }
             }
             catch (Exception err)
